@@ -1,0 +1,8 @@
+namespace BehaviorTree.Components.Actions
+{
+    /// <summary>
+    /// Tick callback delegate
+    /// </summary>
+    /// <returns>Behavior state result</returns>
+    public delegate BehaviorReturnCode BehaviourActionDelegate();
+}

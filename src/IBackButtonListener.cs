@@ -1,0 +1,7 @@
+/// <summary>
+/// Implemented by objects that react to the device back button.
+/// </summary>
+public interface IBackButtonListener
+{
+    void OnBackButton();
+}

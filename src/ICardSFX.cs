@@ -1,0 +1,7 @@
+public interface ICardSFX
+{
+    /// <summary>
+    /// Takes no arguments; each implementer chooses which sound to play.
+    /// </summary>
+    void PlaySFX();
+}

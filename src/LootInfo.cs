@@ -1,0 +1,4 @@
+    public abstract class LootInfo
+    {
+        public abstract LootInfoType LootInfoType { get; }
+    }

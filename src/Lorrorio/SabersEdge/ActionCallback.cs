@@ -1,0 +1,10 @@
+using System;
+
+namespace Lorrorio.SabersEdge
+{
+    /// <summary>
+    /// Five-argument callback delegate, since the platform's own Action delegates take fewer
+    /// arguments.
+    /// </summary>
+    public delegate void Action<T1,T2,T3,T4,T5>(T1 arg1, T2 arg2, T3 arg3, T4 arg4, T5 arg5);
+}

@@ -1,0 +1,12 @@
+namespace Lorrorio.SabersEdge.Analytics
+{
+    /// <summary>
+    /// Final state of an encounter, for analytics.
+    /// </summary>
+    public enum EncounterStatus
+    {
+        Won,
+        Lost,
+        Abandoned
+    }
+}

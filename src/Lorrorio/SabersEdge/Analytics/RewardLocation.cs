@@ -1,0 +1,16 @@
+namespace Lorrorio.SabersEdge.Analytics
+{
+    /// <summary>
+    /// Source a reward came from, for analytics.
+    /// </summary>
+    public enum RewardLocation
+    {
+        IAP,
+        LoopPack,
+        EncounterReward,
+        DailyReward,
+        DailyBounty,
+        MessageBox,
+        ClaimReward
+    }
+}

@@ -1,0 +1,17 @@
+using Lorrorio.SabersEdge.Scenario;
+using Lorrorio.SabersEdge.Splash;
+using UnityEngine;
+
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// How a character is obtained as loot.
+    /// </summary>
+    public enum CharacterLootType
+    {
+        Minion,
+        Hero,
+        Event,
+        Special
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// Reward kind of an exotic tile.
+    /// </summary>
+    public enum ExoticTileType
+    {
+        ExtraDoubloons,
+        ExtraStones
+    }
+}

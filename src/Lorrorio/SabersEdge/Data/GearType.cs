@@ -1,0 +1,15 @@
+using System;
+using Lorrorio.SabersEdge.Debugging;
+
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// Gear slot kind.
+    /// </summary>
+    public enum GearType
+    {
+        Melee,
+        Range,
+        Wearable
+    }
+}

@@ -1,0 +1,15 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// Kind of in-app purchase item.
+    /// </summary>
+    public enum IAPType
+    {
+        CoinPack,
+        StonePack,
+        Subscription,
+        Promotion
+    }
+
+ 
+}

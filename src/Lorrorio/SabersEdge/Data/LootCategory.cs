@@ -1,0 +1,12 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// Loot quality tier.
+    /// </summary>
+    public enum LootCategory
+    {
+        Normal,
+        Premium,
+        Reward
+    }
+}

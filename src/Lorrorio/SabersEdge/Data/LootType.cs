@@ -1,0 +1,14 @@
+using Lorrorio.Utils;
+
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// Kind of item a loot pack holds.
+    /// </summary>
+    public enum LootType
+    {
+        Gear,
+        CharacterShards,
+        XpPack
+    }
+}

@@ -1,0 +1,12 @@
+namespace Lorrorio.SabersEdge.Data
+{
+    /// <summary>
+    /// World region.
+    /// </summary>
+    public enum RegionType
+    {
+        Caribbean,
+        Desert,
+        Empire
+    }
+}

@@ -1,0 +1,13 @@
+using Lorrorio.Events;
+
+namespace Lorrorio.SabersEdge.Events
+{
+    /// <summary>
+    /// Events raised by the AI layer.
+    /// </summary>
+    public enum AIEventType
+    {
+        CharacterDefeated,
+        TeamUpdated
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace Lorrorio.SabersEdge.MessageBox
+{
+    public class FeedEventDispatcher : IFeedEventDispatcher
+    {
+        #region Fields
+
+        private MessageClickedEvent _onMessageClicked = new MessageClickedEvent();
+        private ReplyClickedEvent _onReplyClicked = new ReplyClickedEvent();
+        private FightClickedEvent _onFightClicked = new FightClickedEvent();
+        private ClaimClickedEvent _onClaimClicked = new ClaimClickedEvent();
+        private MessageOpenEvent _onMessageOpen = new MessageOpenEvent();
+        private EnableInputBlockerEvent _onEnableInputBlocker = new EnableInputBlockerEvent();
+        private MessageWaitingResponseEvent _onMessageWaitingResponse = new MessageWaitingResponseEvent();
+
+        #endregion
+
+        #region Properties
+
+        MessageClickedEvent IFeedEventDispatcher.OnMessageClicked { get { return _onMessageClicked; } }
+
+        ReplyClickedEvent IFeedEventDispatcher.OnReplyClicked { get { return _onReplyClicked; } }
+
+        FightClickedEvent IFeedEventDispatcher.OnFightClicked { get { return _onFightClicked; } }
+
+        ClaimClickedEvent IFeedEventDispatcher.OnClaimClicked { get { return _onClaimClicked; } }
+
+        MessageOpenEvent IFeedEventDispatcher.OnMessageOpen { get { return _onMessageOpen; } }
+
+        EnableInputBlockerEvent IFeedEventDispatcher.OnEnableInputBlocker { get { return _onEnableInputBlocker; } }
+
+        MessageWaitingResponseEvent IFeedEventDispatcher.OnMessageWaitingResponse { get { return _onMessageWaitingResponse; } }
+
+
+
+        #endregion
+
+    }
+}

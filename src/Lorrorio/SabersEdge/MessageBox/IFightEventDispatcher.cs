@@ -1,0 +1,10 @@
+namespace Lorrorio.SabersEdge.MessageBox
+{
+    /// <summary>
+    /// Raises the request to start a fight.
+    /// </summary>
+    public interface IFightEventDispatcher
+    {
+        StartFightEvent OnStartFight { get; }
+    }
+}

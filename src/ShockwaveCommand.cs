@@ -1,0 +1,32 @@
+using Lorrorio.Core;
+using PathologicalGames;
+using UnityEngine;
+using Lorrorio.Core.AssetsManagement;
+
+public class ShockwaveCommand : BaseSpecialActionCommand
+{
+
+	public ShockwaveCommand(ConnectionInfo info, bool focusCommand):
+		base(info, focusCommand)
+	{
+	}
+	
+	protected override void OnCommandStart()
+	{
+		_helper.SpawnPropHandler = SpawnSwords;
+		
+		base.OnCommandStart();
+	}
+	
+	protected void SpawnSwords()
+	{
+		// The placeholders are hidden when the props spawn, and a knife goes on each weapon bone.
+		HidePlaceholdersMesh();
+		
+		Transform newObj = LoadProp(Props.Knife_prefab, _character.CharacterAnimator.WeaponBone1.transform);
+		Transform newObj2 = LoadProp(Props.Knife_prefab, _character.CharacterAnimator.WeaponBone2.transform);
+		
+		_props.Add(newObj);
+		_props.Add(newObj2);
+	}
+}
