@@ -1,5 +1,3 @@
-using Lorrorio.SabersEdge.Services.DebugService;
-
 namespace Lorrorio.SabersEdge.Serialization
 {
 	/// <summary>

@@ -1,0 +1,46 @@
+// Stand-in for UnityEngine.Assertions (Unity engine): a failed assertion throws, as Unity's does when raising
+// exceptions is on.
+namespace UnityEngine.Assertions
+{
+    using System;
+
+    public class AssertionException : Exception
+    {
+        public AssertionException(string message) : base(message)
+        {
+        }
+    }
+
+    public static class Assert
+    {
+        public static void IsTrue(bool condition, string message = null)
+        {
+            if (!condition) throw new AssertionException(message ?? "Value was False");
+        }
+
+        public static void IsFalse(bool condition, string message = null)
+        {
+            if (condition) throw new AssertionException(message ?? "Value was True");
+        }
+
+        public static void IsNotNull(object value, string message = null)
+        {
+            if (value == null || value is UnityEngine.Object o && !o) throw new AssertionException(message ?? "Value was Null");
+        }
+
+        public static void IsNull(object value, string message = null)
+        {
+            if (!(value == null || value is UnityEngine.Object o && !o)) throw new AssertionException(message ?? "Value was not Null");
+        }
+
+        public static void AreEqual<T>(T expected, T actual, string message = null)
+        {
+            if (!Equals(expected, actual)) throw new AssertionException(message ?? "Values are not equal");
+        }
+
+        public static void AreNotEqual<T>(T expected, T actual, string message = null)
+        {
+            if (Equals(expected, actual)) throw new AssertionException(message ?? "Values are equal");
+        }
+    }
+}

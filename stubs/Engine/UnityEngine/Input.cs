@@ -1,0 +1,87 @@
+// Stand-in for UnityEngine.Input and Touch (Unity engine): no device; the host or a test sets the touches
+// and the mouse state that the scripts read.
+namespace UnityEngine
+{
+    using System.Collections.Generic;
+
+    public static class Input
+    {
+        public static readonly List<Touch> touches = new List<Touch>();
+        public static Vector3 mousePosition;
+        public static readonly bool[] mouseButtons = new bool[3];
+        public static readonly bool[] mouseButtonsDown = new bool[3];
+        public static readonly bool[] mouseButtonsUp = new bool[3];
+        public static bool multiTouchEnabled = true;
+
+        public static int touchCount
+        {
+            get { return touches.Count; }
+        }
+
+        public static Touch GetTouch(int index)
+        {
+            return touches[index];
+        }
+
+        public static bool GetMouseButton(int button)
+        {
+            return mouseButtons[button];
+        }
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return mouseButtonsDown[button];
+        }
+
+        public static bool GetMouseButtonUp(int button)
+        {
+            return mouseButtonsUp[button];
+        }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return false;
+        }
+
+        public static bool GetKey(KeyCode key)
+        {
+            return false;
+        }
+
+        public static bool GetKeyUp(KeyCode key)
+        {
+            return false;
+        }
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public enum TouchPhase
+    {
+        Began,
+        Moved,
+        Stationary,
+        Ended,
+        Canceled
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        Mouse0 = 323,
+        Mouse1 = 324
+    }
+}

@@ -1,0 +1,441 @@
+// Stand-in for UnityEngine.Quaternion (Unity engine): the value type with its real maths. Euler angles use
+// Unity's order (z, then x, then y, in degrees); products and rotations of vectors follow Unity's formulas.
+namespace UnityEngine
+{
+    using System;
+    using System.Globalization;
+
+    [Serializable]
+    public struct Quaternion : IEquatable<Quaternion>, IFormattable
+    {
+        public const float kEpsilon = 0.000001f;
+
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Quaternion(float x, float y, float z, float w)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+            this.w = w;
+        }
+
+        public float this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return x;
+                    case 1: return y;
+                    case 2: return z;
+                    case 3: return w;
+                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: x = value; break;
+                    case 1: y = value; break;
+                    case 2: z = value; break;
+                    case 3: w = value; break;
+                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
+                }
+            }
+        }
+
+        public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
+        public void Set(float newX, float newY, float newZ, float newW)
+        {
+            x = newX;
+            y = newY;
+            z = newZ;
+            w = newW;
+        }
+
+        public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
+        {
+            return new Quaternion(
+                lhs.w * rhs.x + lhs.x * rhs.w + lhs.y * rhs.z - lhs.z * rhs.y,
+                lhs.w * rhs.y + lhs.y * rhs.w + lhs.z * rhs.x - lhs.x * rhs.z,
+                lhs.w * rhs.z + lhs.z * rhs.w + lhs.x * rhs.y - lhs.y * rhs.x,
+                lhs.w * rhs.w - lhs.x * rhs.x - lhs.y * rhs.y - lhs.z * rhs.z);
+        }
+
+        public static Vector3 operator *(Quaternion rotation, Vector3 point)
+        {
+            float x2 = rotation.x * 2f;
+            float y2 = rotation.y * 2f;
+            float z2 = rotation.z * 2f;
+            float xx = rotation.x * x2;
+            float yy = rotation.y * y2;
+            float zz = rotation.z * z2;
+            float xy = rotation.x * y2;
+            float xz = rotation.x * z2;
+            float yz = rotation.y * z2;
+            float wx = rotation.w * x2;
+            float wy = rotation.w * y2;
+            float wz = rotation.w * z2;
+
+            Vector3 result;
+            result.x = (1f - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z;
+            result.y = (xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z;
+            result.z = (xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z;
+            return result;
+        }
+
+        private static bool IsEqualUsingDot(float dot)
+        {
+            return dot > 1f - kEpsilon;
+        }
+
+        public static bool operator ==(Quaternion lhs, Quaternion rhs)
+        {
+            return IsEqualUsingDot(Dot(lhs, rhs));
+        }
+
+        public static bool operator !=(Quaternion lhs, Quaternion rhs)
+        {
+            return !(lhs == rhs);
+        }
+
+        public static float Dot(Quaternion a, Quaternion b)
+        {
+            return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        }
+
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
+            return IsEqualUsingDot(dot) ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
+        }
+
+        public static Quaternion Inverse(Quaternion rotation)
+        {
+            return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w);
+        }
+
+        public static Quaternion Normalize(Quaternion q)
+        {
+            float mag = (float)Math.Sqrt(Dot(q, q));
+            if (mag < Mathf.Epsilon)
+            {
+                return identity;
+            }
+            return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
+        }
+
+        public void Normalize()
+        {
+            this = Normalize(this);
+        }
+
+        public Quaternion normalized { get { return Normalize(this); } }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            float mag = axis.magnitude;
+            if (mag < Vector3.kEpsilon)
+            {
+                return identity;
+            }
+            float halfRadians = angle * Mathf.Deg2Rad * 0.5f;
+            float s = (float)Math.Sin(halfRadians) / mag;
+            return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(halfRadians));
+        }
+
+        public void ToAngleAxis(out float angle, out Vector3 axis)
+        {
+            Quaternion q = Normalize(this);
+            if (q.w < 0f)
+            {
+                q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
+            }
+            angle = 2f * (float)Math.Acos(Math.Min(q.w, 1f)) * Mathf.Rad2Deg;
+            float s = (float)Math.Sqrt(Math.Max(0f, 1f - q.w * q.w));
+            if (s > 0.00001f)
+            {
+                axis = new Vector3(q.x / s, q.y / s, q.z / s);
+            }
+            else
+            {
+                axis = new Vector3(1f, 0f, 0f);
+            }
+        }
+
+        // Unity applies the Euler rotations around z first, then x, then y.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+        }
+
+        public static Quaternion Euler(Vector3 euler)
+        {
+            return Euler(euler.x, euler.y, euler.z);
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return ToEuler(this); }
+            set { this = Euler(value); }
+        }
+
+        private static Vector3 ToEuler(Quaternion q)
+        {
+            float sqrMag = Dot(q, q);
+            if (sqrMag < Mathf.Epsilon)
+            {
+                return Vector3.zero;
+            }
+            float inv = 1f / sqrMag;
+            // Entries of the rotation matrix that are needed for the z-x-y decomposition.
+            float m12 = 2f * (q.y * q.z - q.w * q.x) * inv;
+            float m02 = 2f * (q.x * q.z + q.w * q.y) * inv;
+            float m22 = 1f - 2f * (q.x * q.x + q.y * q.y) * inv;
+            float m10 = 2f * (q.x * q.y + q.w * q.z) * inv;
+            float m11 = 1f - 2f * (q.x * q.x + q.z * q.z) * inv;
+            float m20 = 2f * (q.x * q.z - q.w * q.y) * inv;
+            float m00 = 1f - 2f * (q.y * q.y + q.z * q.z) * inv;
+
+            float sinX = Mathf.Clamp(-m12, -1f, 1f);
+            float ex = (float)Math.Asin(sinX);
+            float ey;
+            float ez;
+            if (Math.Abs(sinX) < 0.99999f)
+            {
+                ey = (float)Math.Atan2(m02, m22);
+                ez = (float)Math.Atan2(m10, m11);
+            }
+            else
+            {
+                // Gimbal lock: the y and z rotations share an axis, so all of it is put on y.
+                ey = (float)Math.Atan2(-m20, m00);
+                ez = 0f;
+            }
+            return new Vector3(MakePositive(ex * Mathf.Rad2Deg), MakePositive(ey * Mathf.Rad2Deg), MakePositive(ez * Mathf.Rad2Deg));
+        }
+
+        private static float MakePositive(float degrees)
+        {
+            degrees %= 360f;
+            if (degrees < 0f)
+            {
+                degrees += 360f;
+            }
+            if (degrees >= 360f)
+            {
+                degrees -= 360f;
+            }
+            // Turns -0 into 0 so that it prints as "0.0".
+            return degrees + 0f;
+        }
+
+        public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
+        {
+            Vector3 from = fromDirection.normalized;
+            Vector3 to = toDirection.normalized;
+            if (from.sqrMagnitude < 0.5f || to.sqrMagnitude < 0.5f)
+            {
+                return identity;
+            }
+            float dot = Vector3.Dot(from, to);
+            if (dot > 1f - kEpsilon)
+            {
+                return identity;
+            }
+            if (dot < -1f + kEpsilon)
+            {
+                // Opposite directions: turn half a circle around any axis perpendicular to both.
+                Vector3 axis = Vector3.Cross(Vector3.right, from);
+                if (axis.sqrMagnitude < 0.000001f)
+                {
+                    axis = Vector3.Cross(Vector3.up, from);
+                }
+                return AngleAxis(180f, axis);
+            }
+            Vector3 cross = Vector3.Cross(from, to);
+            return Normalize(new Quaternion(cross.x, cross.y, cross.z, 1f + dot));
+        }
+
+        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection)
+        {
+            this = FromToRotation(fromDirection, toDirection);
+        }
+
+        public static Quaternion LookRotation(Vector3 forward)
+        {
+            return LookRotation(forward, Vector3.up);
+        }
+
+        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        {
+            float forwardMag = forward.magnitude;
+            if (forwardMag < Vector3.kEpsilon)
+            {
+                // Unity logs "Look rotation viewing vector is zero" and returns the identity.
+                return identity;
+            }
+            Vector3 zAxis = forward / forwardMag;
+            Vector3 xAxis = Vector3.Cross(upwards, zAxis);
+            float xMag = xAxis.magnitude;
+            if (xMag < Vector3.kEpsilon)
+            {
+                // Forward is parallel to up: Unity falls back to the shortest turn from +z to forward.
+                return FromToRotation(Vector3.forward, zAxis);
+            }
+            xAxis = xAxis / xMag;
+            Vector3 yAxis = Vector3.Cross(zAxis, xAxis);
+            return FromAxes(xAxis, yAxis, zAxis);
+        }
+
+        public void SetLookRotation(Vector3 view)
+        {
+            this = LookRotation(view);
+        }
+
+        public void SetLookRotation(Vector3 view, Vector3 up)
+        {
+            this = LookRotation(view, up);
+        }
+
+        // Quaternion of the rotation matrix whose columns are the given orthonormal axes.
+        private static Quaternion FromAxes(Vector3 xAxis, Vector3 yAxis, Vector3 zAxis)
+        {
+            float m00 = xAxis.x, m01 = yAxis.x, m02 = zAxis.x;
+            float m10 = xAxis.y, m11 = yAxis.y, m12 = zAxis.y;
+            float m20 = xAxis.z, m21 = yAxis.z, m22 = zAxis.z;
+            float trace = m00 + m11 + m22;
+            Quaternion q;
+            if (trace > 0f)
+            {
+                float s = (float)Math.Sqrt(trace + 1f) * 2f;
+                q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
+            }
+            else if (m00 > m11 && m00 > m22)
+            {
+                float s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
+                q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+            }
+            else if (m11 > m22)
+            {
+                float s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
+                q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
+            }
+            else
+            {
+                float s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
+                q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
+            }
+            return Normalize(q);
+        }
+
+        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+        {
+            return SlerpUnclamped(a, b, Mathf.Clamp01(t));
+        }
+
+        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            float dot = Dot(a, b);
+            if (dot < 0f)
+            {
+                // Takes the shorter way round.
+                dot = -dot;
+                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            }
+            float wa;
+            float wb;
+            if (dot < 0.9995f)
+            {
+                float angle = (float)Math.Acos(dot);
+                float sinAngle = (float)Math.Sin(angle);
+                wa = (float)Math.Sin((1f - t) * angle) / sinAngle;
+                wb = (float)Math.Sin(t * angle) / sinAngle;
+            }
+            else
+            {
+                // Nearly the same rotation: a straight blend is accurate and avoids dividing by ~0.
+                wa = 1f - t;
+                wb = t;
+            }
+            return Normalize(new Quaternion(
+                wa * a.x + wb * b.x,
+                wa * a.y + wb * b.y,
+                wa * a.z + wb * b.z,
+                wa * a.w + wb * b.w));
+        }
+
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+        {
+            return LerpUnclamped(a, b, Mathf.Clamp01(t));
+        }
+
+        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            if (Dot(a, b) < 0f)
+            {
+                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            }
+            return Normalize(new Quaternion(
+                a.x + (b.x - a.x) * t,
+                a.y + (b.y - a.y) * t,
+                a.z + (b.z - a.z) * t,
+                a.w + (b.w - a.w) * t));
+        }
+
+        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+        {
+            float angle = Angle(from, to);
+            if (angle == 0f)
+            {
+                return to;
+            }
+            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Quaternion && Equals((Quaternion)other);
+        }
+
+        public bool Equals(Quaternion other)
+        {
+            return x == other.x && y == other.y && z == other.z && w == other.w;
+        }
+
+        public override int GetHashCode()
+        {
+            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+        }
+
+        public override string ToString()
+        {
+            return ToString(null, null);
+        }
+
+        public string ToString(string format)
+        {
+            return ToString(format, null);
+        }
+
+        public string ToString(string format, IFormatProvider formatProvider)
+        {
+            if (string.IsNullOrEmpty(format))
+            {
+                format = "F1";
+            }
+            if (formatProvider == null)
+            {
+                formatProvider = CultureInfo.InvariantCulture.NumberFormat;
+            }
+            return "(" + x.ToString(format, formatProvider) + ", " + y.ToString(format, formatProvider) + ", "
+                + z.ToString(format, formatProvider) + ", " + w.ToString(format, formatProvider) + ")";
+        }
+    }
+}

@@ -1,0 +1,438 @@
+// Stand-in for Unity's rendering types (Unity engine): Camera, the renderers, Material, Shader, Texture,
+// Texture2D, Sprite, RenderSettings, QualitySettings and LayerMask. Nothing is drawn; they hold the state set.
+namespace UnityEngine
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); }
+        }
+
+        public static Camera current
+        {
+            get { return main; }
+        }
+
+        public static Camera[] allCameras
+        {
+            get { return FindObjectsOfType<Camera>(); }
+        }
+
+        public int cullingMask = -1;
+        public float depth;
+        public float fieldOfView = 60f;
+        public float orthographicSize = 5f;
+        public bool orthographic;
+        public float nearClipPlane = 0.3f;
+        public float farClipPlane = 1000f;
+        public Color backgroundColor = Color.black;
+        public Rect rect = new Rect(0f, 0f, 1f, 1f);
+
+        public float aspect
+        {
+            get { return (float)Screen.width / Screen.height; }
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            var v = WorldToViewportPoint(position);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            var local = transform.InverseTransformPoint(position);
+            float halfHeight = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * Mathf.Max(local.z, 0.0001f);
+            float halfWidth = halfHeight * aspect;
+            return new Vector3(0.5f + local.x / (2f * halfWidth), 0.5f + local.y / (2f * halfHeight), local.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            float halfHeight = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z;
+            float halfWidth = halfHeight * aspect;
+            return transform.TransformPoint(new Vector3((position.x - 0.5f) * 2f * halfWidth, (position.y - 0.5f) * 2f * halfHeight, position.z));
+        }
+
+        public Vector3 ScreenToViewportPoint(Vector3 position)
+        {
+            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
+        }
+
+        public Vector3 ViewportToScreenPoint(Vector3 position)
+        {
+            return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
+        }
+
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            var origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            return new Ray(origin, (origin - transform.position).normalized);
+        }
+    }
+
+    public class Renderer : Component
+    {
+        private Material _material;
+        private bool _enabled = true;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set { _enabled = value; }
+        }
+
+        public bool isVisible
+        {
+            get { return _enabled && gameObject.activeInHierarchy; }
+        }
+
+        public int sortingOrder { get; set; }
+
+        public string sortingLayerName { get; set; }
+
+        public int sortingLayerID { get; set; }
+
+        public Material material
+        {
+            get { return _material ?? (_material = new Material((Shader)null)); }
+            set { _material = value; }
+        }
+
+        public Material sharedMaterial
+        {
+            get { return material; }
+            set { material = value; }
+        }
+
+        public Material[] materials
+        {
+            get { return new[] { material }; }
+            set { _material = value != null && value.Length > 0 ? value[0] : null; }
+        }
+
+        public Material[] sharedMaterials
+        {
+            get { return materials; }
+            set { materials = value; }
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+
+    public class ParticleSystemRenderer : Renderer
+    {
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+
+        public Color color { get; set; } = Color.white;
+
+        public bool flipX { get; set; }
+
+        public bool flipY { get; set; }
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            color = Color.white;
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            color = source.color;
+            mainTexture = source.mainTexture;
+            renderQueue = source.renderQueue;
+            foreach (var pair in source._properties) _properties[pair.Key] = pair.Value;
+        }
+
+        public Shader shader { get; set; }
+
+        public Color color { get; set; }
+
+        public Texture mainTexture { get; set; }
+
+        public Vector2 mainTextureOffset { get; set; }
+
+        public Vector2 mainTextureScale { get; set; } = Vector2.one;
+
+        public int renderQueue { get; set; }
+
+        public void SetColor(string name, Color value)
+        {
+            _properties[name] = value;
+        }
+
+        public Color GetColor(string name)
+        {
+            object value;
+            return _properties.TryGetValue(name, out value) ? (Color)value : Color.white;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            _properties[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            object value;
+            return _properties.TryGetValue(name, out value) ? (float)value : 0f;
+        }
+
+        public void SetTexture(string name, Texture value)
+        {
+            _properties[name] = value;
+        }
+
+        public Texture GetTexture(string name)
+        {
+            object value;
+            return _properties.TryGetValue(name, out value) ? (Texture)value : null;
+        }
+
+        public void SetTextureOffset(string name, Vector2 offset)
+        {
+            _properties[name + "_ST"] = offset;
+        }
+
+        public Vector2 GetTextureOffset(string name)
+        {
+            object value;
+            return _properties.TryGetValue(name + "_ST", out value) ? (Vector2)value : Vector2.zero;
+        }
+
+        public bool HasProperty(string name)
+        {
+            return _properties.ContainsKey(name);
+        }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+
+        public virtual int height { get; set; }
+
+        public FilterMode filterMode { get; set; }
+
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public enum FilterMode
+    {
+        Point,
+        Bilinear,
+        Trilinear
+    }
+
+    public enum TextureWrapMode
+    {
+        Repeat,
+        Clamp
+    }
+
+    public enum TextureFormat
+    {
+        Alpha8 = 1,
+        RGB24 = 3,
+        RGBA32 = 4,
+        ARGB32 = 5
+    }
+
+    /// <summary>A blank texture: its pixels are kept, but nothing decodes an image into them.</summary>
+    public class Texture2D : Texture
+    {
+        private Color[] _pixels;
+
+        public Texture2D() : this(2, 2)
+        {
+        }
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false)
+        {
+        }
+
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+        {
+            this.width = width;
+            this.height = height;
+            this.format = format;
+            _pixels = new Color[width * height];
+        }
+
+        public TextureFormat format { get; private set; }
+
+        public Color GetPixel(int x, int y)
+        {
+            return _pixels[y * width + x];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            _pixels[y * width + x] = color;
+        }
+
+        public Color[] GetPixels()
+        {
+            return (Color[])_pixels.Clone();
+        }
+
+        public void SetPixels(Color[] colors)
+        {
+            _pixels = (Color[])colors.Clone();
+        }
+
+        public void Apply()
+        {
+        }
+
+        public bool Resize(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            _pixels = new Color[width * height];
+            return true;
+        }
+
+        /// <summary>No image decoder here: the texture stays blank, sized 8 by 8 as Unity leaves a failed load.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            Resize(8, 8);
+            return data != null && data.Length > 0;
+        }
+
+        public byte[] EncodeToPNG()
+        {
+            return new byte[0];
+        }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; set; }
+
+        public Rect rect { get; set; }
+
+        public Bounds bounds { get; set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect };
+        }
+    }
+
+    public enum FogMode
+    {
+        Linear = 1,
+        Exponential = 2,
+        ExponentialSquared = 3
+    }
+
+    public static class RenderSettings
+    {
+        public static bool fog;
+        public static FogMode fogMode = FogMode.ExponentialSquared;
+        public static Color fogColor = Color.gray;
+        public static float fogDensity = 0.01f;
+        public static float fogStartDistance;
+        public static float fogEndDistance = 300f;
+        public static Color ambientLight = Color.gray;
+    }
+
+    public static class QualitySettings
+    {
+        private static int _level = 2;
+
+        public static string[] names = { "Low", "Medium", "High" };
+
+        public static int GetQualityLevel()
+        {
+            return _level;
+        }
+
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+        {
+            _level = index;
+        }
+    }
+
+    public struct LayerMask
+    {
+        private static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        private static readonly List<string> Extra = new List<string>();
+
+        public int value;
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.value;
+        }
+
+        public static implicit operator LayerMask(int intVal)
+        {
+            return new LayerMask { value = intVal };
+        }
+
+        /// <summary>The built-in layers keep Unity's numbers; a project layer gets the next free one from 8 on.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            int builtIn = System.Array.IndexOf(Names, layerName);
+            if (builtIn >= 0 && layerName.Length > 0) return builtIn;
+            if (!Extra.Contains(layerName)) Extra.Add(layerName);
+            return 8 + Extra.IndexOf(layerName);
+        }
+
+        public static string LayerToName(int layer)
+        {
+            if (layer >= 0 && layer < Names.Length) return Names[layer];
+            return layer - 8 >= 0 && layer - 8 < Extra.Count ? Extra[layer - 8] : "";
+        }
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (var n in layerNames) mask |= 1 << NameToLayer(n);
+            return mask;
+        }
+    }
+
+    public static class Caching
+    {
+        public static bool CleanCache()
+        {
+            return true;
+        }
+    }
+}
