@@ -239,6 +239,11 @@ namespace UnityEngine
         {
         }
 
+        public void Rewind()
+        {
+            foreach (var state in _states.Values) state.time = 0f;
+        }
+
         public void Stop(string name)
         {
         }
@@ -293,6 +298,8 @@ namespace UnityEngine
         public float emissionRate { get; set; }
 
         public float playbackSpeed { get; set; } = 1f;
+
+        public float time { get; set; }
 
         public int particleCount
         {

@@ -18,6 +18,8 @@ namespace UnityEngine
 
         public bool mute { get; set; }
 
+        public float time { get; set; }
+
         public bool isPlaying { get; private set; }
 
         public void Play()

@@ -150,7 +150,9 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) found.Add(c);
                 }
             }
-            return found.ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(typed);
+            return typed;
         }
 
         private static Transform TransformOf(Object obj)

@@ -32,6 +32,16 @@ namespace UnityEngine
         public Color backgroundColor = Color.black;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
+        public int pixelWidth
+        {
+            get { return (int)(Screen.width * rect.width); }
+        }
+
+        public int pixelHeight
+        {
+            get { return (int)(Screen.height * rect.height); }
+        }
+
         public float aspect
         {
             get { return (float)Screen.width / Screen.height; }
@@ -231,6 +241,11 @@ namespace UnityEngine
         {
             object value;
             return _properties.TryGetValue(name + "_ST", out value) ? (Vector2)value : Vector2.zero;
+        }
+
+        public void SetTextureScale(string name, Vector2 scale)
+        {
+            _properties[name + "_Scale"] = scale;
         }
 
         public bool HasProperty(string name)

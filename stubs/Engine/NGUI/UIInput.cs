@@ -1,0 +1,46 @@
+// Stand-in for NGUI's UIInput (NGUI plug-in): holds the typed text; setting it runs onChange, and Submit runs
+// onSubmit. No keyboard is read.
+using System.Collections.Generic;
+
+public class UIInput : UnityEngine.MonoBehaviour
+{
+    /// <summary>The input whose onSubmit or onChange list is running, null otherwise.</summary>
+    private static UIInput current;
+
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    private string mValue = "";
+
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            value = value ?? "";
+            if (mValue == value) return;
+            mValue = value;
+            Run(onChange);
+        }
+    }
+
+    /// <summary>Sends the text, as pressing return on the keyboard would.</summary>
+    public void Submit()
+    {
+        Run(onSubmit);
+    }
+
+    private void Run(List<EventDelegate> list)
+    {
+        if (current != null) return;
+        current = this;
+        try
+        {
+            EventDelegate.Execute(list);
+        }
+        finally
+        {
+            current = null;
+        }
+    }
+}
