@@ -2,20 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Lorrorio.Core;
 
-public enum CharacterState
-{
-	Attacked,
-	Attacking,
-	Casting,
-	Defeated,
-	Defending,
-	Healed,
-	Idle,
-	Moving,
-	SwitchingWeapon,
-	ActionPreparation
-}
-
 /// <summary>
 /// All states are created once, in the constructor. A state with no entry in the dictionary cannot
 /// be entered.

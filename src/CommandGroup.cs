@@ -1,4 +1,3 @@
-using Lorrorio.Pool;
 
 using PathologicalGames;
 

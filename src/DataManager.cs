@@ -316,7 +316,7 @@ public class DataManager
     {
         _account = account;
         // Any account type other than "guest" is treated as Facebook.
-        _platform = (account.Type == "guest" ? Platform.Nutaku : Platform.Facebook);
+        _platform = (account.Type == "guest" ? Platform.Local : Platform.Facebook);
     }
 
     public void OnMigrationToFacebookSuccess()

@@ -1,15 +1,8 @@
-using Lorrorio.Core.Input;
-using Lorrorio.Core.Map.Tile;
-using Lorrorio.Core.Services;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Interfaces;
-using Lorrorio.Unity.SceneManager;
 using UnityEngine;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.Unity.SceneManager.Utilities;
-using Lorrorio.SabersEdge.Notifications.Customization;
 
 /// <summary>
 /// Rebroadcasts Unity lifecycle callbacks as SceneEvent messages on the default Messenger.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
-using Lorrorio.SabersEdge.Fight;
 using Lorrorio.SabersEdge.Events;
 
 public class StageStateAction : StageStateBase

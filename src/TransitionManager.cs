@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using UnityEngine;
-using Debug = Lorrorio.Core.Debug;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Events;
 

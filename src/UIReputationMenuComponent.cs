@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq;
-using Lorrorio.Analytics;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using PathologicalGames;
 
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Utils;
 
 /// <summary>
 /// Shows rewards one page at a time. Two anchor groups take turns: one group slides in from the

@@ -6,7 +6,6 @@ using Lorrorio.Config.LocalConfig;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Analytics;
-using Lorrorio.SabersEdge.Character;
 using Lorrorio.SabersEdge.Config;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Multiplayer;

@@ -6,7 +6,6 @@ namespace Lorrorio.SabersEdge
 	using UnityEngine;
 	using System;
 	using System.Linq;
-	using Core.Data;
 	using Lorrorio.SabersEdge.Store;
 	using Lorrorio.Core;
 

@@ -1,7 +1,6 @@
 namespace Lorrorio.SabersEdge
 {
 	using Lorrorio.Core;
-	using Lorrorio.Core.Data;
 	using Lorrorio.SabersEdge.Data;
 
 	/// <summary>

@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.Resources, AssetBundle and AssetBundleRequest (Unity engine): loads complete at once;
-// the game's art and prefabs are not here, so an asset that is asked for is a blank placeholder of its type.
+// Stand-in for UnityEngine.Resources, AssetBundle and AssetBundleRequest (Unity engine): loads complete at once.
+// A text asset is read from the Resources folder beside the program, as Unity reads it from the project's
+// Resources folders; the game's art and prefabs are not here, so any other asset is a blank placeholder of its type.
 namespace UnityEngine
 {
     using System;
@@ -19,7 +20,25 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
+            if (type == typeof(TextAsset))
+            {
+                return LoadText(path);
+            }
+
             return Placeholder.Create(System.IO.Path.GetFileName(path), type);
+        }
+
+        /// <summary>Null when no file of that name is in the Resources folder, as Unity answers.</summary>
+        private static TextAsset LoadText(string path)
+        {
+            var folder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", System.IO.Path.GetDirectoryName(path) ?? "");
+            if (!System.IO.Directory.Exists(folder)) return null;
+            foreach (var file in System.IO.Directory.GetFiles(folder, System.IO.Path.GetFileName(path) + ".*"))
+            {
+                var bytes = System.IO.File.ReadAllBytes(file);
+                return new TextAsset { name = System.IO.Path.GetFileName(path), bytes = bytes, text = System.Text.Encoding.UTF8.GetString(bytes) };
+            }
+            return null;
         }
 
         public static ResourceRequest LoadAsync(string path, Type type)

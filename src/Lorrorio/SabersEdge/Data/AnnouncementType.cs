@@ -23,6 +23,8 @@ namespace Lorrorio.SabersEdge.Data
         MultiplayerEvent,
         Facebook,
 
-        DailyType
+        DailyType,
+
+        Character
     }
 }

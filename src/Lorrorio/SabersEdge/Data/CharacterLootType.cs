@@ -1,5 +1,3 @@
-using Lorrorio.SabersEdge.Scenario;
-using Lorrorio.SabersEdge.Splash;
 using UnityEngine;
 
 namespace Lorrorio.SabersEdge.Data

@@ -1,4 +1,3 @@
-using Lorrorio.SabersEdge.Scenario;
 
 namespace Lorrorio.SabersEdge.Data
 {

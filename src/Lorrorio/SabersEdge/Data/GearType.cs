@@ -1,5 +1,4 @@
 using System;
-using Lorrorio.SabersEdge.Debugging;
 
 namespace Lorrorio.SabersEdge.Data
 {

@@ -1,4 +1,3 @@
-using Lorrorio.Utils;
 
 namespace Lorrorio.SabersEdge.Data
 {

@@ -1,4 +1,3 @@
-using Lorrorio.Utils;
 using System;
 
 namespace Lorrorio.SabersEdge.Data

@@ -7,6 +7,7 @@ namespace Lorrorio.SabersEdge.Data
     {
         Caribbean,
         Desert,
-        Empire
+        Empire,
+        None
     }
 }

@@ -4,11 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
-using Lorrorio.Unity.Debuggger;
 using P31RestKit;
-using Lorrorio.SabersEdge.Net.Web;
 using Lorrorio.SabersEdge.Store;
-using Lorrorio.SabersEdge.Net;
 
 namespace Lorrorio.SabersEdge.DebugCommands
 {

@@ -1,4 +1,3 @@
-using Lorrorio.Events;
 
 namespace Lorrorio.SabersEdge.Events
 {

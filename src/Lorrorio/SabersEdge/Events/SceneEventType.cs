@@ -1,4 +1,3 @@
-using Lorrorio.Events;
 
 namespace Lorrorio.SabersEdge.Events
 {
@@ -14,6 +13,8 @@ namespace Lorrorio.SabersEdge.Events
         ApplicationQuit,
 
         SceneOpen,
-        SceneClose
+        SceneClose,
+
+        DataLoaded
     }
 }

@@ -58,7 +58,7 @@ namespace Lorrorio.SabersEdge.Serialization
         /// SimpleJson output is one-way: it has no field ids, and Decode has no overload that reads
         /// it.
         /// </summary>
-        public static byte[] Encode(TBase tObject, ThriftFormat format)
+        public static byte[] Encode<T>(T tObject, ThriftFormat format) where T : TBase
         {
             var regurgitated = new byte[0];
 

@@ -1,6 +1,5 @@
 using System;
 using Lorrorio.Core;
-using Lorrorio.Core.Serialization;
 using Lorrorio.IAP;
 using Lorrorio.Http;
 using Lorrorio.SabersEdge.Data;

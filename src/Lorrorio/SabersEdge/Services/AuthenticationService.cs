@@ -6,12 +6,10 @@ using System.Text;
 using Facebook;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.Core;
-using Lorrorio.DependencyInjection;
 using Lorrorio.Http;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Serialization;
-using Lorrorio.Swrve;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.Unity.BuildTools;
 

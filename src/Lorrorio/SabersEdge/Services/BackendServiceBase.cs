@@ -40,7 +40,7 @@ namespace Lorrorio.SabersEdge.Services
         /// <summary>
         /// Built on every read so that a renewed token is used; the token must already be set.
         /// </summary>
-        protected Dictionary<string, string> AuthenticatedHeaders
+        protected static Dictionary<string, string> AuthenticatedHeaders
         {
             get
             {

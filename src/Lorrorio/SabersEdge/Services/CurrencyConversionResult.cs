@@ -1,6 +1,4 @@
-using Lorrorio.SabersEdge.Debugging;
 using Lorrorio.SabersEdge.Serialization;
-using Lorrorio.SabersEdge.Services.JsonSchema;
 
 namespace Lorrorio.SabersEdge.Services
 {

@@ -1,6 +1,4 @@
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Debugging;
-using Lorrorio.SabersEdge.Services.JsonSchema;
 using System;
 
 namespace Lorrorio.SabersEdge.Services

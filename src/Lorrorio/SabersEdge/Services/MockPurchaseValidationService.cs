@@ -1,6 +1,5 @@
 using System;
 using Lorrorio.Core;
-using Lorrorio.Core.Services;
 using Lorrorio.IAP;
 using Lorrorio.SabersEdge.Data;
 

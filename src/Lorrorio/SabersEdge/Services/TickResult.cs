@@ -1,11 +1,9 @@
 using Lorrorio.Core;
 using Lorrorio.Http;
-using Lorrorio.SabersEdge.Core;
 using Lorrorio.SabersEdge.Serialization;
 using Lorrorio.SabersEdge.Data;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Mocks;
 using Lorrorio.SabersEdge.Store;
 
 namespace Lorrorio.SabersEdge.Services

@@ -1,0 +1,10 @@
+namespace Lorrorio.SabersEdge.Services
+{
+    /// <summary>
+    /// Tuning of the game's values; ServiceLocator hands out MockTuningService when none is
+    /// registered.
+    /// </summary>
+    public interface ITuningService
+    {
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the AppsFlyer SDK (install attribution and in-app event tracking): events are recorded in
+// memory only; nothing is sent.
+using System.Collections.Generic;
+
+public static class AppsFlyer
+{
+    private static readonly List<KeyValuePair<string, Dictionary<string, string>>> _events = new List<KeyValuePair<string, Dictionary<string, string>>>();
+
+    public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
+    {
+        _events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues == null ? new Dictionary<string, string>() : new Dictionary<string, string>(eventValues)));
+    }
+
+    /// <summary>Stand-in only: the events tracked, oldest first, each with a copy of its values.</summary>
+    public static IList<KeyValuePair<string, Dictionary<string, string>>> TrackedEvents
+    {
+        get { return _events.AsReadOnly(); }
+    }
+}
