@@ -1,9 +1,7 @@
 using UnityEngine;
-using Lorrorio.Sabers.Core;
 using PathologicalGames;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.Core;
-using Lorrorio.SabersEdge.XML;
 using Lorrorio.SabersEdge.Skills;
 using Lorrorio.SabersEdge.Events;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
 using Lorrorio.Core;
-using Lorrorio.Pool;
-using Lorrorio.SabersEdge.CommandManaging;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Skills;
 using Lorrorio.SabersEdge.TargetManaging;

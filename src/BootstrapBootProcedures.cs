@@ -11,7 +11,6 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
 using Lorrorio.SabersEdge.WorldMap;
-using Lorrorio.Utils;
 using MasterAudioUtils;
 using UnityEngine;
 
@@ -256,7 +255,7 @@ public class RetreiveIapBootStep : BaseBootStep
         {
             ((Lorrorio.SabersEdge.Store.IStoreController)_storeController).StoreService.RetrieveItems((result, items) =>
             {
-                if (result == Lorrorio.SabersEdge.Store.StoreServiceResult.Success)
+                if (result == Lorrorio.SabersEdge.Store.StoreServiceResult.Succeeded)
                 {
                     _items = items;
                     RetrieveIAPInfos(_items);

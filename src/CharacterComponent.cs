@@ -5,6 +5,7 @@ using Lorrorio.AssetBundles;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Skills;
 

@@ -1,5 +1,6 @@
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Swaps a single active card back per loot item and tints the shared glow particle system to match

@@ -1,8 +1,6 @@
 using System;
 
-using Lorrorio.Pool;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.ID;
 
 using PathologicalGames;
 

@@ -31,7 +31,7 @@ public static class ConnectionPopupHandler
 		};
 		popup.CenterButtonClicked += onUpdateClicked;
 		popup.Open(PopupMessage.ConnectionFailedTitle, PopupMessage.ConnectionFailedMessage, PopupMessage.ButtonRetry, 
-		           hasCloseButton: true, hasUserIdLabel: false);
+		           showExitButton: true, showUserId: false);
 	}
 	
 	/// <summary>
@@ -51,7 +51,7 @@ public static class ConnectionPopupHandler
 			}
 		};
 		popup.CenterButtonClicked += onMaintenancePopupButtonClicked;
-		popup.Open(PopupMessage.ServerDownTitle, PopupMessage.ServerDownMessage, PopupMessage.ButtonRetry, hasCloseButton: false, hasUserIdLabel: false);
+		popup.Open(PopupMessage.ServerDownTitle, PopupMessage.ServerDownMessage, PopupMessage.ButtonRetry, showExitButton: false, showUserId: false);
 	}
 
 	/// <summary>
@@ -68,7 +68,7 @@ public static class ConnectionPopupHandler
 		};
 		popup.CenterButtonClicked += onRetryButtonClicked;
 		popup.Open(PopupMessage.GameServicesErrorTitle, PopupMessage.GameServicesErrorMessage, PopupMessage.ButtonRetry, 
-		           hasCloseButton: false, hasUserIdLabel: true);
+		           showExitButton: false, showUserId: true);
 		// Appends the code after the user id label text set by Open, so Open must run first. For
 		// example, code 3 adds "   (3)".
 		popup.UserIdLabel.text += string.Format("   ({0})", errorCode.ToString());

@@ -1,7 +1,6 @@
 using Lorrorio.Core;
 using PathologicalGames;
 using UnityEngine;
-using Lorrorio.Core.AssetsManagement;
 
 public class DefenseCommand : BaseCommand
 {
@@ -26,7 +25,7 @@ public class DefenseCommand : BaseCommand
 			_character.OnActionPreparation(Lorrorio.SabersEdge.Data.AbilityType.Faction);
 		}
 		
-		_character.OnDefend(true);
+		_character.OnDefend(true, false);
 		
 		ExecuteSkill();
 	}

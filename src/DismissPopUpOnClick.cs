@@ -9,7 +9,7 @@ public class DismissPopUpOnClick : MonoBehaviour
 {
     private void OnClick()
     {
-        var soundEvent = new SFXEvent(sfxName: "Tap");
+        var soundEvent = new SFXEvent(SFXEventType.SFXNormalSound, "Tap");
         soundEvent.SendSFXEvent();
 
         Messenger.Default.Send(new OnPopupDismissedEvent());

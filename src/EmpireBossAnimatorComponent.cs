@@ -1,6 +1,4 @@
 using UnityEngine;
-using Lorrorio.LadderExceptions;
-using Lorrorio.SabersEdge.Model;
 using Lorrorio.SabersEdge.Events;
 
 /// <summary>

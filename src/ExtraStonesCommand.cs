@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrorio.Sabers.Core;
 using PathologicalGames;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.Core;

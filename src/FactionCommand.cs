@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lorrorio.Sabers.Core;
 using System.Collections;
 using System.Collections.Generic;
 using PathologicalGames;

@@ -2,7 +2,6 @@ using Lorrorio.AssetBundles;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Providers;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Services;
 using System;

@@ -236,7 +236,7 @@ public class GridStateIdle : GridStateBase {
         }
 
         var cameoHolderComponent = RegisterComponent.GetComponent<CameoHolderComponent>("CameoHolder");
-        cameoHolderComponent.SetSideCharacter(slotEnd.Face.CharacterComponent, initialDirection == BoardDirection.EBoardDirection.LEFT);
+        cameoHolderComponent.SetSideCharacter(slotEnd.Face.CharacterComponent, initialDirection == BoardDirection.EBoardDirection.LEFT, true);
 
         yield return new WaitForSeconds(0.5f);
 
@@ -289,7 +289,7 @@ public class GridStateIdle : GridStateBase {
                 _cameraManager.TacticalCamera.StartWait(0.5f);
             }
 
-            EGridEvents.Combo(comboInfo);
+            EGridEvents.Combo(comboInfo, true);
 
             DataTracker.Instance.OnConnectionLink(comboInfo);
 
@@ -318,8 +318,8 @@ public class GridStateIdle : GridStateBase {
         {
             SFXEvent consume = new SFXEvent(SFXEventType.SFXNormalSound,
                                             "Tile_Consume",
-                                            volume: 0.5f,
-                                            subCategoryName: "Tile_Consume_0" + index);
+                                            volumePercentage: 0.5f,
+                                            variationName: "Tile_Consume_0" + index);
 
             consume.SendSFXEvent();
 

@@ -32,7 +32,7 @@ public class GridStateReinforcement : GridStateBase {
                 {
                     var sfxEvent = new SFXEvent(SFXEventType.SFXNormalSound,
                                                     "Tile_Reinforcement",
-                                                    subCategoryName: "Reinforcement_Join");
+                                                    variationName: "Reinforcement_Join");
 
                     sfxEvent.SendSFXEvent();
                     _component.CurrentCubeFace = face;
@@ -85,7 +85,7 @@ public class GridStateReinforcement : GridStateBase {
 
         var sfxEvent = new SFXEvent(SFXEventType.SFXNormalSound,
                                         "Tile_Reinforcement",
-                                        subCategoryName: "Reinforcement_Join");
+                                        variationName: "Reinforcement_Join");
 
         sfxEvent.SendSFXEvent();
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Lorrorio.SabersEdge.Skills;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.Localization;

@@ -143,7 +143,7 @@ public class LocalNotificationController : MonoBehaviour
 	private void PostEnergyNotification() 
 	{
 		Currency currency = DataManager.Instance.CurrentPlayer.Inventory.Currency;
-		Inventory inventory = DataManager.Instance.CurrentPlayer.Inventory;
+		Lorrorio.SabersEdge.PlayerInventory inventory = DataManager.Instance.CurrentPlayer.Inventory;
 
 		if(currency.Energy < inventory.MaxEnergy)
 		{

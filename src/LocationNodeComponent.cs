@@ -1,4 +1,3 @@
-using Lorrorio.Agents;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.WorldMap;
 using PathologicalGames;

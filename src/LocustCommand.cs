@@ -1,7 +1,6 @@
 using Lorrorio.Core;
 using PathologicalGames;
 using UnityEngine;
-using Lorrorio.Core.AssetsManagement;
 
 public class LocustCommand : BaseSpecialActionCommand
 {

@@ -38,6 +38,10 @@ public static class PopupMessage
     public const string LoginFailedTitle = "UI_Popup_LoginFailed_Title";
     public const string LoginFailedMessage = "UI_Popup_LoginFailed_Desc";
 
+    public const string MandatoryUpdateTitle = "UI_Popup_MandatoryUpdate_Title";
+    public const string MandatoryUpdateMessage = "UI_Popup_MandatoryUpdate_Desc";
+    public const string MandatoryUpdateButton = "UI_Popup_MandatoryUpdate_Btn";
+
     public const string RestablishConnectionTitle = "UI_Popup_RestablishConnection_Title";
     public const string RestablishConnectionDesc = "UI_Popup_RestablishConnection_Desc";
 

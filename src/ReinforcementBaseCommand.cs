@@ -2,7 +2,6 @@ using UnityEngine;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;
 using System.Collections.Generic;
-using Lorrorio.Sabers.Core;
 using System;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Events;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lorrorio.SabersEdge.Data;
 using PathologicalGames;
-using Lorrorio.Sabers.Core;
 using System;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.SabersEdge.Events;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Lorrorio.Core;
 using PathologicalGames;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.Core.AssetsManagement;
 
 public class RumHealingCommand : BaseCommand
 {

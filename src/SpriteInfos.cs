@@ -1,5 +1,6 @@
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Static sprite and colour lookups. Common and Uncommon map to bronze, Rare and Epic to silver,

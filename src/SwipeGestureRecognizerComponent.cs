@@ -75,12 +75,12 @@ public class SwipeGestureRecognizerComponent : MonoBehaviour
 		{
 			if (_swipableTarget != null)
 			{
-				_swipableTarget.OnSwipe(left: true);
+				_swipableTarget.OnSwipe(toLeft: true);
 			}
 		}
 		else if (position.x - _touchInfo.startPosition.x > sensibility && _swipableTarget != null)
 		{
-			_swipableTarget.OnSwipe(left: false);
+			_swipableTarget.OnSwipe(toLeft: false);
 		}
 	}
 

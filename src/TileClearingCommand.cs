@@ -2,7 +2,6 @@ using Lorrorio.Core;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Lorrorio.Core.AssetsManagement;
 
 public class TileClearingCommand : BaseCommand
 {

@@ -5,7 +5,6 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge;
 using Lorrorio.AssetBundles;
 using Lorrorio.Localization;
-using Lorrorio.SabersEdge.Flow;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Events;
 

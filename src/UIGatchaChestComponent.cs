@@ -215,7 +215,7 @@ public class UIGatchaChestComponent : MonoBehaviour
         _continueButton.SetActive(true);
         _unlockedAnimator.SetBool("Show", false);
 
-        if (_lootCategory == LootCategory.Regular)
+        if (_lootCategory == LootCategory.Normal)
             _regularChestComponent.Reset();
         else
             _premiumChestComponent.Reset();       
@@ -273,7 +273,7 @@ public class UIGatchaChestComponent : MonoBehaviour
         _openingChest = false;
         
         LeanTween.delayedCall(1.0f, NextShowCard);
-        if (_lootCategory == LootCategory.Regular)
+        if (_lootCategory == LootCategory.Normal)
             _regularChestComponent.OpenChest();
         else
             _premiumChestComponent.OpenChest();
@@ -380,7 +380,7 @@ public class UIGatchaChestComponent : MonoBehaviour
                 }
             }
         }
-        else if (loot.LootInfoType == LootInfoType.GearInfo)
+        else if (loot.LootInfoType == LootInfoType.Gear)
         {
             var gear = (loot as GearLootInfo).Gear;
             status = GatchaLootCard.CardStatus.NORMAL;            
@@ -530,7 +530,7 @@ public class UIGatchaChestComponent : MonoBehaviour
             cardTravel.ReParent(_cardCropper);
             lootCard = cardTravel.GetComponent<GatchaLootCard>();
             lootCard.SetLoot(loot);
-            if (loot.LootInfoType == LootInfoType.GearInfo)
+            if (loot.LootInfoType == LootInfoType.Gear)
             {
                 lootCard.SetAtlas(_gearAtlas[(loot as GearLootInfo).Gear.WeaponType]);
             }

@@ -6,7 +6,6 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.WorldMap;
 
 using Lorrorio.SabersEdge;
-using Lorrorio.Unity.Analytics;
 
 /// <summary>
 /// Inventory grid that keeps only the rows near the viewport spawned from the pool. _listItems is
@@ -179,7 +178,7 @@ public class UIInventoryListComponent : MonoBehaviour
 
     private void AddGearCardsData(RarityLevel? filter)
     {
-        IEnumerable<Gear> sortedGear = DataManager.Instance.CurrentPlayer.Inventory.GetGearOrderByDescending();
+        IEnumerable<Gear> sortedGear = DataManager.Instance.CurrentPlayer.Inventory.GetGearOrderByDescending(null);
         foreach (var gear in sortedGear)
         {
             // Gear that does not match the rarity filter is skipped. Gear with zero quantity is

@@ -34,7 +34,7 @@ public class UILootSmallCardViewComponent : MonoBehaviour
         _silverFrame.gameObject.SetActive(false);
         _goldFrame.gameObject.SetActive(false);
 
-        if (lootType == LootType.Weapon)
+        if (lootType == LootType.Gear)
             _weaponIcon.gameObject.SetActive(true);
         else
             _characterIcon.gameObject.SetActive(true);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Lorrorio.AssetBundles;
 using Lorrorio.Core;
 using Lorrorio.Localization;

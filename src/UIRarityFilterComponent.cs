@@ -2,6 +2,7 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.WorldMap;
 using PathologicalGames;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// One rarity gem in the filter row; it raises its rarity when clicked.

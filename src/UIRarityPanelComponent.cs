@@ -1,7 +1,7 @@
 using System;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.Statics;
 using UnityEngine;
+using Color = UnityEngine.Color;
 using Lorrorio.Localization;
 
 /// <summary>

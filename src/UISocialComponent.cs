@@ -41,7 +41,7 @@ public class UISocialComponent : MonoBehaviour
 
     private void OnBootComplete(BootEvent bootEvent)
     {
-        if (bootEvent.Type == EventType.OnSessionInfoLoaded)
+        if (bootEvent.Type == BootEventType.LoadingCompleted)
         {
             // Only the session-info boot event matters here. After it arrives, the component stops
             // listening so the buttons are set only once.

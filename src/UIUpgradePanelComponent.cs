@@ -5,7 +5,6 @@ using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.Store;
-using Lorrorio.SabersEdge.Utils;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -459,7 +458,7 @@ public class UIUpgradePanelComponent : UIBaseFullscreenPanelComponent
 
 				// The amount offered for top-up is the full forging cost as last worked out, not
 				// the gap between the cost and the player's funds.
-				_storeEventDispatcher.OnInsufficientFunds(new Currency(_forgingCost), (insufficientFundsResult =>
+				_storeEventDispatcher.OnInsufficientFunds.Invoke(new Currency(_forgingCost, 0), (insufficientFundsResult =>
 				{
 					if (insufficientFundsResult == InsufficientFundsResult.Success)
 					{

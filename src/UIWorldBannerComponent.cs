@@ -2,18 +2,14 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Lorrorio.Config.LocalConfig;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge;
 using Lorrorio.SabersEdge.Analytics;
-using Lorrorio.SabersEdge.Config;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Multiplayer;
-using Lorrorio.SabersEdge.Providers;
 using Lorrorio.SabersEdge.Social;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.SabersEdge.TimeLimitedEvents;
-using Lorrorio.SabersEdge.Utils;
 using Lorrorio.SabersEdge.WorldMap;
 
 /// <summary>

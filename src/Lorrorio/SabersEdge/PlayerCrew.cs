@@ -1,7 +1,6 @@
 namespace Lorrorio.SabersEdge
 {
 	using GalaSoft.MvvmLight.Messaging;
-	using Lorrorio.SabersEdge.Communication;
 	using Lorrorio.SabersEdge.Data;
 	using Lorrorio.SabersEdge.Events;
 	using Newtonsoft.Json;

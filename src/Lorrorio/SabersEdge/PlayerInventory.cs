@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight.Messaging;
-using Lorrorio.SabersEdge.Communication;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
@@ -137,7 +136,7 @@ namespace Lorrorio.SabersEdge
 			{
 				// Funds are short, so the store dispatcher is asked to top up; the charge is
 				// attempted only if it reports success, otherwise onComplete gets false.
-				_storeEventDispatcher.OnInsufficientFunds(cost, (result) => {
+				_storeEventDispatcher.OnInsufficientFunds.Invoke(cost, (result) => {
 						if (result == InsufficientFundsResult.Success)
 						{
 							// HasCurrency is not checked again after the top-up, so the deduction

@@ -4,6 +4,7 @@ using System.Linq;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace Lorrorio.SabersEdge
 {

@@ -1,10 +1,34 @@
-// Stand-in for the AppsFlyer SDK (install attribution and in-app event tracking): events are recorded in
-// memory only; nothing is sent.
+// Stand-in for the AppsFlyer SDK (install attribution and in-app event tracking): the app id, the launches and
+// the events are recorded in memory only; nothing is sent.
 using System.Collections.Generic;
 
 public static class AppsFlyer
 {
     private static readonly List<KeyValuePair<string, Dictionary<string, string>>> _events = new List<KeyValuePair<string, Dictionary<string, string>>>();
+
+    private static string _appId;
+    private static int _launchesTracked;
+
+    public static void setAppID(string appId)
+    {
+        _appId = appId;
+    }
+
+    public static void trackAppLaunch()
+    {
+        _launchesTracked++;
+    }
+
+    /// <summary>Stand-in only: the app id set, and how many launches were tracked.</summary>
+    public static string AppId
+    {
+        get { return _appId; }
+    }
+
+    public static int LaunchesTracked
+    {
+        get { return _launchesTracked; }
+    }
 
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {

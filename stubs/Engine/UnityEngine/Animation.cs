@@ -78,8 +78,13 @@ namespace UnityEngine
 
         public int GetInteger(string name)
         {
+            return GetInteger(StringToHash(name));
+        }
+
+        public int GetInteger(int id)
+        {
             object value;
-            return _parameters.TryGetValue(StringToHash(name), out value) ? (int)value : 0;
+            return _parameters.TryGetValue(id, out value) ? (int)value : 0;
         }
 
         public void SetFloat(string name, float value)
@@ -94,8 +99,13 @@ namespace UnityEngine
 
         public float GetFloat(string name)
         {
+            return GetFloat(StringToHash(name));
+        }
+
+        public float GetFloat(int id)
+        {
             object value;
-            return _parameters.TryGetValue(StringToHash(name), out value) ? (float)value : 0f;
+            return _parameters.TryGetValue(id, out value) ? (float)value : 0f;
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
@@ -133,6 +143,11 @@ namespace UnityEngine
         }
 
         public int shortNameHash
+        {
+            get { return _hash; }
+        }
+
+        public int nameHash
         {
             get { return _hash; }
         }

@@ -37,6 +37,11 @@ namespace UnityEngine
             get { return GetComponent<Collider>(); }
         }
 
+        public Collider2D collider2D
+        {
+            get { return GetComponent<Collider2D>(); }
+        }
+
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }

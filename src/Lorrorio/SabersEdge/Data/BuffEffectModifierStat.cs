@@ -70,7 +70,7 @@ namespace Lorrorio.SabersEdge.Data {
         /// </summary>
         private bool AffectsAbility(ActionOutcomeType actionType)
         {
-            if (actionType == ActionOutcomeType.HealthLost)
+            if (actionType == ActionOutcomeType.AttackDealt)
             {
                 return StatsTypes.Any(s => s == StatsType.AttackMelee || s == StatsType.AttackRanged || s == StatsType.Faction || s == StatsType.Special);
             }

@@ -4,9 +4,9 @@ namespace Lorrorio.SabersEdge.Data
     using System.Linq;
 
     /// <summary>
-    /// Registry of the loaded templates and other components, each found by its id.
+    /// Registry of the loaded templates and other components, each found by its id; it outlives scene loads.
     /// </summary>
-    public class ComponentManager : SingletonBehaviour<ComponentManager>
+    public class ComponentManager : IndestructibleSingletonBehaviour<ComponentManager>
     {
         private readonly Dictionary<string, IComponent> _components = new Dictionary<string, IComponent>();
 

@@ -14,6 +14,7 @@ namespace Lorrorio.SabersEdge.Data
   {
     private string _id;
     private int _rankRequirement;
+    private List<DailyBountyData> _dailyBounties;
 
     public Isset __isset;
 
@@ -43,11 +44,25 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public List<DailyBountyData> DailyBounties
+    {
+      get
+      {
+        return _dailyBounties;
+      }
+      set
+      {
+        __isset.dailyBounties = true;
+        this._dailyBounties = value;
+      }
+    }
+
 
     [Serializable]
     public struct Isset {
       public bool id;
       public bool rankRequirement;
+      public bool dailyBounties;
     }
 
     public DailyBountiesData() {
@@ -79,6 +94,24 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 3:
+            if (field.Type == TType.List) {
+              {
+                DailyBounties = new List<DailyBountyData>();
+                TList _list1 = iprot.ReadListBegin();
+                for( int _i2 = 0; _i2 < _list1.Count; ++_i2)
+                {
+                  DailyBountyData _elem3;
+                  _elem3 = new DailyBountyData();
+                  _elem3.Read(iprot);
+                  DailyBounties.Add(_elem3);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -106,6 +139,21 @@ namespace Lorrorio.SabersEdge.Data
       oprot.WriteFieldBegin(field);
       oprot.WriteI32(RankRequirement);
       oprot.WriteFieldEnd();
+      if (DailyBounties != null && __isset.dailyBounties) {
+        field.Name = "dailyBounties";
+        field.Type = TType.List;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, DailyBounties.Count));
+          foreach (DailyBountyData _iter4 in DailyBounties)
+          {
+            _iter4.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -124,6 +172,12 @@ namespace Lorrorio.SabersEdge.Data
         __first = false;
         __sb.Append("RankRequirement: ");
         __sb.Append(RankRequirement);
+      }
+      if (DailyBounties != null && __isset.dailyBounties) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("DailyBounties: ");
+        __sb.Append(DailyBounties);
       }
       __sb.Append(")");
       return __sb.ToString();

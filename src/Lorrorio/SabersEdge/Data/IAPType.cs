@@ -8,7 +8,11 @@ namespace Lorrorio.SabersEdge.Data
         CoinPack,
         StonePack,
         Subscription,
-        Promotion
+        Promotion,
+        /// <summary>
+        /// No particular kind: the store lists it with the currency packs.
+        /// </summary>
+        None
     }
 
  

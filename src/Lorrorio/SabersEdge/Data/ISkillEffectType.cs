@@ -1,4 +1,3 @@
-using Lorrorio.SabersEdge.Scenario;
 using Lorrorio.SabersEdge.Skills;
 
 namespace Lorrorio.SabersEdge.Data

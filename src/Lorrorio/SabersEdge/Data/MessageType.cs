@@ -10,7 +10,9 @@ namespace Lorrorio.SabersEdge.Data
         FriendChallenge,
         FriendMessage,
         Survey,
-        Subscription
+        Subscription,
+        Text,
+        NONE
     }
 
 }

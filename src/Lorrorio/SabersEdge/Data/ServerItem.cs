@@ -13,6 +13,8 @@ namespace Lorrorio.SabersEdge.Data
   public partial class ServerItem : TAbstractBase, TBase
   {
     private string _id;
+    private string _type;
+    private string _properties;
 
     public Isset __isset;
 
@@ -29,10 +31,38 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    public string Type
+    {
+      get
+      {
+        return _type;
+      }
+      set
+      {
+        __isset.type = true;
+        this._type = value;
+      }
+    }
+
+    public string Properties
+    {
+      get
+      {
+        return _properties;
+      }
+      set
+      {
+        __isset.properties = true;
+        this._properties = value;
+      }
+    }
+
 
     [Serializable]
     public struct Isset {
       public bool id;
+      public bool type;
+      public bool properties;
     }
 
     public ServerItem() {
@@ -53,6 +83,20 @@ namespace Lorrorio.SabersEdge.Data
           case 1:
             if (field.Type == TType.String) {
               Id = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.String) {
+              Type = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 3:
+            if (field.Type == TType.String) {
+              Properties = iprot.ReadString();
             } else { 
               TProtocolUtil.Skip(iprot, field.Type);
             }
@@ -78,6 +122,22 @@ namespace Lorrorio.SabersEdge.Data
         oprot.WriteString(Id);
         oprot.WriteFieldEnd();
       }
+      if (Type != null && __isset.type) {
+        field.Name = "type";
+        field.Type = TType.String;
+        field.ID = 2;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Type);
+        oprot.WriteFieldEnd();
+      }
+      if (Properties != null && __isset.properties) {
+        field.Name = "properties";
+        field.Type = TType.String;
+        field.ID = 3;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(Properties);
+        oprot.WriteFieldEnd();
+      }
       oprot.WriteFieldStop();
       oprot.WriteStructEnd();
     }
@@ -90,6 +150,18 @@ namespace Lorrorio.SabersEdge.Data
         __first = false;
         __sb.Append("Id: ");
         __sb.Append(Id);
+      }
+      if (Type != null && __isset.type) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Type: ");
+        __sb.Append(Type);
+      }
+      if (Properties != null && __isset.properties) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Properties: ");
+        __sb.Append(Properties);
       }
       __sb.Append(")");
       return __sb.ToString();

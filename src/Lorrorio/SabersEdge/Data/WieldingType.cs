@@ -7,6 +7,7 @@ namespace Lorrorio.SabersEdge.Data
     {
         RightHanded,
         LeftHanded,
-        TwoHanded
+        TwoHanded,
+        None
     }
 }

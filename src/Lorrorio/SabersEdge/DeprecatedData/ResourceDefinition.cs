@@ -11,5 +11,10 @@ namespace Lorrorio.SabersEdge.DeprecatedData
     {
         [SerializeField]
         public string path;    
+
+        public UnityEngine.Object LoadPrefabObject()
+        {
+            return Resources.Load(path);
+        }
     }
 }

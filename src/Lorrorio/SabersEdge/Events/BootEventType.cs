@@ -7,6 +7,7 @@ namespace Lorrorio.SabersEdge.Events
     {
         BootCompleted,
         LoadingCompleted,
-        WidgetClose
+        WidgetClose,
+        ConfigLoadingCompleted
     }
 }

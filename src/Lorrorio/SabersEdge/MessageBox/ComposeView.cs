@@ -103,7 +103,7 @@ namespace Lorrorio.SabersEdge.MessageBox
 
             if (_composeType == ComposeType.Gift)
             {
-                _inventoryList.PopulateGrid();
+                _inventoryList.PopulateGrid(null);
                 // The listener is added on every gift open and never removed, so repeated opens
                 // add it again and one selection sends the gift more than once.
                 _inventoryList.InventoryItemSelectedEvent.AddListener(OnGiftSelected);

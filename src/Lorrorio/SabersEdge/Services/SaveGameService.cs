@@ -1,6 +1,4 @@
 using System;
-using Lorrorio.Core.Serialization;
-using Lorrorio.Core.Services;
 using Lorrorio.Http;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Serialization;

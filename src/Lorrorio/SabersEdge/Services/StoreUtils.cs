@@ -1,8 +1,6 @@
 using System;
 using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.Core;
-using Lorrorio.Core.Serialization;
-using Lorrorio.Core.Services;
 using Lorrorio.Http;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;

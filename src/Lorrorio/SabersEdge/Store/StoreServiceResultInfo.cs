@@ -1,6 +1,5 @@
 using Lorrorio.GST;
 using Lorrorio.SabersEdge.Analytics;
-using Lorrorio.SabersEdge.Controllers;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Services;
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using Lorrorio.Localization;
 using Lorrorio.SabersEdge.Data;
-using Lorrorio.SabersEdge.Sound;
 using Lorrorio.SabersEdge;
 using Lorrorio.Core;
 

@@ -50,7 +50,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
         /// Only a successful fetch replaces the event state; on any other result the events already
         /// tracked are left as they are.
         /// </summary>
-        public void OnEventsReceived(EventServiceResult result, Events eventGroups)
+        public void OnEventsReceived(EventServiceResult result, Data.Events eventGroups)
         {
             if (result == EventServiceResult.Success)
             {
@@ -66,7 +66,7 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
         /// Multiplayer events are passed through unfiltered. A null group still yields the fixed
         /// Facebook entry.
         /// </summary>
-        IEnumerable<EventInfo> ExtractEventDefinitions(Events eventGroups)
+        IEnumerable<EventInfo> ExtractEventDefinitions(Data.Events eventGroups)
         {
             if (eventGroups != null)
             {

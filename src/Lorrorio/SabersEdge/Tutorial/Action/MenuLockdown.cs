@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Lorrorio.SabersEdge.WorldMap;
 
 namespace Lorrorio.SabersEdge.Tutorial.Action
 {

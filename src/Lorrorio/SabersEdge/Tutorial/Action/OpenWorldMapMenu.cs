@@ -15,7 +15,7 @@ namespace Lorrorio.SabersEdge.Tutorial.Action
         private void OnEnable()
         {
             IWorldMapController controller = FindObjectOfType<WorldMapController>();
-            controller.WorldMapEventDispatcher.OnMenuOpen(_menu, () =>
+            controller.WorldMapEventDispatcher.OnMenuOpen.Invoke(_menu, () =>
             {
             });
         }

@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.Events;
-using Lorrorio.SabersEdge.Prefight;
 using UnityEngine;
 
 namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition

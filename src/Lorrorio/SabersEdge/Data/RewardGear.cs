@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Thrift;
+using Thrift.Collections;
+using Thrift.Protocol;
+using Thrift.Transport;
+
+namespace Lorrorio.SabersEdge.Data
+{
+  [Serializable]
+  public partial class RewardGear : TAbstractBase, TBase
+  {
+    private WeaponType _weaponType;
+
+    public WeaponType WeaponType
+    {
+      get { return _weaponType ?? (_weaponType = PartialHelper.GetComponent<WeaponType>(WeaponTypeId)); }
+    }
+
+    private string _weaponTypeId;
+    private RarityLevel _rarity;
+
+    public Isset __isset;
+
+    public string WeaponTypeId
+    {
+      get
+      {
+        return _weaponTypeId;
+      }
+      set
+      {
+        __isset.weaponTypeId = true;
+        this._weaponTypeId = value;
+      }
+    }
+
+    public RarityLevel Rarity
+    {
+      get
+      {
+        return _rarity;
+      }
+      set
+      {
+        __isset.rarity = true;
+        this._rarity = value;
+      }
+    }
+
+
+    [Serializable]
+    public struct Isset {
+      public bool weaponTypeId;
+      public bool rarity;
+    }
+
+    public RewardGear() {
+    }
+
+    public void Read (TProtocol iprot)
+    {
+      TField field;
+      iprot.ReadStructBegin();
+      while (true)
+      {
+        field = iprot.ReadFieldBegin();
+        if (field.Type == TType.Stop) { 
+          break;
+        }
+        switch (field.ID)
+        {
+          case 1:
+            if (field.Type == TType.String) {
+              WeaponTypeId = iprot.ReadString();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          case 2:
+            if (field.Type == TType.I32) {
+              Rarity = (RarityLevel)iprot.ReadI32();
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
+          default: 
+            TProtocolUtil.Skip(iprot, field.Type);
+            break;
+        }
+        iprot.ReadFieldEnd();
+      }
+      iprot.ReadStructEnd();
+    }
+
+    public void Write(TProtocol oprot) {
+      TStruct struc = new TStruct("RewardGear");
+      oprot.WriteStructBegin(struc);
+      TField field = new TField();
+      if (WeaponTypeId != null && __isset.weaponTypeId) {
+        field.Name = "weaponTypeId";
+        field.Type = TType.String;
+        field.ID = 1;
+        oprot.WriteFieldBegin(field);
+        oprot.WriteString(WeaponTypeId);
+        oprot.WriteFieldEnd();
+      }
+      field.Name = "rarity";
+      field.Type = TType.I32;
+      field.ID = 2;
+      oprot.WriteFieldBegin(field);
+      oprot.WriteI32((int)Rarity);
+      oprot.WriteFieldEnd();
+      oprot.WriteFieldStop();
+      oprot.WriteStructEnd();
+    }
+
+    public override string ToString() {
+      StringBuilder __sb = new StringBuilder("RewardGear(");
+      bool __first = true;
+      if (WeaponTypeId != null && __isset.weaponTypeId) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("WeaponTypeId: ");
+        __sb.Append(WeaponTypeId);
+      }
+      if (__isset.rarity) {
+        if(!__first) { __sb.Append(", "); }
+        __first = false;
+        __sb.Append("Rarity: ");
+        __sb.Append(Rarity);
+      }
+      __sb.Append(")");
+      return __sb.ToString();
+    }
+
+  }
+}

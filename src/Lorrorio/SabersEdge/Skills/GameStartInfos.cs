@@ -1,0 +1,9 @@
+namespace Lorrorio.SabersEdge.Skills
+{
+    /// <summary>
+    /// Passed to the skills that fire when the fight starts.
+    /// </summary>
+    public class GameStartInfos : BaseSkillInfos
+    {
+    }
+}
