@@ -1,0 +1,75 @@
+// Stands in for the game's server: what every handler works with (game data, the player, the clock, the
+// settings, the stores' ledger, the random draws) and the parts its answers share.
+using System;
+using System.Collections.Generic;
+using Lorrorio.SabersEdge.Data;
+
+namespace Lorrorio.GameServer
+{
+    public class ServerContext
+    {
+        public ServerContext(GameDataCatalog data, PlayerState state, ServerClock clock, ServerSettings settings, BillingLedger billing, Random random)
+        {
+            Data = data;
+            State = state;
+            Clock = clock;
+            Settings = settings;
+            Billing = billing;
+            Random = random;
+            Granter = new RewardGranter(data, state, random);
+        }
+
+        public GameDataCatalog Data { get; private set; }
+        public PlayerState State { get; private set; }
+        public ServerClock Clock { get; private set; }
+        public ServerSettings Settings { get; private set; }
+        public BillingLedger Billing { get; private set; }
+        public Random Random { get; private set; }
+        public RewardGranter Granter { get; private set; }
+
+        /// <summary>
+        /// Makes the player a new one: the game configuration's default currency, nothing owned but
+        /// the settings' starting characters, nothing done.
+        /// </summary>
+        public void StartNewPlayer()
+        {
+            State.ResetPlayer(Data.DefaultCurrency);
+            foreach (string characterId in Settings.StartingCharacterIds)
+            {
+                Character template = Data.GetCharacter(characterId);
+                if (template == null || State.FindCharacterByStaticId(characterId) != null)
+                {
+                    continue;
+                }
+
+                CharacterItem character = CharacterFactory.NewLocked(template, Data);
+                character.CrewState = CharacterCrewState.InFight;
+                ((IServerSyncable)character).ServerItem = State.NewServerItem();
+                State.Characters.Add(character);
+            }
+        }
+
+        public ServerProfile Profile()
+        {
+            return ProfileEncoder.ToServerProfile(State);
+        }
+
+        /// <summary>
+        /// The whole inventory as the game's ServerItems.
+        /// </summary>
+        public List<ServerItem> Inventory()
+        {
+            return InventoryCodec.Encode(State);
+        }
+
+        public ServiceResponseStoreTransaction Transaction()
+        {
+            return new ServiceResponseStoreTransaction { Profile = Profile(), Inventory = Inventory() };
+        }
+
+        public ServiceResponseClaimReward Claim(RewardItem reward)
+        {
+            return new ServiceResponseClaimReward { Reward = reward, Profile = Profile(), Inventory = Inventory() };
+        }
+    }
+}
