@@ -20,7 +20,7 @@ namespace Game.Tests
         public GameRun()
         {
             EngineLoop.Reset();
-            Messenger.Reset();
+            DataManager.Instance.Reset();
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             PlayerPrefs.Reload();
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -44,8 +44,36 @@ namespace Game.Tests
             return EngineLoop.RunUntil(() => completed, maxFrames);
         }
 
+        /// <summary>Boots, logs in as a guest and loads the game, as the title screen does.</summary>
+        public Lorrorio.SabersEdge.Player StartAsGuest()
+        {
+            Xunit.Assert.True(Boot());
+            Lorrorio.SabersEdge.LoginResult? result = null;
+            Lorrorio.SabersEdge.ILoginController login = new Lorrorio.SabersEdge.LoginController();
+            login.LoginAsGuest(r => result = r);
+            Xunit.Assert.True(EngineLoop.RunUntil(() => result.HasValue, 600));
+            Xunit.Assert.Equal(Lorrorio.SabersEdge.LoginResult.Success, result);
+            login.LoadGame();
+            return DataManager.Instance.CurrentPlayer;
+        }
+
+        /// <summary>The connection-error popup as the scene holds it, with the children it shows.</summary>
+        public static UIPopupConnectionError MakeConnectionPopup()
+        {
+            var popup = new GameObject("Popup_ConnectionError").AddComponent<UIPopupConnectionError>();
+            popup.MessageLabel = new GameObject("Message").AddComponent<UILocalize>();
+            popup.CenterButtonLabel = new GameObject("CenterLabel").AddComponent<UILocalize>();
+            popup.CenterButton = new GameObject("Center").AddComponent<UIButton>();
+            var fields = typeof(UIPopupConnectionError).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            System.Array.Find(fields, f => f.Name == "_reconnectionGO").SetValue(popup, new GameObject("Reconnecting"));
+            System.Array.Find(fields, f => f.Name == "_uiWaitingResponse").SetValue(popup, new GameObject("Waiting").AddComponent<UIWaitingResponseComponent>());
+            popup.gameObject.SetActive(false);
+            return popup;
+        }
+
         public void Dispose()
         {
+            Messenger.Default.Unregister(this);
             Server.Dispose();
             EngineLoop.Reset();
         }

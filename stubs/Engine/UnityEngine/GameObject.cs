@@ -159,6 +159,7 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return transform;
             var component = (Component)Activator.CreateInstance(componentType, true);
+            Serialization.FillDefaults(component);
             component._gameObject = this;
             _components.Add(component);
             return component;
