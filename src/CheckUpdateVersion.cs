@@ -5,21 +5,15 @@ using Lorrorio.SabersEdge.Services;
 using Lorrorio.Social;
 
 /// <summary>
-/// Asks the server whether this build may still be played, once per run of the game. The boot
-/// goes on only when it may. A build that must be updated stops at a popup whose button opens the
+/// Asks the server whether this build may still be played. The boot goes on only when it may. A build that must be updated stops at a popup whose button opens the
 /// game's page in the store; a check that fails offers a retry.
 /// </summary>
 public class CheckUpdateVersion : BaseBootStep
 {
-    private static bool _upToDate;
+    private bool _upToDate;
 
     public override IEnumerator Run()
     {
-        if (_upToDate)
-        {
-            yield break;
-        }
-
         CheckVersion();
 
         while (!_upToDate)

@@ -71,6 +71,18 @@ namespace Game.Tests
             return popup;
         }
 
+        /// <summary>The scene's general popup, registered under "Popup" as the scene registers it.</summary>
+        public static UIPopup MakePopup()
+        {
+            var go = new GameObject("Popup");
+            var popup = go.AddComponent<UIPopup>();
+            popup.MessageLabel = new GameObject("Message").AddComponent<UILocalize>();
+            popup.CenterButtonLabel = new GameObject("CenterLabel").AddComponent<UILocalize>();
+            go.AddComponent<RegisterComponent>().Id = "Popup";
+            go.SetActive(false);
+            return popup;
+        }
+
         public void Dispose()
         {
             Messenger.Default.Unregister(this);
