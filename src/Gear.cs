@@ -3,9 +3,10 @@ using Lorrorio.SabersEdge.Data;
 
 /// <summary>
 /// A quantity of one weapon type at one rarity, as the inventory, the rewards and the forge
-/// show it. Not stored: the player's gear is kept as GearItem.
+/// show it. Not stored: the player's gear is kept as GearItem; a Gear made from an owned stack
+/// carries that stack's server record, which the purchases send.
 /// </summary>
-public class Gear
+public class Gear : IServerSyncable
 {
     private readonly WeaponType _weaponType;
     private readonly RarityLevel _rarityLevel;
@@ -17,6 +18,8 @@ public class Gear
         _rarityLevel = rarityLevel;
         _quantity = quantity;
     }
+
+    ServerItem IServerSyncable.ServerItem { get; set; }
 
     public WeaponType WeaponType
     {

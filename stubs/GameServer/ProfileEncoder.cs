@@ -39,7 +39,13 @@ namespace Lorrorio.GameServer
                     ["Energy"] = wallet.Energy,
                     ["CustomCurrenciesIds"] = customCurrencies
                 },
-                ["DailyBountyCompletionTimestamps"] = timestamps
+                ["DailyBountyCompletionTimestamps"] = timestamps,
+                // A new player is at rank 1, as the server's rank rules (level caps) take it.
+                ["Progression"] = new JObject
+                {
+                    ["Rank"] = state.Rank,
+                    ["Reputation"] = state.Progression == null ? 0 : state.Progression.Reputation
+                }
             };
 
             return profile.ToString(Formatting.None);

@@ -45,16 +45,28 @@ namespace Game.Tests
         }
 
         /// <summary>Boots, logs in as a guest and loads the game, as the title screen does.</summary>
-        public Lorrorio.SabersEdge.Player StartAsGuest()
+        /// <param name="owned">Given what the new player owns on the server before it signs in again.</param>
+        public Lorrorio.SabersEdge.Player StartAsGuest(Action<PlayerState> owned = null)
         {
             Xunit.Assert.True(Boot());
+            Lorrorio.SabersEdge.ILoginController login = LoginAsGuest();
+            if (owned != null)
+            {
+                owned(Server.State);
+                login = LoginAsGuest();
+            }
+            login.LoadGame();
+            return DataManager.Instance.CurrentPlayer;
+        }
+
+        private Lorrorio.SabersEdge.ILoginController LoginAsGuest()
+        {
             Lorrorio.SabersEdge.LoginResult? result = null;
             Lorrorio.SabersEdge.ILoginController login = new Lorrorio.SabersEdge.LoginController();
             login.LoginAsGuest(r => result = r);
             Xunit.Assert.True(EngineLoop.RunUntil(() => result.HasValue, 600));
             Xunit.Assert.Equal(Lorrorio.SabersEdge.LoginResult.Success, result);
-            login.LoadGame();
-            return DataManager.Instance.CurrentPlayer;
+            return login;
         }
 
         /// <summary>The connection-error popup as the scene holds it, with the children it shows.</summary>

@@ -35,7 +35,9 @@ namespace Lorrorio.SabersEdge.Data
     /// </summary>
     public Gear GetGear()
     {
-      return new Gear(WeaponType, Rarity, Quantity);
+      Gear gear = new Gear(WeaponType, Rarity, Quantity);
+      ((IServerSyncable)gear).ServerItem = _serverItem;
+      return gear;
     }
 
     private string _weaponTypeId;
