@@ -1,4 +1,4 @@
-// Stands in for the game's server: version check, server time, sign-in (guest id, /player/init, Facebook
+// Stands in for the game's server: version check, server time, the kill switch, sign-in (guest id, /player/init, Facebook
 // link), the QA reset and the game's saves (progression, tracking, inventory).
 using System;
 using System.Linq;
@@ -24,6 +24,7 @@ namespace Lorrorio.GameServer
         {
             router.Add("GET", "/version/{version}/platform/{platform}", false, CheckVersion);
             router.Add("GET", "/time", true, GetTime);
+            router.Add("GET", "/killswitch", true, GetKillSwitch);
             router.Add("POST", "/player/identifier", false, DetermineGuestIdentifier);
             router.Add("POST", "/player/init", false, Init);
             router.Add("POST", "/player/exists", true, Exists);
@@ -44,6 +45,14 @@ namespace Lorrorio.GameServer
         private ServerResponse GetTime(ServerRequest request)
         {
             return ServerResponse.Ok(new ServiceResponseServerTimeISO { DateISO = ServerClock.ToIso(_context.Clock.Now) });
+        }
+
+        /// <summary>
+        /// Whether the services (purchases, saves) are up, as the settings say.
+        /// </summary>
+        private ServerResponse GetKillSwitch(ServerRequest request)
+        {
+            return ServerResponse.Ok(new ServiceResponseKillSwitch { Enabled = _context.Settings.ServicesEnabled });
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace Lorrorio.GameServer
         {
             FreeLootInterval = TimeSpan.FromHours(24);
             EnergyRefillStoneCost = 10;
+            ServicesEnabled = true;
             DailyRewardIds = new List<string>();
             StartingCharacterIds = new List<string>();
         }
@@ -43,6 +44,11 @@ namespace Lorrorio.GameServer
         /// some, since no template marks a starting crew.
         /// </summary>
         public List<string> StartingCharacterIds { get; private set; }
+
+        /// <summary>
+        /// The kill switch: false takes the services (purchases, saves) down for maintenance.
+        /// </summary>
+        public bool ServicesEnabled { get; set; }
 
         /// <summary>
         /// Versions of the game (app version id, e.g. "1.0.0") that must update; null: none must.
