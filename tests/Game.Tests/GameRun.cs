@@ -21,6 +21,8 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             DataManager.Instance.Reset();
+            // The content provider is a plain singleton: a new run loads its bundles anew, as a new start does.
+            typeof(Lorrorio.AssetBundles.ContentProvider).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             PlayerPrefs.Reload();
             var listener = new TcpListener(IPAddress.Loopback, 0);
