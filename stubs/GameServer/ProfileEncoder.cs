@@ -48,12 +48,6 @@ namespace Lorrorio.GameServer
                 }
             };
 
-            // A new player starts at rank 1, the first rank the game data configures.
-            if (state.Progression == null)
-            {
-                profile["Progression"] = new JObject { ["Rank"] = state.Rank };
-            }
-
             return profile.ToString(Formatting.None);
         }
 
