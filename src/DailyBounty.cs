@@ -114,7 +114,7 @@ public class DailyBounty
                 double lastClaimed = DataManager.Instance.CurrentPlayer.DailyBountyCompletionTimestamps[_bountyData.Id];
                 if (lastClaimed != 0)
                 {
-                    if (TimeTracker.Instance.ServerTime.Day == TimeTracker.ConvertServerDate(lastClaimed).Day)
+                    if (TimeTracker.Instance.ServerTime.Date == TimeTracker.ConvertServerDate(lastClaimed).Date)
                     {
                         return true;
                     }

@@ -32,6 +32,7 @@ namespace Lorrorio.SabersEdge.Data
     private List<TileType> _tileTypes;
     private List<WeaponType> _weaponTypes;
     private List<AchievementData> _achievementsData;
+    private List<Event> _eventsData;
     private List<Reward> _rewards;
     private List<DailyBountiesData> _dailyBountiesData;
     private List<PowerRegulator> _powerRegulators;
@@ -799,6 +800,22 @@ namespace Lorrorio.SabersEdge.Data
       }
     }
 
+    /// <summary>
+    /// The time-limited events' definitions, which the server's running events name.
+    /// </summary>
+    public List<Event> EventsData
+    {
+      get
+      {
+        return _eventsData;
+      }
+      set
+      {
+        __isset.eventsData = true;
+        this._eventsData = value;
+      }
+    }
+
     public List<PromotionData> PromotionsData
     {
       get
@@ -1040,6 +1057,7 @@ namespace Lorrorio.SabersEdge.Data
       public bool upgradeConfigurations;
       public bool aiDifficulties;
       public bool promotionsData;
+      public bool eventsData;
       public bool buffInfos;
       public bool buffDatas;
       public bool buffEffectModifierStats;
@@ -2282,6 +2300,24 @@ namespace Lorrorio.SabersEdge.Data
               TProtocolUtil.Skip(iprot, field.Type);
             }
             break;
+          case 70:
+            if (field.Type == TType.List) {
+              {
+                EventsData = new List<Event>();
+                TList _list199 = iprot.ReadListBegin();
+                for( int _i200 = 0; _i200 < _list199.Count; ++_i200)
+                {
+                  Event _elem201;
+                  _elem201 = new Event();
+                  _elem201.Read(iprot);
+                  EventsData.Add(_elem201);
+                }
+                iprot.ReadListEnd();
+              }
+            } else { 
+              TProtocolUtil.Skip(iprot, field.Type);
+            }
+            break;
           default: 
             TProtocolUtil.Skip(iprot, field.Type);
             break;
@@ -3304,6 +3340,21 @@ namespace Lorrorio.SabersEdge.Data
           foreach (SkillEffectConditionHealthRatio _iter264 in SkillEffectConditionHealthRatios)
           {
             _iter264.Write(oprot);
+          }
+          oprot.WriteListEnd();
+        }
+        oprot.WriteFieldEnd();
+      }
+      if (EventsData != null && __isset.eventsData) {
+        field.Name = "eventsData";
+        field.Type = TType.List;
+        field.ID = 70;
+        oprot.WriteFieldBegin(field);
+        {
+          oprot.WriteListBegin(new TList(TType.Struct, EventsData.Count));
+          foreach (Event _iter265 in EventsData)
+          {
+            _iter265.Write(oprot);
           }
           oprot.WriteListEnd();
         }

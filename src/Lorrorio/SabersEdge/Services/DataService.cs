@@ -79,11 +79,17 @@ namespace Lorrorio.SabersEdge.Services
         }
 
         /// <summary>
-        /// Every template of every collection goes to the ComponentManager under its id.
+        /// Every template of every collection goes to the ComponentManager under its id, and so do
+        /// the daily bounty kinds that the bounties name.
         /// </summary>
         private void RegisterComponents()
         {
             var manager = SingletonBehaviour<ComponentManager>.Instance;
+            foreach (var bountyType in DailyBountyTypes.All)
+            {
+                manager.RegisterComponent(bountyType);
+            }
+
             foreach (var property in typeof(GameData).GetProperties())
             {
                 var value = property.GetValue(_data);

@@ -1,0 +1,11 @@
+using Lorrorio.SabersEdge.Events;
+
+/// <summary>
+/// Counts the loot packs bought at the gacha.
+/// </summary>
+public class DailyBountyOpenLootPacksData : DailyBountyTypeData<LootPackPurchasedEvent>
+{
+	public DailyBountyOpenLootPacksData() : base("OpenLootPacks")
+	{
+	}
+}
