@@ -153,7 +153,7 @@ public class UIGatchaChestComponent : MonoBehaviour
             characterShard.Shards = chars.Shards;
             _loot.Add((LootInfo)characterShard);
 
-            var characterInCrew = DataManager.Instance.CurrentPlayer.Crew.GetCharacterById(characterShard.StaticId);
+            var characterInCrew = DataManager.Instance.CurrentPlayer.Crew.GetCharacterById(characterShard.StaticId, true);
             var characterInWarehouse = ComponentManager.Instance.GetComponent<Character>(characterShard.StaticId);
 
             var character = characterInCrew ?? characterInWarehouse;

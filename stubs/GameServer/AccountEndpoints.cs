@@ -24,6 +24,7 @@ namespace Lorrorio.GameServer
         {
             router.Add("GET", "/version/{version}/platform/{platform}", false, CheckVersion);
             router.Add("GET", "/time", true, GetTime);
+            router.Add("GET", "/killswitch", true, GetKillSwitch);
             router.Add("POST", "/player/identifier", false, DetermineGuestIdentifier);
             router.Add("POST", "/player/init", false, Init);
             router.Add("POST", "/player/exists", true, Exists);
@@ -44,6 +45,14 @@ namespace Lorrorio.GameServer
         private ServerResponse GetTime(ServerRequest request)
         {
             return ServerResponse.Ok(new ServiceResponseServerTimeISO { DateISO = ServerClock.ToIso(_context.Clock.Now) });
+        }
+
+        /// <summary>
+        /// Whether the services are up (the game buys nothing while they are down): always up here.
+        /// </summary>
+        private ServerResponse GetKillSwitch(ServerRequest request)
+        {
+            return ServerResponse.Ok(new ServiceResponseKillSwitch { Enabled = true });
         }
 
         /// <summary>

@@ -6,7 +6,23 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private readonly Dictionary<int, object> _parameters = new Dictionary<int, object>();
+        private Dictionary<int, object> _parameterValues = new Dictionary<int, object>();
+        private Animator _parametersOwner;
+
+        /// <summary>This animator's own parameters: a copy made by Instantiate starts from the original's
+        /// values and no longer shares them.</summary>
+        private Dictionary<int, object> _parameters
+        {
+            get
+            {
+                if (!ReferenceEquals(_parametersOwner, this))
+                {
+                    _parameterValues = new Dictionary<int, object>(_parameterValues);
+                    _parametersOwner = this;
+                }
+                return _parameterValues;
+            }
+        }
 
         public float speed { get; set; } = 1f;
 
