@@ -24,6 +24,7 @@ public class RegisterServices : BaseBootStep
         Register<ISaveGameService>(() => new SaveGameService());
         Register<IGameLogicService>(() => new GameLogicService());
         Register<IGameCurrencyPurchaseService>(() => new GameCurrencyPurchaseService());
+        Register<IEncounterService>(() => new EncounterService());
         Register<IStoreService>(() => new StoreService());
         Register<IMessageService>(() => new MessageService());
         Register<ISubscriptionService>(() => new SubscriptionService());

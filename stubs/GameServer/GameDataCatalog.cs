@@ -76,6 +76,7 @@ namespace Lorrorio.GameServer
         public Skill GetSkill(string id) { return Find(_data.Skills, id); }
         public IAPItem GetIapItem(string id) { return Find(_data.IapItems, id); }
         public Subscription GetSubscription(string id) { return Find(_data.Subscriptions, id); }
+        public Encounter GetEncounter(string id) { return Find(_data.Encounters, id); }
 
         public IEnumerable<Character> Characters { get { return _data.Characters ?? Enumerable.Empty<Character>(); } }
         public IEnumerable<WeaponType> WeaponTypes { get { return _data.WeaponTypes ?? Enumerable.Empty<WeaponType>(); } }
@@ -125,6 +126,16 @@ namespace Lorrorio.GameServer
         public RewardsConfiguration RewardsConfiguration
         {
             get { return _data.GameConfiguration == null ? null : Find(_data.RewardsConfigurations, _data.GameConfiguration.RewardsConfigurationId); }
+        }
+
+        public EncounterConfiguration EncounterConfiguration
+        {
+            get { return _data.GameConfiguration == null ? null : Find(_data.EncounterConfigurations, _data.GameConfiguration.EncounterConfigurationId); }
+        }
+
+        public DesignConfiguration DesignConfiguration
+        {
+            get { return _data.DesignConfiguration; }
         }
 
         /// <summary>

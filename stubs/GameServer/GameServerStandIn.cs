@@ -49,6 +49,7 @@ namespace Lorrorio.GameServer
             new RewardEndpoints(_context).Register(_router);
             new PurchaseEndpoints(_context).Register(_router);
             new SocialEndpoints(_context).Register(_router);
+            new EncounterEndpoints(_context).Register(_router);
         }
 
         /// <summary>

@@ -35,6 +35,8 @@ namespace Lorrorio.GameServer
             EventDefinitions = new Dictionary<string, Event>();
             RegisteredMatches = new Dictionary<string, List<Match>>();
             Friends = new List<Friend>();
+            EncounterCrewIds = new List<string>();
+            EncounterDeadCharacterIds = new List<string>();
         }
 
         public object SyncRoot
@@ -153,6 +155,25 @@ namespace Lorrorio.GameServer
         /// The subscription bought last, while it has days left; null otherwise.
         /// </summary>
         public SubscriptionState Subscription { get; set; }
+
+        #endregion
+
+        #region Encounter
+
+        /// <summary>
+        /// The encounter being fought (started and not yet ended); null when none is.
+        /// </summary>
+        public string CurrentEncounterId { get; set; }
+
+        /// <summary>
+        /// Server ids of the characters the running encounter started with.
+        /// </summary>
+        public List<string> EncounterCrewIds { get; private set; }
+
+        /// <summary>
+        /// Server ids of the crew's characters fallen in the running encounter, in order.
+        /// </summary>
+        public List<string> EncounterDeadCharacterIds { get; private set; }
 
         #endregion
 
@@ -316,6 +337,9 @@ namespace Lorrorio.GameServer
             Messages.Clear();
             SentMessages.Clear();
             RegisteredMatches.Clear();
+            CurrentEncounterId = null;
+            EncounterCrewIds.Clear();
+            EncounterDeadCharacterIds.Clear();
             if (Account != null)
             {
                 Account.Is_new = true;
