@@ -61,6 +61,14 @@ namespace Game.Tests
             return DataManager.Instance.CurrentPlayer;
         }
 
+        /// <summary>Starts as a guest and waits for the world map scene, whose load destroys the objects made before it.</summary>
+        public Lorrorio.SabersEdge.Player StartInWorld(Action<PlayerState> owned = null)
+        {
+            var player = StartAsGuest(owned);
+            Xunit.Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == global::Scene.WorldGameScene, 600));
+            return player;
+        }
+
         private Lorrorio.SabersEdge.ILoginController LoginAsGuest()
         {
             Lorrorio.SabersEdge.LoginResult? result = null;

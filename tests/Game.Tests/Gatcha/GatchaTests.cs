@@ -102,8 +102,7 @@ public class GatchaTests
     private static Lorrorio.SabersEdge.Player Start(GameRun run, bool ownGunner = true)
     {
         if (ownGunner) run.Server.Settings.StartingCharacterIds.Add("char_gunner");
-        var player = run.StartAsGuest();
-        Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == Scene.WorldGameScene, 600));
+        var player = run.StartInWorld();
         EngineLoop.Step();
         return player;
     }

@@ -127,9 +127,7 @@ namespace Game.Tests.Progress
         /// <summary>Starts as a guest and waits for the world map scene, which replaces the objects made before it.</summary>
         private static Lorrorio.SabersEdge.Player InWorld(GameRun run)
         {
-            var player = run.StartAsGuest();
-            Assert.True(EngineLoop.RunUntil(() => Application.loadedLevelName == Scene.WorldGameScene, 600));
-            return player;
+            return run.StartInWorld();
         }
 
         private static void RunStep(Lorrorio.Boot.BaseBootStep step)
