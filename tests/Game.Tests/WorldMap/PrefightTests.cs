@@ -54,6 +54,30 @@ namespace Game.Tests.WorldMap
         }
 
         [Fact]
+        public void FightSendsTheChosenEncounterAndCrewOnToTheMainGame()
+        {
+            using (var run = new GameRun())
+            {
+                run.Server.Settings.StartingCharacterIds.AddRange(new[] { "char_captain", "char_gunner", "char_brute" });
+                var player = Scene.EnterWorld(run);
+                IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+                var screen = MakePrefight(dispatcher);
+                var encounter = DataManager.Instance.QuestDatabase.MainQuestEncounter;
+                dispatcher.OnEncounterFightClicked.Invoke(encounter);
+                EngineLoop.Run(2);
+                var crew = player.Crew.ActiveCharacters.Select(c => c.Id).ToList();
+                int energy = run.Server.State.Wallet.Energy;
+
+                screen.OnFightClicked();
+                Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == global::Scene.MainGameScene, 900));
+
+                Assert.Same(encounter, TransitionManager.Instance.Encounter);
+                Assert.Equal(crew, DataManager.Instance.CurrentPlayer.Crew.ActiveCharacters.Select(c => c.Id));
+                Assert.Equal(energy - encounter.EnergyCost, run.Server.State.Wallet.Energy);
+            }
+        }
+
+        [Fact]
         public void ChosenQuestOpensThePrefightWithTheStrongestCrewRatedAndAnEmptyCrewCannotFight()
         {
             using (var run = new GameRun())
