@@ -16,7 +16,25 @@ namespace Game.Tests.Fight
     /// </summary>
     public class GridTests
     {
-        private static GridManager StartTurn(GameRun run, out CharacterComponent fighter)
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// A fighter with the animator and health marker its component holds once initialized, put on the
+        /// cell by the stage's own placing.
+        /// </summary>
+        private static CharacterComponent Place(EncounterPlayerManager players, string side, Character character, BoardCell cell)
+        {
+            character.InitForCombat();
+            var fighter = new GameObject("Fighter").AddComponent<CharacterComponent>();
+            fighter.Character = character;
+            typeof(CharacterComponent).GetField("_characterAnimator", Private).SetValue(fighter, fighter.gameObject.AddComponent<CharacterAnimatorComponent>());
+            typeof(CharacterComponent).GetField("_healthComponent", Private).SetValue(fighter, new GameObject("Health").AddComponent<CharacterHealthComponent>());
+            typeof(EncounterPlayerManager).GetMethod("PlaceOnBoard", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { fighter, cell });
+            ((List<CharacterComponent>)typeof(EncounterPlayerManager).GetField(side, Private).GetValue(players)).Add(fighter);
+            return fighter;
+        }
+
+        private static GridManager StartTurn(GameRun run, out CharacterComponent fighter, out CharacterComponent enemy)
         {
             run.StartAsGuest();
             EngineLoop.Run(60);
@@ -26,18 +44,18 @@ namespace Game.Tests.Fight
             ((GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets, "Tech/Prefabs/Prefab_board", null)).AddComponent<Board>();
             var gameplay = new GameObject("GameplayManager").AddComponent<GameplayManager>();
 
-            // The player's fighter as the stage would place it (the stage's own set-up needs the HUD prefabs).
+            // The player's fighter and an enemy on the board as the stage places them (the stage's own
+            // set-up needs the HUD prefabs).
             var crew = DataManager.Instance.CurrentPlayer.Crew;
             var character = new Character(DataManager.Instance.CharacterDatabase.GetCharacterById("char_captain"));
             crew.AddCharacterAndEquipment(character);
             crew.AddToActiveCrew(character);
-            character.InitForCombat();
-            fighter = new GameObject("Captain").AddComponent<CharacterComponent>();
-            fighter.Character = character;
             var players = new EncounterPlayerManager(encounter);
-            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-            ((List<CharacterComponent>)typeof(EncounterPlayerManager).GetField("_playerCharacters", flags).GetValue(players)).Add(fighter);
-            typeof(StageManager).GetField("_encounterPlayerManager", flags).SetValue(gameplay.StageManager, players);
+            typeof(StageManager).GetField("_encounterPlayerManager", Private).SetValue(gameplay.StageManager, players);
+            fighter = Place(players, "_playerCharacters", character, gameplay.StageManager.GameBoard.GetCellByPosition(1, 0));
+            enemy = Place(players, "_enemyCharacters", new Character(DataManager.Instance.CharacterDatabase.GetCharacterById("char_brute")),
+                gameplay.StageManager.GameBoard.GetCellByPosition(2, 0));
+            enemy.IsAIPlayer = true;
             DataTracker.Instance.OnEncounterStarted(encounter);
 
             var grid = gameplay.GridManager;
@@ -49,12 +67,12 @@ namespace Game.Tests.Fight
         }
 
         [Fact]
-        public void LinksAreRefusedAcrossAGapOrAbilityAndThreeLinkedTilesBecomeTheFightersActionAndTheFaceRefills()
+        public void LinksAreRefusedAcrossAGapOrAbilityAndThreeLinkedTilesBecomeTheFightersAttackOnTheEnemyAndTheFaceRefills()
         {
             using (var run = new GameRun())
             {
-                CharacterComponent fighter;
-                var grid = StartTurn(run, out fighter);
+                CharacterComponent fighter, enemy;
+                var grid = StartTurn(run, out fighter, out enemy);
                 var face = grid.GridComponent.Faces[0];
                 Assert.Equal(new[] { "tile_attack_sword", "tile_attack_sword", "tile_attack_axe", "tile_attack_pistol" },
                     Enumerable.Range(0, 4).Select(x => face.GetSlotAt(x, 0).Tile.TileType.Id));
@@ -83,6 +101,16 @@ namespace Game.Tests.Fight
                 Assert.Equal(AbilityType.AttackMelee, connection.Type.AbilityType);
                 Assert.All(linked, tile => Assert.True(tile.IsConsumed));
                 Assert.Equal(GridState.Destruction, grid.GridState);
+
+                // The link's action: the sword's melee attack by the fighter, aimed at the enemy, waits on
+                // the stage's commands.
+                var commands = grid.StageManager.CommandManager;
+                var group = Assert.Single((List<CommandGroup>)typeof(CommandManager).GetField("_pendingGroups", Private).GetValue(commands));
+                var attack = Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList));
+                Assert.Same(connection, attack.Info);
+                Assert.Same(fighter, attack.Character);
+                Assert.Equal(new[] { enemy.Cell }, commands.TargetController.GetTargetCellList(
+                    grid.StageManager.GameBoard.GetCellByContent(attack.Character), attack.TileType.TargetingType, null));
 
                 EngineLoop.Run(120);
                 Assert.Equal(GridState.Disabled, grid.GridState);
