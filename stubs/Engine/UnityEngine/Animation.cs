@@ -26,8 +26,6 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-
         public static int StringToHash(string name)
         {
             unchecked
@@ -168,11 +166,6 @@ namespace UnityEngine
             get { return _hash; }
         }
 
-        public int fullPathHash
-        {
-            get { return _hash; }
-        }
-
         public float normalizedTime
         {
             get { return 1f; }
@@ -183,10 +176,6 @@ namespace UnityEngine
             get { return 0f; }
         }
 
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == _hash;
-        }
     }
 
     public class AnimationClip : Object
@@ -227,8 +216,6 @@ namespace UnityEngine
         private readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 
         public AnimationClip clip { get; set; }
-
-        public bool playAutomatically { get; set; } = true;
 
         public WrapMode wrapMode { get; set; }
 
@@ -279,21 +266,6 @@ namespace UnityEngine
         {
         }
 
-        public bool IsPlaying(string name)
-        {
-            return false;
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            this[newName].clip = clip;
-        }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState state;
-            return _states.TryGetValue(name, out state) ? state.clip : null;
-        }
     }
 
     public class ParticleSystem : Component
@@ -305,11 +277,6 @@ namespace UnityEngine
             get { return _playing; }
         }
 
-        public bool isStopped
-        {
-            get { return !_playing; }
-        }
-
         public bool enableEmission { get; set; } = true;
 
         public bool loop { get; set; }
@@ -318,24 +285,9 @@ namespace UnityEngine
 
         public float startDelay { get; set; }
 
-        public float startLifetime { get; set; } = 1f;
-
-        public float startSpeed { get; set; }
-
-        public float startSize { get; set; } = 1f;
-
         public Color startColor { get; set; } = Color.white;
 
-        public float emissionRate { get; set; }
-
-        public float playbackSpeed { get; set; } = 1f;
-
         public float time { get; set; }
-
-        public int particleCount
-        {
-            get { return 0; }
-        }
 
         public void Play()
         {
@@ -359,20 +311,7 @@ namespace UnityEngine
             if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>()) p._playing = false;
         }
 
-        public void Pause()
-        {
-            _playing = false;
-        }
-
         public void Clear()
-        {
-        }
-
-        public void Simulate(float t)
-        {
-        }
-
-        public void Emit(int count)
         {
         }
 

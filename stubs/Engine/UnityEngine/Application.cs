@@ -13,17 +13,7 @@ namespace UnityEngine
             get { return RuntimePlatform.Android; }
         }
 
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
         public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static bool isMobilePlatform
         {
             get { return true; }
         }
@@ -36,10 +26,6 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        public static int targetFrameRate { get; set; }
-
-        public static bool runInBackground { get; set; }
-
         /// <summary>The stand-in's writable folder; the host or a test may point it elsewhere.</summary>
         public static string persistentDataPath
         {
@@ -50,16 +36,6 @@ namespace UnityEngine
                 return _persistentDataPath;
             }
             set { _persistentDataPath = value; }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return Path.Combine(persistentDataPath, "cache"); }
-        }
-
-        public static string dataPath
-        {
-            get { return System.AppContext.BaseDirectory; }
         }
 
         public static string streamingAssetsPath
@@ -82,11 +58,6 @@ namespace UnityEngine
         public static string loadedLevelName
         {
             get { return SceneManagement.SceneManager.GetActiveScene().name; }
-        }
-
-        public static int loadedLevel
-        {
-            get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; }
         }
 
         public static void Quit()

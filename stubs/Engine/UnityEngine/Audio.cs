@@ -32,8 +32,5 @@ namespace UnityEngine
             isPlaying = false;
         }
 
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
     }
 }

@@ -291,19 +291,9 @@ namespace UnityEngine
             return All.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return All.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return All.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
 
         /// <summary>An object outside the scene (a prefab): no message runs on it, and the scene queries skip it.</summary>

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static readonly bool[] mouseButtons = new bool[3];
         public static readonly bool[] mouseButtonsDown = new bool[3];
         public static readonly bool[] mouseButtonsUp = new bool[3];
-        public static bool multiTouchEnabled = true;
 
         public static int touchCount
         {
@@ -43,24 +42,12 @@ namespace UnityEngine
             return false;
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return false;
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 

@@ -56,12 +56,6 @@ namespace UnityEngine
             Values[key] = value.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            int value;
-            return int.TryParse(GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
-        }
-
         public static void SetFloat(string key, float value)
         {
             Values[key] = value.ToString("R", CultureInfo.InvariantCulture);

@@ -63,16 +63,6 @@ namespace UnityEngine
             }
         }
 
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float theta = Range(0f, Mathf.PI * 2f);
-                float radius = (float)Math.Sqrt(Range(0f, 1f));
-                return new Vector2(radius * (float)Math.Cos(theta), radius * (float)Math.Sin(theta));
-            }
-        }
-
         public static Vector3 onUnitSphere
         {
             get
@@ -81,16 +71,6 @@ namespace UnityEngine
                 float angle = Range(0f, Mathf.PI * 2f);
                 float radius = (float)Math.Sqrt(Math.Max(0f, 1f - z * z));
                 return new Vector3(radius * (float)Math.Cos(angle), radius * (float)Math.Sin(angle), z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 direction = onUnitSphere;
-                float radius = (float)Math.Pow(Range(0f, 1f), 1.0 / 3.0);
-                return direction * radius;
             }
         }
 

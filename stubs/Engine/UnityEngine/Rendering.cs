@@ -17,19 +17,12 @@ namespace UnityEngine
             get { return main; }
         }
 
-        public static Camera[] allCameras
-        {
-            get { return FindObjectsOfType<Camera>(); }
-        }
-
         public int cullingMask = -1;
         public float depth;
         public float fieldOfView = 60f;
         public float orthographicSize = 5f;
         public bool orthographic;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public Color backgroundColor = Color.black;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
         public int pixelWidth
@@ -78,11 +71,6 @@ namespace UnityEngine
             return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
         }
 
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
-        }
-
         public Ray ScreenPointToRay(Vector3 position)
         {
             var origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
@@ -106,22 +94,10 @@ namespace UnityEngine
             get { return _enabled && gameObject.activeInHierarchy; }
         }
 
-        public int sortingOrder { get; set; }
-
-        public string sortingLayerName { get; set; }
-
-        public int sortingLayerID { get; set; }
-
         public Material material
         {
             get { return _material ?? (_material = new Material((Shader)null)); }
             set { _material = value; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
         }
 
         public Material[] materials
@@ -130,11 +106,6 @@ namespace UnityEngine
             set { _material = value != null && value.Length > 0 ? value[0] : null; }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return materials; }
-            set { materials = value; }
-        }
     }
 
     public class MeshRenderer : Renderer
@@ -155,9 +126,6 @@ namespace UnityEngine
 
         public Color color { get; set; } = Color.white;
 
-        public bool flipX { get; set; }
-
-        public bool flipY { get; set; }
     }
 
     public class Shader : Object
@@ -193,21 +161,11 @@ namespace UnityEngine
 
         public Texture mainTexture { get; set; }
 
-        public Vector2 mainTextureOffset { get; set; }
-
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
-
         public int renderQueue { get; set; }
 
         public void SetColor(string name, Color value)
         {
             _properties[name] = value;
-        }
-
-        public Color GetColor(string name)
-        {
-            object value;
-            return _properties.TryGetValue(name, out value) ? (Color)value : Color.white;
         }
 
         public void SetFloat(string name, float value)
@@ -226,21 +184,9 @@ namespace UnityEngine
             _properties[name] = value;
         }
 
-        public Texture GetTexture(string name)
-        {
-            object value;
-            return _properties.TryGetValue(name, out value) ? (Texture)value : null;
-        }
-
         public void SetTextureOffset(string name, Vector2 offset)
         {
             _properties[name + "_ST"] = offset;
-        }
-
-        public Vector2 GetTextureOffset(string name)
-        {
-            object value;
-            return _properties.TryGetValue(name + "_ST", out value) ? (Vector2)value : Vector2.zero;
         }
 
         public void SetTextureScale(string name, Vector2 scale)
@@ -248,10 +194,6 @@ namespace UnityEngine
             _properties[name + "_Scale"] = scale;
         }
 
-        public bool HasProperty(string name)
-        {
-            return _properties.ContainsKey(name);
-        }
     }
 
     public class Texture : Object
@@ -259,8 +201,6 @@ namespace UnityEngine
         public virtual int width { get; set; }
 
         public virtual int height { get; set; }
-
-        public FilterMode filterMode { get; set; }
 
         public TextureWrapMode wrapMode { get; set; }
     }
@@ -308,26 +248,6 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-
-        public Color GetPixel(int x, int y)
-        {
-            return _pixels[y * width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            _pixels[y * width + x] = color;
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])_pixels.Clone();
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            _pixels = (Color[])colors.Clone();
-        }
 
         public void Apply()
         {
@@ -397,10 +317,6 @@ namespace UnityEngine
             return _level;
         }
 
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
-        {
-            _level = index;
-        }
     }
 
     public struct LayerMask
@@ -435,12 +351,6 @@ namespace UnityEngine
             return layer - 8 >= 0 && layer - 8 < Extra.Count ? Extra[layer - 8] : "";
         }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (var n in layerNames) mask |= 1 << NameToLayer(n);
-            return mask;
-        }
     }
 
     public static class Caching

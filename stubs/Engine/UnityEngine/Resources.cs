@@ -51,9 +51,6 @@ namespace UnityEngine
             return new AsyncOperation(true);
         }
 
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
     }
 
     public class ResourceRequest : AsyncOperation
@@ -100,11 +97,6 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public Object mainAsset
-        {
-            get { return Load(name ?? "main"); }
-        }
-
         public static AssetBundle LoadFromFile(string path)
         {
             return new AssetBundle(System.IO.Path.GetFileNameWithoutExtension(path));
@@ -118,11 +110,6 @@ namespace UnityEngine
         public static AssetBundle LoadFromMemory(byte[] binary)
         {
             return new AssetBundle("memory");
-        }
-
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
-        {
-            return new AssetBundleCreateRequest(LoadFromMemory(binary));
         }
 
         public bool Contains(string name)
@@ -160,11 +147,6 @@ namespace UnityEngine
         public AssetBundleRequest LoadAsync(string name, Type type)
         {
             return new AssetBundleRequest(Load(name, type));
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            return LoadAsync(name, type);
         }
 
         public void Unload(bool unloadAllLoadedObjects)

@@ -35,10 +35,6 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public bool IsValid()
-        {
-            return _name != null;
-        }
     }
 
     public enum LoadSceneMode
@@ -60,11 +56,6 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-        public static int sceneCount
-        {
-            get { return Loaded.Count; }
-        }
-
         public static Scene GetActiveScene()
         {
             return Loaded.First(s => s._handle == _active);
@@ -73,13 +64,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneByName(string name)
         {
             return Loaded.FirstOrDefault(s => s._name == name);
-        }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            _active = scene._handle;
-            return true;
         }
 
         public static void LoadScene(string sceneName)
@@ -119,17 +103,6 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             LoadScene(sceneName, mode);
-            return new AsyncOperation(true);
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var scene = GetSceneByName(sceneName);
-            foreach (var go in GameObject.All.Where(g => g.transform.parent == null && g._scene == scene._handle && !g._dontDestroyOnLoad).ToList())
-            {
-                EngineLoop.DestroyNow(go);
-            }
-            Loaded.RemoveAll(s => s._name == sceneName);
             return new AsyncOperation(true);
         }
 

@@ -9,10 +9,8 @@ namespace UnityEngine
         public static int sleepTimeout = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait;
-        public static bool autorotateToPortraitUpsideDown;
         public static bool autorotateToLandscapeLeft = true;
         public static bool autorotateToLandscapeRight = true;
-        public static bool fullScreen = true;
     }
 
     public static class SleepTimeout
@@ -47,11 +45,6 @@ namespace UnityEngine
             set { _deviceUniqueIdentifier = value; }
         }
 
-        public static string deviceModel = "Android device";
-        public static string deviceName = "device";
-        public static string operatingSystem = "Android OS";
-        public static int systemMemorySize = 2048;
-        public static DeviceType deviceType = DeviceType.Handheld;
     }
 
     public enum DeviceType

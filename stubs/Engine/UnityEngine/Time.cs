@@ -21,14 +21,7 @@ namespace UnityEngine
             get { return unscaledTime; }
         }
 
-        public static float timeSinceLevelLoad
-        {
-            get { return time; }
-        }
-
         public static int frameCount { get; private set; }
-
-        public static float fixedDeltaTime = 0.02f;
 
         internal static void Advance()
         {

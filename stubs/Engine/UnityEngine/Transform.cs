@@ -128,11 +128,6 @@ namespace UnityEngine
             return _children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return _parent == null ? 0 : _parent._children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (_parent == null) return;
@@ -143,11 +138,6 @@ namespace UnityEngine
         public void SetAsFirstSibling()
         {
             SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
         }
 
         public Transform Find(string name)
@@ -175,20 +165,6 @@ namespace UnityEngine
             return Find(name);
         }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (var t = this; t != null; t = t._parent)
-            {
-                if (t == other) return true;
-            }
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (var child in _children.ToArray()) child.SetParent(null, true);
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             var local = _localRotation * Vector3.Scale(_localScale, point) + _localPosition;
@@ -205,11 +181,6 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
         }
 
         private static float Divide(float value, float by)

@@ -70,11 +70,6 @@ namespace UnityEngine
             return Uri.EscapeDataString(s).Replace("%20", "+");
         }
 
-        public static string UnEscapeURL(string s)
-        {
-            return Uri.UnescapeDataString(s.Replace("+", " "));
-        }
-
         public void Dispose()
         {
         }

@@ -13,20 +13,6 @@ namespace UnityEngine.Assertions
 
     public static class Assert
     {
-        public static void IsTrue(bool condition, string message = null)
-        {
-            if (!condition) throw new AssertionException(message ?? "Value was False");
-        }
-
-        public static void IsFalse(bool condition, string message = null)
-        {
-            if (condition) throw new AssertionException(message ?? "Value was True");
-        }
-
-        public static void IsNotNull(object value, string message = null)
-        {
-            if (value == null || value is UnityEngine.Object o && !o) throw new AssertionException(message ?? "Value was Null");
-        }
 
         public static void IsNull(object value, string message = null)
         {
