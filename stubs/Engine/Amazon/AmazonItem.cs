@@ -17,6 +17,5 @@ public class AmazonReceipt
     public string type { get; set; }
     /// <summary>The purchase token, which the game's server checks with Amazon.</summary>
     public string token { get; set; }
-    public string subscriptionStartDate { get; set; }
     public string subscriptionEndDate { get; set; }
 }

@@ -25,19 +25,9 @@ public static class AppsFlyer
         get { return _appId; }
     }
 
-    public static int LaunchesTracked
-    {
-        get { return _launchesTracked; }
-    }
-
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
         _events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues == null ? new Dictionary<string, string>() : new Dictionary<string, string>(eventValues)));
     }
 
-    /// <summary>Stand-in only: the events tracked, oldest first, each with a copy of its values.</summary>
-    public static IList<KeyValuePair<string, Dictionary<string, string>>> TrackedEvents
-    {
-        get { return _events.AsReadOnly(); }
-    }
 }

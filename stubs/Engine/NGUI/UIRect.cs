@@ -21,8 +21,6 @@ public abstract class UIRect : MonoBehaviour
         }
     }
 
-    public AnchorPoint leftAnchor = new AnchorPoint();
-    public AnchorPoint rightAnchor = new AnchorPoint(1f);
     public AnchorPoint bottomAnchor = new AnchorPoint();
     public AnchorPoint topAnchor = new AnchorPoint(1f);
 

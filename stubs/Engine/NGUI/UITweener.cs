@@ -124,11 +124,6 @@ public abstract class UITweener : MonoBehaviour
         Play(true);
     }
 
-    public void PlayReverse()
-    {
-        Play(false);
-    }
-
     /// <summary>Runs the tween towards `to` (forward) or back towards `from`, from where it is now.</summary>
     private void Play(bool forward)
     {
