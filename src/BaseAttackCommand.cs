@@ -81,7 +81,7 @@ public abstract class BaseAttackCommand : BaseCommand
 		}
 
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 
 		base.OnCommandCompleted();
 	}

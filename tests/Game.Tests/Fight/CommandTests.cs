@@ -1,0 +1,224 @@
+namespace Game.Tests.Fight
+{
+    using System;
+    using System.Linq;
+    using System.Reflection;
+    using Lorrorio.AssetBundles;
+    using Lorrorio.SabersEdge.Data;
+    using Lorrorio.SabersEdge.Services;
+    using UnityEngine;
+    using Xunit;
+
+    /// <summary>
+    /// The fighters of encounter_main_1 on the board, as the stage's set-up places them: the captain against the
+    /// encounter's enemies. The health marker and HUD prefabs hold the parts the code reads.
+    /// </summary>
+    public class CommandTests
+    {
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        private static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var child = new GameObject(name);
+            child.transform.parent = parent.transform;
+            return child.AddComponent<T>();
+        }
+
+        private static GameObject Asset(string path)
+        {
+            return (GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets, path, null);
+        }
+
+        private static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy)
+        {
+            run.StartAsGuest();
+            EngineLoop.Run(60);
+            var encounter = ServiceLocator.Get<IDataService>().Encounters.First(e => e.Id == "encounter_main_1");
+            encounter.Initialize();
+
+            Asset("Tech/Prefabs/Prefab_board").AddComponent<Board>();
+            var marker = Asset("GUI/Prefabs/Prefab_Character_Health").AddComponent<CharacterHealthComponent>();
+            Set(marker, "_activeDefaultSprite", Child<SpriteRenderer>(marker.gameObject, "Active"));
+            Set(marker, "_targetGO", Child<Transform>(marker.gameObject, "Target").gameObject);
+            var hud = Asset("Gameplay/Prefabs/Prefab_Character_HUD").AddComponent<UICharacterHUDComponent>();
+            Set(hud, "_panel", hud.gameObject.AddComponent<UIPanel>());
+            foreach (var part in new[] { "_healthBar", "_defenseBar", "_flagIcon" })
+            {
+                Set(hud, part, Child<UISprite>(hud.gameObject, part));
+            }
+            Set(hud, "_speedProgress", Child<UIProgressBar>(hud.gameObject, "Speed"));
+            Set(hud, "_characterTooltipable", Child<CharacterTooltipable>(hud.gameObject, "Tooltip"));
+            foreach (var part in new[] { "_speedFullFX", "_separatorRoot", "_separatorGO" })
+            {
+                Set(hud, part, Child<Transform>(hud.gameObject, part).gameObject);
+            }
+            // The buff icons' anchors: "AnchorN" holds N places.
+            var anchors = Child<Transform>(hud.gameObject, "Anchors");
+            Set(hud, "_anchorsRoot", anchors);
+            for (int n = 0; n <= 4; n++)
+            {
+                var anchor = Child<Transform>(anchors.gameObject, "Anchor" + n).gameObject;
+                for (int i = 1; i <= n; i++)
+                {
+                    Child<Transform>(anchor, "BuffIcon" + i);
+                }
+            }
+            new GameObject("UI").AddComponent<UIRoot>().gameObject.AddComponent<RegisterComponent>().Id = "UI";
+            foreach (var id in new[] { "UICamera", "GameUICamera" })
+            {
+                new GameObject(id).AddComponent<Camera>().gameObject.AddComponent<RegisterComponent>().Id = id;
+            }
+            var gameplay = new GameObject("GameplayManager").AddComponent<GameplayManager>();
+
+            // The crews as the stage's set-up step fills them.
+            var crew = DataManager.Instance.CurrentPlayer.Crew;
+            var character = new Character(DataManager.Instance.CharacterDatabase.GetCharacterById("char_captain"));
+            crew.AddCharacterAndEquipment(character);
+            crew.AddToActiveCrew(character);
+            var ai = DataManager.Instance.AIPlayer;
+            ai.Initialize();
+            foreach (var e in encounter.Enemies)
+            {
+                var foe = new Character(e.Character);
+                ai.Crew.AddCharacterAndEquipment(foe);
+                ai.Crew.AddToActiveCrew(foe);
+            }
+            // Each fighter's model holds its rig: the animator and the helper that takes the clips' events.
+            foreach (var fighter in crew.ActiveCharacters.Concat(ai.Crew.ActiveCharacters))
+            {
+                var model = (GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.Characters, fighter.Skin.PrefabPath, typeof(GameObject));
+                if (model.GetComponentInChildren<Animator>() == null)
+                {
+                    Child<Animator>(model, "Rig").gameObject.AddComponent<AnimationEventHelper>();
+                }
+            }
+            gameplay.StageManager.InitializeEncounter(encounter);
+            gameplay.GridManager.Initialize(encounter);
+            EngineLoop.Run(10);
+            captain = gameplay.StageManager.PlayerManager.PlayerCharacters.Single();
+            enemy = gameplay.StageManager.PlayerManager.EnemyCharacters.First();
+            return gameplay;
+        }
+
+        /// <summary>A link of the fighter's tiles made a command by the crafter and run by the command manager.</summary>
+        private static BaseCommand Act(GameplayManager gameplay, CharacterComponent fighter, ETileTypeId tileTypeId, CharacterState acting)
+        {
+            var combo = new ComboInfo { HasTarget = true };
+            combo.Connections.Add(new ConnectionInfo { CharacterComponent = fighter, Type = DataManager.Instance.TileTypeDatabase.GetTypeById(tileTypeId), Force = 3 });
+            var commands = gameplay.StageManager.CommandManager;
+            var group = commands.CommandCrafter.CreateCommands(combo);
+            commands.AddCommandGroup(group);
+            commands.ExecutePendingCommands();
+            Assert.True(EngineLoop.RunUntil(() => fighter.State == acting, 300));
+            return group.CommandList.Single();
+        }
+
+        /// <summary>The attack clip lands its blow, raising the event through the rig, then leaves its state.</summary>
+        private static void Strike(CharacterComponent attacker, BaseCommand command)
+        {
+            // Rolls neither a critical hit nor a fumble, so the hit is the plain one.
+            for (int seed = 0; ; seed++)
+            {
+                UnityEngine.Random.InitState(seed);
+                if (UnityEngine.Random.value >= SkillHelper.GetFightStat(attacker, StatsType.CriticalHitRatio, null)
+                    && UnityEngine.Random.value >= SkillHelper.GetFightStat(attacker, StatsType.FumbleHitRatio, null))
+                {
+                    UnityEngine.Random.InitState(seed);
+                    break;
+                }
+            }
+            var rig = attacker.GetComponentInChildren<AnimationEventHelper>();
+            rig.GetComponent<Animator>().Play("Attack");
+            rig.SequenceTrigger("AttackOnHit");
+            rig.GetComponent<Animator>().Play("Root");
+            Assert.True(EngineLoop.RunUntil(() => command.State == ECommandState.Completed, 300));
+        }
+
+        /// <summary>The plain hit as SkillHelper computes it for a link of three.</summary>
+        private static int PlainHit(CharacterComponent attacker, CharacterComponent target)
+        {
+            double power = SkillHelper.GetFightStat(attacker, StatsType.AttackMelee, target.Character.Profile);
+            double defence = Mathf.Clamp01((float)SkillHelper.GetFightStat(target, StatsType.MeleeDefenseRatio, attacker.Character.Profile));
+            return Math.Max(1, (int)Math.Round(power * (1 - defence)));
+        }
+
+        [Fact]
+        public void EachAttackLowersTheTargetsHealthOnceByTheComputedHitAndAKillingBlowDefeatsIt()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                var gameplay = StartFight(run, out captain, out enemy);
+                int health = enemy.Character.Health;
+                int hit = PlainHit(captain, enemy);
+
+                var command = Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking);
+                Assert.Equal(CharacterState.Attacked, enemy.State);
+                Assert.Equal(health, enemy.Character.Health);
+                Strike(captain, command);
+                Assert.Equal(health - hit, enemy.Character.Health);
+                Assert.Equal(CharacterState.Idle, captain.State);
+
+                // A second attack hits once: the first command's actions are not run again.
+                Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
+                Assert.Equal(health - 2 * hit, enemy.Character.Health);
+
+                enemy.Character.ChangeHealth(-(enemy.Character.Health - hit));
+                Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
+                Assert.Equal(0, enemy.Character.Health);
+                Assert.Equal(CharacterState.Defeated, enemy.State);
+            }
+        }
+
+        [Fact]
+        public void AHealRestoresHealthNoFurtherThanTheMaximum()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                var gameplay = StartFight(run, out captain, out enemy);
+                captain.Character.ChangeHealth(-1);
+                var command = Act(gameplay, captain, ETileTypeId.SPECIAL_HEAL, CharacterState.Casting);
+                var rig = captain.GetComponentInChildren<AnimationEventHelper>();
+                rig.SequenceTrigger("HealingEffect");
+                rig.SequenceTrigger("SpecialEndOfAnim");
+                Assert.Equal(ECommandState.Completed, command.State);
+                Assert.Equal(captain.Character.MaxHealth, captain.Character.Health);
+            }
+        }
+
+        /// <summary>
+        /// The sword's skill sunders a target below half health on a hit: its melee defence drops by 0.1 for the
+        /// buff's two turns.
+        /// </summary>
+        [Fact]
+        public void TheSwordSkillSundersOnlyATargetBelowHalfHealthAndTheBuffLastsItsTurns()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                var gameplay = StartFight(run, out captain, out enemy);
+                double defence = SkillHelper.GetFightStat(enemy, StatsType.MeleeDefenseRatio, null);
+
+                Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
+                EngineLoop.Run(5);
+                Assert.Empty(enemy.BuffHandler.ActiveBuffs);
+
+                enemy.Character.ChangeHealth(-enemy.Character.MaxHealth / 2);
+                Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
+                EngineLoop.Run(5);
+                Assert.Equal("buffinfo_sundered", Assert.Single(enemy.BuffHandler.ActiveBuffs).Id);
+                Assert.Equal(defence - 0.1, SkillHelper.GetFightStat(enemy, StatsType.MeleeDefenseRatio, null), 6);
+
+                enemy.BuffHandler.OnEndOfTurn();
+                Assert.Single(enemy.BuffHandler.ActiveBuffs);
+                enemy.BuffHandler.OnEndOfTurn();
+                Assert.Empty(enemy.BuffHandler.ActiveBuffs);
+                Assert.Equal(defence, SkillHelper.GetFightStat(enemy, StatsType.MeleeDefenseRatio, null), 6);
+            }
+        }
+    }
+}
