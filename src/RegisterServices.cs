@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Lorrorio.Boot;
 using Lorrorio.SabersEdge.MessageBox;
+using Lorrorio.SabersEdge.Multiplayer;
 using Lorrorio.SabersEdge.Services;
 using Lorrorio.SabersEdge.Store;
 using Lorrorio.Unity.BuildTools;
@@ -28,6 +29,7 @@ public class RegisterServices : BaseBootStep
         Register<IStoreService>(() => new StoreService());
         Register<IMessageService>(() => new MessageService());
         Register<ISubscriptionService>(() => new SubscriptionService());
+        Register<IMultiplayerService>(() => new MultiplayerService());
 
         if (ServiceLocator.Get<IPurchaseValidationService>() == null)
         {

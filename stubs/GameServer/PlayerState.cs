@@ -34,6 +34,7 @@ namespace Lorrorio.GameServer
             Events = new Events();
             EventDefinitions = new Dictionary<string, Event>();
             RegisteredMatches = new Dictionary<string, List<Match>>();
+            Leaderboards = new Dictionary<string, Leaderboard>();
             Friends = new List<Friend>();
             EncounterCrewIds = new List<string>();
             EncounterDeadCharacterIds = new List<string>();
@@ -205,6 +206,11 @@ namespace Lorrorio.GameServer
         public Dictionary<string, List<Match>> RegisteredMatches { get; private set; }
 
         /// <summary>
+        /// The leaderboard of each multiplayer event, by event definition id; empty unless a test adds one.
+        /// </summary>
+        public Dictionary<string, Leaderboard> Leaderboards { get; private set; }
+
+        /// <summary>
         /// The player's friends; empty unless a test adds some.
         /// </summary>
         public List<Friend> Friends { get; private set; }
@@ -337,6 +343,7 @@ namespace Lorrorio.GameServer
             Messages.Clear();
             SentMessages.Clear();
             RegisteredMatches.Clear();
+            Leaderboards.Clear();
             CurrentEncounterId = null;
             EncounterCrewIds.Clear();
             EncounterDeadCharacterIds.Clear();

@@ -1,5 +1,5 @@
 // Stands in for the game's server: the inbox (list, claim a gift, read, delete, send), friends, the
-// time-limited events and the multiplayer registrations and matchmaking. There is one player, so nothing
+// time-limited events and the multiplayer registrations, matchmaking and leaderboards. There is one player, so nothing
 // comes from other players unless a test puts it in the state.
 using System;
 using System.Collections.Generic;
@@ -31,6 +31,8 @@ namespace Lorrorio.GameServer
             router.Add("GET", "/matchmaking/{userId}", false, GetMatches);
             router.Add("POST", "/userevents/{id}", false, RegisterForEvent);
             router.Add("DELETE", "/userevents/{id}", false, RemoveFromEvent);
+            router.Add("GET", "/leaderboard/{id}/{userId}", false, GetLeaderboard);
+            router.Add("POST", "/leaderboard/{id}/{userId}", false, SetScore);
         }
 
         /// <summary>
@@ -201,6 +203,45 @@ namespace Lorrorio.GameServer
             foreach (List<Match> matches in registrations.Values)
             {
                 matches.RemoveAll(match => match.PlayerId == id);
+            }
+            return ServerResponse.Ok();
+        }
+
+        /// <summary>
+        /// The event's leaderboard as the state holds it; 404 for an event without one.
+        /// </summary>
+        private ServerResponse GetLeaderboard(ServerRequest request)
+        {
+            Leaderboard leaderboard;
+            if (!_context.State.Leaderboards.TryGetValue(request.RouteValues["id"], out leaderboard))
+            {
+                return ServerResponse.Status(ServerResponse.StatusNotFound);
+            }
+
+            return ServerResponse.Ok(leaderboard);
+        }
+
+        /// <summary>
+        /// Keeps the victory points sent (a PlayerRanking) on the player's entries of the event's leaderboard.
+        /// </summary>
+        private ServerResponse SetScore(ServerRequest request)
+        {
+            PlayerRanking score;
+            if (!request.TryDecode(out score))
+            {
+                return ServerResponse.Status(ServerResponse.StatusBadRequest);
+            }
+
+            string userId = request.RouteValues["userId"];
+            Leaderboard leaderboard;
+            if (_context.State.Leaderboards.TryGetValue(request.RouteValues["id"], out leaderboard))
+            {
+                foreach (PlayerRanking ranking in (leaderboard.SelfPlayerRanking ?? new List<PlayerRanking>())
+                    .Concat(leaderboard.Top10PlayerRanking ?? new List<PlayerRanking>())
+                    .Where(ranking => ranking.Id == userId))
+                {
+                    ranking.VictoryPoints = score.VictoryPoints;
+                }
             }
             return ServerResponse.Ok();
         }

@@ -1,5 +1,6 @@
 using Lorrorio.Core;
 using Lorrorio.SabersEdge.Data;
+using Lorrorio.SabersEdge.Services;
 using PathologicalGames;
 using System.Collections.Generic;
 using UnityEngine;
@@ -128,7 +129,65 @@ namespace Lorrorio.SabersEdge.Multiplayer
         }
     }
     
+    /// <summary>
+    /// Wires the multiplayer screens as the scene starts: the two dispatchers go to the leaderboard
+    /// and reward views it holds and to the world's banner and map data when the scene has them, and
+    /// the controller (a child, destroyed with this context) gets the event dispatcher and the
+    /// registered multiplayer service.
+    /// </summary>
     public class MultiplayerContext : MonoBehaviour
     {
+        [SerializeField] private LeaderboardTop10View _top10View;
+        [SerializeField] private LeaderboardSelfView _selfView;
+        [SerializeField] private RewardsView _rewardsView;
+
+        private IMultiplayerEventDispatcher _eventDispatcher;
+        private IMultiplayerTabSelectionDispatcher _tabSelectionDispatcher;
+        private IMultiplayerEventController _controller;
+
+        public IMultiplayerEventController MultiplayerEventController
+        {
+            get { return _controller; }
+        }
+
+        private void Awake()
+        {
+            _eventDispatcher = new MultiplayerEventDispatcher();
+            _tabSelectionDispatcher = new MultiplayerTabSelectionDispatcher();
+
+            foreach (ILeaderboardView view in new ILeaderboardView[] { _top10View, _selfView })
+            {
+                if (view != null)
+                {
+                    view.MultiplayerEventDispatcher = _eventDispatcher;
+                    view.TabSelectionDispatcher = _tabSelectionDispatcher;
+                }
+            }
+
+            if (_rewardsView != null)
+            {
+                IRewardsView rewardsView = _rewardsView;
+                rewardsView.MultiplayerEventDispatcher = _eventDispatcher;
+                rewardsView.TabSelectionDispatcher = _tabSelectionDispatcher;
+            }
+
+            UIWorldBannerComponent banner = FindObjectOfType<UIWorldBannerComponent>();
+            if (banner != null)
+            {
+                banner.MultiplayerEventDispatcher = _eventDispatcher;
+            }
+
+            WorldDataComponent worldData = FindObjectOfType<WorldDataComponent>();
+            if (worldData != null)
+            {
+                worldData.MultiplayerEventDispatcher = _eventDispatcher;
+            }
+
+            GameObject controllerGO = new GameObject("MultiplayerEventController");
+            controllerGO.transform.SetParent(this.transform);
+            _controller = controllerGO.AddComponent<MultiplayerEventController>();
+            _controller.MultiplayerEventDispatcher = _eventDispatcher;
+            _controller.MultiplayerService = ServiceLocator.Get<IMultiplayerService>();
+        }
     }
 }

@@ -86,14 +86,32 @@ namespace Lorrorio.SabersEdge.Multiplayer
         }
 
         /// <summary>
-        /// GetEventLeaderboard and SetNewScore never call onComplete here.
+        /// The event's top 10 and the player's own neighbourhood; on failure the leaderboard passed on is null.
         /// </summary>
         void IMultiplayerService.GetEventLeaderboard(string userId, string multiplayerEventId, Action<MultiplayerServiceResult, Leaderboard> onComplete)
         {
+            var uri = string.Format("{0}/leaderboard/{1}/{2}", EndpointUrl, multiplayerEventId, userId);
+
+            SendSecureRequestWithTokenValidation(uri, Lorrorio.Http.HttpMethod.GET, kThriftHeaders, new byte[0], (response) => {
+                if (!response.Succeeded) {
+                    onComplete(MultiplayerServiceResult.Failure, null);
+                    return;
+                }
+                onComplete(MultiplayerServiceResult.Success, Lorrorio.SabersEdge.Serialization.ThriftSerializer.Decode<Leaderboard>(response.ResponseData));
+            });
         }
 
+        /// <summary>
+        /// The score goes as the player's ranking entry holding only the id and the victory points.
+        /// </summary>
         void IMultiplayerService.SetNewScore(string userId, string multiplayerEventId, int victoryPoints, Action<MultiplayerServiceResult> onComplete)
         {
+            var uri = string.Format("{0}/leaderboard/{1}/{2}", EndpointUrl, multiplayerEventId, userId);
+            var payload = Lorrorio.SabersEdge.Serialization.ThriftSerializer.Encode(new PlayerRanking { Id = userId, VictoryPoints = victoryPoints }, Lorrorio.SabersEdge.Serialization.ThriftFormat.Binary);
+
+            SendSecureRequestWithTokenValidation(uri, Lorrorio.Http.HttpMethod.POST, kThriftHeaders, payload, (response) => {
+                onComplete(response.Succeeded ? MultiplayerServiceResult.Success : MultiplayerServiceResult.Failure);
+            });
         }
     }
 }
