@@ -32,7 +32,7 @@ namespace Game.Tests.Fight
             return (GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets, path, null);
         }
 
-        private static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy)
+        internal static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy)
         {
             run.StartAsGuest();
             EngineLoop.Run(60);
