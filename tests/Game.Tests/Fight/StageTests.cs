@@ -98,6 +98,8 @@ namespace Game.Tests.Fight
             EStageEvents.GameOverEvent += over;
             try
             {
+                // The fight's rolls (AI choice, critical hits, fumbles) start from one seed, so it plays the same each run.
+                UnityEngine.Random.InitState(2);
                 Messenger.Default.Send(new BootEvent(BootEventType.LoadingCompleted));
                 Assert.True(EngineLoop.RunUntil(() => _turns.Count == 1 && gameplay.GridManager.GridState == GridState.Idle, 600));
                 onPlayersTurn();
