@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Amazon In-App Purchasing plug-in (the Amazon Appstore's IAP): AmazonIAPManager, whose
-// static events carry every answer of AmazonIAP; its object receives the store's callbacks on a device. The stand-in raises them at once, during the AmazonIAP call
-// that asks.
+// static events carry every answer of AmazonIAP; its object receives the store's callbacks on a device. The
+// stand-in raises them at once, during the AmazonIAP call that asks.
 using System;
 using System.Collections.Generic;
 

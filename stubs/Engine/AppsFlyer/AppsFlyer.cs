@@ -29,5 +29,4 @@ public static class AppsFlyer
     {
         _events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues == null ? new Dictionary<string, string>() : new Dictionary<string, string>(eventValues)));
     }
-
 }
