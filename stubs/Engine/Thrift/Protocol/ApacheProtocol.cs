@@ -9,8 +9,8 @@ using A = ApacheThrift::Thrift.Protocol.Entities;
 
 namespace Thrift.Protocol
 {
-    // Shared by TBinaryProtocol and TJSONProtocol.
-    internal sealed class ApacheProtocol
+    // The base of TBinaryProtocol and TJSONProtocol.
+    public abstract class ApacheProtocol : TProtocol
     {
         private readonly ApacheThrift::Thrift.Protocol.TProtocol p;
         private readonly TTransport trans;
@@ -19,7 +19,8 @@ namespace Thrift.Protocol
         // so callers can take the stream's bytes straight after Write.
         private int writeDepth;
 
-        public ApacheProtocol(ApacheThrift::Thrift.Protocol.TProtocol p, TTransport trans)
+        private protected ApacheProtocol(ApacheThrift::Thrift.Protocol.TProtocol p, TTransport trans)
+            : base(trans)
         {
             this.p = p;
             this.trans = trans;
@@ -52,13 +53,13 @@ namespace Thrift.Protocol
             }
         }
 
-        public void WriteStructBegin(TStruct struc)
+        public override void WriteStructBegin(TStruct struc)
         {
             Run(ct => p.WriteStructBeginAsync(new A.TStruct(struc.Name), ct));
             writeDepth++;
         }
 
-        public void WriteStructEnd()
+        public override void WriteStructEnd()
         {
             Run(ct => p.WriteStructEndAsync(ct));
             writeDepth--;
@@ -69,182 +70,182 @@ namespace Thrift.Protocol
             }
         }
 
-        public void WriteFieldBegin(TField field)
+        public override void WriteFieldBegin(TField field)
         {
             Run(ct => p.WriteFieldBeginAsync(new A.TField(field.Name, (A.TType)field.Type, field.ID), ct));
         }
 
-        public void WriteFieldEnd()
+        public override void WriteFieldEnd()
         {
             Run(ct => p.WriteFieldEndAsync(ct));
         }
 
-        public void WriteFieldStop()
+        public override void WriteFieldStop()
         {
             Run(ct => p.WriteFieldStopAsync(ct));
         }
 
-        public void WriteMapBegin(TMap map)
+        public override void WriteMapBegin(TMap map)
         {
             Run(ct => p.WriteMapBeginAsync(new A.TMap((A.TType)map.KeyType, (A.TType)map.ValueType, map.Count), ct));
         }
 
-        public void WriteMapEnd()
+        public override void WriteMapEnd()
         {
             Run(ct => p.WriteMapEndAsync(ct));
         }
 
-        public void WriteListBegin(TList list)
+        public override void WriteListBegin(TList list)
         {
             Run(ct => p.WriteListBeginAsync(new A.TList((A.TType)list.ElementType, list.Count), ct));
         }
 
-        public void WriteListEnd()
+        public override void WriteListEnd()
         {
             Run(ct => p.WriteListEndAsync(ct));
         }
 
-        public void WriteSetBegin(TSet set)
+        public override void WriteSetBegin(TSet set)
         {
             Run(ct => p.WriteSetBeginAsync(new A.TSet((A.TType)set.ElementType, set.Count), ct));
         }
 
-        public void WriteSetEnd()
+        public override void WriteSetEnd()
         {
             Run(ct => p.WriteSetEndAsync(ct));
         }
 
-        public void WriteBool(bool b)
+        public override void WriteBool(bool b)
         {
             Run(ct => p.WriteBoolAsync(b, ct));
         }
 
-        public void WriteByte(sbyte b)
+        public override void WriteByte(sbyte b)
         {
             Run(ct => p.WriteByteAsync(b, ct));
         }
 
-        public void WriteI16(short i16)
+        public override void WriteI16(short i16)
         {
             Run(ct => p.WriteI16Async(i16, ct));
         }
 
-        public void WriteI32(int i32)
+        public override void WriteI32(int i32)
         {
             Run(ct => p.WriteI32Async(i32, ct));
         }
 
-        public void WriteI64(long i64)
+        public override void WriteI64(long i64)
         {
             Run(ct => p.WriteI64Async(i64, ct));
         }
 
-        public void WriteDouble(double d)
+        public override void WriteDouble(double d)
         {
             Run(ct => p.WriteDoubleAsync(d, ct));
         }
 
-        public void WriteString(string s)
+        public override void WriteString(string s)
         {
             Run(ct => p.WriteStringAsync(s, ct));
         }
 
-        public void WriteBinary(byte[] b)
+        public override void WriteBinary(byte[] b)
         {
             Run(ct => p.WriteBinaryAsync(b, ct));
         }
 
-        public TStruct ReadStructBegin()
+        public override TStruct ReadStructBegin()
         {
             A.TStruct s = Run(ct => p.ReadStructBeginAsync(ct));
             return new TStruct(s.Name);
         }
 
-        public void ReadStructEnd()
+        public override void ReadStructEnd()
         {
             Run(ct => p.ReadStructEndAsync(ct));
         }
 
-        public TField ReadFieldBegin()
+        public override TField ReadFieldBegin()
         {
             A.TField f = Run(ct => p.ReadFieldBeginAsync(ct));
             return new TField(f.Name, (TType)f.Type, f.ID);
         }
 
-        public void ReadFieldEnd()
+        public override void ReadFieldEnd()
         {
             Run(ct => p.ReadFieldEndAsync(ct));
         }
 
-        public TMap ReadMapBegin()
+        public override TMap ReadMapBegin()
         {
             A.TMap m = Run(ct => p.ReadMapBeginAsync(ct));
             return new TMap((TType)m.KeyType, (TType)m.ValueType, m.Count);
         }
 
-        public void ReadMapEnd()
+        public override void ReadMapEnd()
         {
             Run(ct => p.ReadMapEndAsync(ct));
         }
 
-        public TList ReadListBegin()
+        public override TList ReadListBegin()
         {
             A.TList l = Run(ct => p.ReadListBeginAsync(ct));
             return new TList((TType)l.ElementType, l.Count);
         }
 
-        public void ReadListEnd()
+        public override void ReadListEnd()
         {
             Run(ct => p.ReadListEndAsync(ct));
         }
 
-        public TSet ReadSetBegin()
+        public override TSet ReadSetBegin()
         {
             A.TSet s = Run(ct => p.ReadSetBeginAsync(ct));
             return new TSet((TType)s.ElementType, s.Count);
         }
 
-        public void ReadSetEnd()
+        public override void ReadSetEnd()
         {
             Run(ct => p.ReadSetEndAsync(ct));
         }
 
-        public bool ReadBool()
+        public override bool ReadBool()
         {
             return Run(ct => p.ReadBoolAsync(ct));
         }
 
-        public sbyte ReadByte()
+        public override sbyte ReadByte()
         {
             return Run(ct => p.ReadByteAsync(ct));
         }
 
-        public short ReadI16()
+        public override short ReadI16()
         {
             return Run(ct => p.ReadI16Async(ct));
         }
 
-        public int ReadI32()
+        public override int ReadI32()
         {
             return Run(ct => p.ReadI32Async(ct));
         }
 
-        public long ReadI64()
+        public override long ReadI64()
         {
             return Run(ct => p.ReadI64Async(ct));
         }
 
-        public double ReadDouble()
+        public override double ReadDouble()
         {
             return Run(ct => p.ReadDoubleAsync(ct));
         }
 
-        public string ReadString()
+        public override string ReadString()
         {
             return Run(ct => p.ReadStringAsync(ct));
         }
 
-        public byte[] ReadBinary()
+        public override byte[] ReadBinary()
         {
             return Run(ct => p.ReadBinaryAsync(ct));
         }
