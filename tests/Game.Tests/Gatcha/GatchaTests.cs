@@ -69,6 +69,8 @@ public class GatchaTests
             delays.nextCard = delays.cardTravel = delays.continueButton = 0.2f;
             delays.cardFlip = Enumerable.Repeat(0.2f, 8).ToArray();
             root.SetActive(true);
+            // The scene's boot ends with the store controller in place, as the world map's boot does.
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new Lorrorio.SabersEdge.Events.BootEvent(Lorrorio.SabersEdge.Events.BootEventType.LoadingCompleted));
 
             EngineLoop.Step();
             screen.Open();

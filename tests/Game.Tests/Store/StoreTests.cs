@@ -66,6 +66,8 @@ namespace Game.Tests.Store
             context.SetActive(true);
             prefab.SetActive(false);
             popup = (InsufficientFundsPopupView)typeof(StoreContext).GetField("_insufficientFundsView", Field).GetValue(store);
+            // The scene's boot ends with the store in place, as the world map's boot does.
+            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new Lorrorio.SabersEdge.Events.BootEvent(Lorrorio.SabersEdge.Events.BootEventType.LoadingCompleted));
             return ((IStoreView)view).StoreEventDispatcher;
         }
 
