@@ -65,4 +65,32 @@ public class MultiplayerTests
         Assert.Equal(MultiplayerServiceResult.Success, result);
         Assert.Equal(1234, mine.VictoryPoints);
     }
+    [Fact]
+    public void AnOpponentsRegisteredCrewStandsOnAnArenaAsAMultiplayerEncounter()
+    {
+        using var run = new GameRun();
+        run.StartInWorld();
+        run.Server.State.RegisteredMatches["mp_arena"] = new List<Match>
+        {
+            new Match { PlayerId = "rival", PlayerName = "Rival", ReputationLevel = 7, Characters = new List<CharacterItem>
+            {
+                new CharacterItem { StaticId = "char_brute", Level = 3, CrewState = CharacterCrewState.InCrew },
+                new CharacterItem { StaticId = "char_gunner", Level = 2, CrewState = CharacterCrewState.Locked }
+            } }
+        };
+        var world = new GameObject("World").AddComponent<WorldDataComponent>();
+        var dispatcher = Open();
+
+        dispatcher.OnActiveEventChanged.Invoke(new MultiplayerEvent { EventDefinitionId = "mp_arena" });
+
+        Assert.True(EngineLoop.RunUntil(() => world.Entities.Any(), 600));
+        var entity = Assert.Single(world.Entities);
+        Assert.Equal(QuestType.Multiplayer, entity.QuestNavigationInfo.Data.QuestType);
+        Assert.Contains("_pvp_", entity.QuestNavigationInfo.Location.Name);
+        var encounter = entity.QuestNavigationInfo.Quests.Single().Encounters.Single();
+        Assert.Equal(("Rival", 7, "rival"), (encounter.Name, encounter.LevelRating, encounter.Id));
+        var enemy = Assert.Single(encounter.Enemies);
+        Assert.Equal(("char_brute", 3), (enemy.Character.Id, enemy.Character.Level));
+        Assert.Equal("ai_hard", Assert.Single(encounter.EnemyDifficulties).Id);
+    }
 }

@@ -54,6 +54,9 @@ namespace Lorrorio.SabersEdge.Multiplayer
                         encounter.Enemies.Add(enemy);
                         encounter.EnemyDifficulties.Add(DataManager.Instance.GameConfiguration.AIConfiguration.MultiplayerDifficulty);
                     }
+                    QuestEntityData entityData = DataManager.Instance.QuestDatabase.QuestEntitiesData.First(q => q.QuestType == QuestType.Multiplayer);
+                    Quest quest = new Quest { Type = QuestType.Multiplayer, Encounters = { encounter } };
+                    entities.Add(new WorldEntity(new QuestNavigationInfo(locations[positionIndex], entityData, new List<Quest> { quest }), true));
                 }
                 positionIndex ++;
             }
