@@ -161,7 +161,7 @@ public abstract class BaseSpecialActionCommand : BaseCommand
 		}
 
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 
 		base.OnCommandCompleted();
 	}

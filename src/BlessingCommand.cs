@@ -73,7 +73,7 @@ public class BlessingCommand : BaseCommand
     {
         _character.OnIdle();
         // Ended in a task, so base completion does not wait for the sequence to finish.
-        new Task(_sequenceManager.EndSequence(_sequenceID));
+        new Task(_sequenceManager.EndSequence(_sequenceID, true));
 
         base.OnCommandCompleted();
     }

@@ -52,7 +52,7 @@ public class FactionCommand : BaseCommand
     {
         _character.OnIdle();
         // The sequence is ended in a coroutine task, so base completion does not wait for it.
-        new Task(_sequenceManager.EndSequence(_sequenceID));
+        new Task(_sequenceManager.EndSequence(_sequenceID, true));
 
         base.OnCommandCompleted();
     }

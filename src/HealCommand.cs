@@ -70,7 +70,7 @@ public class HealCommand : BaseCommand
 		_character.OnIdle();
 		// The sequence is ended through a Task coroutine, so the ending can go on after the
 		// command has completed.
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 	
 		base.OnCommandCompleted();
 	}	

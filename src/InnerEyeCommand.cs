@@ -69,7 +69,7 @@ public class InnerEyeCommand : BaseCommand
 	{
 		_character.OnIdle();
 		// The ID is rebuilt from the animator so it equals _sequenceID set at start.
-		new Task(_sequenceManager.EndSequence(_character.CharacterAnimator.SequenceID + "_special"));
+		new Task(_sequenceManager.EndSequence(_character.CharacterAnimator.SequenceID + "_special", true));
 	
 		base.OnCommandCompleted();
 	}	

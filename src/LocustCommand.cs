@@ -22,7 +22,7 @@ public class LocustCommand : BaseSpecialActionCommand
 	protected override void OnCommandCompleted()
 	{
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 	
 		base.OnCommandCompleted();
 	}

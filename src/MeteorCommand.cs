@@ -23,7 +23,7 @@ public class MeteorCommand : BaseSpecialActionCommand
 	protected override void OnCommandCompleted()
 	{
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 	
 		base.OnCommandCompleted();
 	}

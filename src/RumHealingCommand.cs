@@ -85,7 +85,7 @@ public class RumHealingCommand : BaseCommand
 			_placeHolderMesh.gameObject.SetActive(true);
 		
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 	
 		base.OnCommandCompleted();
 	}	

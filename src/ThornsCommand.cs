@@ -20,7 +20,7 @@ public class ThornsCommand : BaseSpecialActionCommand
 	protected override void OnCommandCompleted()
 	{
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 	
 		base.OnCommandCompleted();
 	}

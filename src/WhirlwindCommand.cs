@@ -64,7 +64,7 @@ public class WhirlwindCommand : BaseSpecialActionCommand
 		PoolManager.Pools[Pools.Prop].DespawnAll();
 		
 		_character.OnIdle();
-		new Task(_sequenceManager.EndSequence(_sequenceID));
+		new Task(_sequenceManager.EndSequence(_sequenceID, true));
 	
 		base.OnCommandCompleted();
 	}

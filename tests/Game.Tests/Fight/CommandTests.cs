@@ -1,6 +1,7 @@
 namespace Game.Tests.Fight
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
     using Lorrorio.AssetBundles;
@@ -174,18 +175,31 @@ namespace Game.Tests.Fight
         }
 
         [Fact]
-        public void AHealRestoresHealthNoFurtherThanTheMaximum()
+        public void EachHealRestoresHealthOnceAndNoFurtherThanTheMaximum()
         {
             using (var run = new GameRun())
             {
                 CharacterComponent captain, enemy;
                 var gameplay = StartFight(run, out captain, out enemy);
-                captain.Character.ChangeHealth(-1);
-                var command = Act(gameplay, captain, ETileTypeId.SPECIAL_HEAL, CharacterState.Casting);
                 var rig = captain.GetComponentInChildren<AnimationEventHelper>();
+                captain.Character.ChangeHealth(-(captain.Character.Health - 1));
+                var healed = new List<int> { captain.Character.Health };
+                for (int i = 0; i < 2; i++)
+                {
+                    var command = Act(gameplay, captain, ETileTypeId.SPECIAL_HEAL, CharacterState.Casting);
+                    rig.SequenceTrigger("HealingEffect");
+                    rig.SequenceTrigger("SpecialEndOfAnim");
+                    Assert.Equal(ECommandState.Completed, command.State);
+                    EngineLoop.Run(2);
+                    healed.Add(captain.Character.Health);
+                }
+                // The second heal restores what the first did: the first command's actions are not run again.
+                Assert.Equal(healed[1] - healed[0], healed[2] - healed[1]);
+
+                captain.Character.ChangeHealth(captain.Character.MaxHealth - 1 - captain.Character.Health);
+                Act(gameplay, captain, ETileTypeId.SPECIAL_HEAL, CharacterState.Casting);
                 rig.SequenceTrigger("HealingEffect");
                 rig.SequenceTrigger("SpecialEndOfAnim");
-                Assert.Equal(ECommandState.Completed, command.State);
                 Assert.Equal(captain.Character.MaxHealth, captain.Character.Health);
             }
         }
