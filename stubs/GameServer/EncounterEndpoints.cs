@@ -26,7 +26,7 @@ namespace Lorrorio.GameServer
         /// <summary>
         /// Takes the encounter's energy cost and keeps the encounter and the crew's characters the player
         /// owns; a start while another runs replaces it. 406 when the energy is short (nothing is taken), 400
-        /// for an encounter the game data lacks.
+        /// for an encounter neither the game data nor a registered opponent holds.
         /// </summary>
         private ServerResponse StartEncounter(ServerRequest request)
         {
@@ -36,7 +36,7 @@ namespace Lorrorio.GameServer
                 return ServerResponse.Status(ServerResponse.StatusBadRequest);
             }
 
-            Encounter encounter = _context.Data.GetEncounter(message.Encounter_id);
+            Encounter encounter = FindEncounter(message.Encounter_id);
             if (encounter == null)
             {
                 return ServerResponse.Status(ServerResponse.StatusBadRequest);
@@ -107,7 +107,7 @@ namespace Lorrorio.GameServer
             }
 
             PlayerState state = _context.State;
-            Encounter encounter = _context.Data.GetEncounter(state.CurrentEncounterId);
+            Encounter encounter = FindEncounter(state.CurrentEncounterId);
             if (encounter == null)
             {
                 return ServerResponse.Status(ServerResponse.StatusConflict);
@@ -138,6 +138,17 @@ namespace Lorrorio.GameServer
             answer.Profile = _context.Profile();
             answer.Inventory = _context.Inventory();
             return ServerResponse.Ok(answer);
+        }
+
+        /// <summary>
+        /// An encounter of the game data, or a multiplayer fight against an opponent registered for an event: its
+        /// id is the opponent's player id, it is rated by the opponent's reputation level and costs no energy.
+        /// </summary>
+        private Encounter FindEncounter(string id)
+        {
+            Encounter encounter = _context.Data.GetEncounter(id);
+            Match opponent = _context.State.RegisteredMatches.Values.SelectMany(matches => matches).FirstOrDefault(match => match.PlayerId == id);
+            return encounter ?? (opponent == null ? null : new Encounter { Id = id, LevelRating = opponent.ReputationLevel });
         }
 
         private Reward EncounterReward(Encounter encounter)

@@ -66,10 +66,10 @@ public class MultiplayerTests
         Assert.Equal(1234, mine.VictoryPoints);
     }
     [Fact]
-    public void AnOpponentsRegisteredCrewStandsOnAnArenaAsAMultiplayerEncounter()
+    public void AnOpponentsRegisteredCrewStandsOnAnArenaAsAMultiplayerEncounterThatCanBeFought()
     {
         using var run = new GameRun();
-        run.StartInWorld();
+        var player = run.StartInWorld();
         run.Server.State.RegisteredMatches["mp_arena"] = new List<Match>
         {
             new Match { PlayerId = "rival", PlayerName = "Rival", ReputationLevel = 7, Characters = new List<CharacterItem>
@@ -92,5 +92,11 @@ public class MultiplayerTests
         var enemy = Assert.Single(encounter.Enemies);
         Assert.Equal(("char_brute", 3), (enemy.Character.Id, enemy.Character.Level));
         Assert.Equal("ai_hard", Assert.Single(encounter.EnemyDifficulties).Id);
+
+        EncounterServiceResult? started = null;
+        ServiceLocator.Get<IEncounterService>().StartEncounter(encounter, player.Crew.ActiveCharacters, r => started = r);
+        Assert.True(EngineLoop.RunUntil(() => started.HasValue, 600));
+        Assert.Equal(EncounterServiceResult.Success, started);
+        Assert.Equal("rival", run.Server.State.CurrentEncounterId);
     }
 }
