@@ -147,8 +147,13 @@ namespace Lorrorio.GameServer
         private Encounter FindEncounter(string id)
         {
             Encounter encounter = _context.Data.GetEncounter(id);
+            if (encounter != null)
+            {
+                return encounter;
+            }
+
             Match opponent = _context.State.RegisteredMatches.Values.SelectMany(matches => matches).FirstOrDefault(match => match.PlayerId == id);
-            return encounter ?? (opponent == null ? null : new Encounter { Id = id, LevelRating = opponent.ReputationLevel });
+            return opponent == null ? null : new Encounter { Id = id, LevelRating = opponent.ReputationLevel };
         }
 
         private Reward EncounterReward(Encounter encounter)

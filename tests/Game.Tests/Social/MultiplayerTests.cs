@@ -65,6 +65,7 @@ public class MultiplayerTests
         Assert.Equal(MultiplayerServiceResult.Success, result);
         Assert.Equal(1234, mine.VictoryPoints);
     }
+
     [Fact]
     public void AnOpponentsRegisteredCrewStandsOnAnArenaAsAMultiplayerEncounterThatCanBeFought()
     {
