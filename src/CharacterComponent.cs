@@ -283,6 +283,31 @@ public class CharacterComponent : MonoBehaviour, IBoardCellContent
 		_stateMachine.ChangeState(CharacterState.Idle);
 	}
 
+	/// <summary>
+	/// Leaves the idle loop for the root state, so that a sequence of animations can follow.
+	/// </summary>
+	public void StopIdle()
+	{
+		CharacterAnimator.SetTrigger(_triggerGotoRoot);
+	}
+
+	/// <summary>
+	/// Plays the animations in turn on the character's animator, each once the one before it has run to its end.
+	/// </summary>
+	public IEnumerator PlayAnimationSequence(params BaseCharacter.AnimationTypes[] animations)
+	{
+		foreach (BaseCharacter.AnimationTypes animation in animations)
+		{
+			int state = Animator.StringToHash(animation.ToString());
+			CharacterAnimator.Play(state);
+			do
+			{
+				yield return null;
+			}
+			while (CharacterAnimator.IsInAnimStateByHash(state) && CharacterAnimator.CharacterAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f);
+		}
+	}
+
 	public void OnDefend(bool fromDefenseCommand, bool defeated)
 	{
 		if(!defeated) {

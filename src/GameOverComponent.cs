@@ -9,7 +9,6 @@ using Lorrorio.SabersEdge.Events;
 using Lorrorio.SabersEdge.Services;
 using System.Linq;
 using Lorrorio.SabersEdge.Analytics;
-using Lorrorio.SabersEdge.Data.Faction;
 
 
 
@@ -100,7 +99,7 @@ public class GameOverComponent : MonoBehaviour
 
     IEnumerator GameOver(EncounterCompletedResult result)
     {
-        UIEndGameComponent endGameComponent = this.GetComponentInChildren<UIEndGameComponent>();
+        UIEndCombatComponent endGameComponent = this.GetComponentInChildren<UIEndCombatComponent>();
 
         GameResult gameResult = result.Victory;
 
@@ -144,34 +143,15 @@ public class GameOverComponent : MonoBehaviour
             PlayerEncounterRewardsInfo playerEncounterRewards = result.Rewards;
             Currency bonusCurrency = playerEncounterRewards.BonusCurrency;
 
-            // First() throws if the player has no character with this name.
-            var character = DataManager.Instance.CurrentPlayer.Characters.Where(c => c.Name == result.InitialCharacterName).First();
-
-            var victoryCharacterInfos = new List<UIEndGameVictoryComponent.VictoryCharacterInfos>()
+            // The crew's levels before the fight, for the level-up check and the experience step.
+            var victoryCharacterInfos = result.Team.Select(character => new UIEndGameVictoryComponent.VictoryCharacterInfos
             {
-                new UIEndGameVictoryComponent.VictoryCharacterInfos(character, result.InitialCharacterName, result.InitialCharacterLevel, result.InitialCharacterXP),
-            };
+                Character = character, PreviousLevel = character.Level, PreviousXpForNextLevel = character.XpForNextLevel, IsCrewMember = true
+            }).ToList();
 
             ServiceLocator.Get<IEncounterService>().EndEncounter(
-                result.WasReplay,
-                result.Encounter.Type,
-                result.RoundsElapsed,
-                result.NumTurns,
-                result.TurnsSinceLastPlayerTakenDamage,
-                result.NPCTurnsSinceLastHit,
-                result.DamageReceived,
-                result.DamageGiven,
-                result.MaxPlayerstreak,
-                result.TotalCombosPulled,
-                result.TotalSnipesPulled,
-                result.MaxCombosInATurn,
-                result.MaxSnipesInATurn,
-                playerEncounterRewards.DamageBonusMultiplier,
-                DataManager.Instance.CurrentPlayer.Name,
-                result.Victory == GameResult.Victory ? 0 : 1,
-                "",
-                result.Encounter.ID, 
-                null,
+                bonusCurrency,
+                result.Rating,
                 delegate(EncounterServiceResult callResult, EncounterEndResult encounterResult)
                 {
                     // On failure neither callback shows an end screen. Input stays locked and no
@@ -223,50 +203,16 @@ public class GameOverComponent : MonoBehaviour
         }
         else
         {
-            int reputationLost;
-            int xpLost;
-            int currencyLost;
-            CharacterXpReward characterXP;
-            int rawXpLost;
-
             ServiceLocator.Get<IEncounterService>().EndEncounter(
-                result.WasReplay,
-                result.Encounter.Type,
-                result.RoundsElapsed,
-                result.NumTurns,
-                result.TurnsSinceLastPlayerTakenDamage,
-                result.NPCTurnsSinceLastHit,
-                result.DamageReceived,
-                result.DamageGiven,
-                result.MaxPlayerstreak,
-                result.TotalCombosPulled,
-                result.TotalSnipesPulled,
-                result.MaxCombosInATurn,
-                result.MaxSnipesInATurn,
-                result.Rewards.DamageBonusMultiplier,
-                DataManager.Instance.CurrentPlayer.Name,
-                 result.Victory == GameResult.Victory ? 0 : 1,
-                "",
-                result.Encounter.ID, 
-                null,
+                result.Rewards.BonusCurrency,
+                result.Rating,
                 delegate(EncounterServiceResult callResult, EncounterEndResult encounterResult)
                 {
                        if (callResult == EncounterServiceResult.Success)
                        {
-                            reputationLost = encounterResult.PlayerReputationLoss;
-                            xpLost = reputationLost;
-                            currencyLost = encounterResult.CurrencyLost;
-
-                            // Uses the first character XP entry and assumes the list is not empty.
-                            characterXP = encounterResult.AvailableCharacterXpRewards[0];
-                            rawXpLost = characterXP.BaseXpReward;
-
-                            DataTracker.Instance.OnCharacterDefeated(result.Encounter.Type, DataManager.Instance.CurrentPlayer.FindCharacterByName(characterXP.Name).Level);
-
                             endCombatComponent.ShowDefeat();
                             UIEndGameDefeatComponent defeatComponent = endCombatComponent.GetComponentInChildren<UIEndGameDefeatComponent>();
-                            defeatComponent.SetDefeatInfos(xpLost, rawXpLost, reputationLost, currencyLost);
-                            defeatComponent.StartSequence();
+                            defeatComponent.SetDefeatInfos(result.Team);
                        }
                 });
         }

@@ -6,6 +6,7 @@ public class UIEndCombatComponent : MonoBehaviour
 {
 	public GameObject DefeatAnimPanel;
 	public GameObject VictoryAnimPanel;
+	public UILocalize MessageLabel;
 
 	private UIEndGameVictoryComponent _victoryComponent;
 	private UIEndGameDefeatComponent _defeatComponent;
@@ -29,6 +30,21 @@ public class UIEndCombatComponent : MonoBehaviour
 		// The defeat panel calls back here when its revive sequence ends, so that ending goes
 		// through the same rematch check as a map click.
 		_defeatComponent.OnReviceSequenceEnded = ReviveSequenceEnded;
+	}
+
+	/// <summary>
+	/// Shows the win or loss message, the text of a localization key.
+	/// </summary>
+	public void ShowMessage(string key)
+	{
+		MessageLabel.key = key;
+		MessageLabel.Localize();
+		MessageLabel.gameObject.SetActive(true);
+	}
+
+	public void HideMessage()
+	{
+		MessageLabel.gameObject.SetActive(false);
 	}
 
 	public void ShowVictory()

@@ -1,10 +1,15 @@
 namespace Game.Tests.Fight
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Reflection;
     using GalaSoft.MvvmLight.Messaging;
     using Lorrorio.SabersEdge;
+    using Lorrorio.SabersEdge.Data;
     using Lorrorio.SabersEdge.Events;
+    using Lorrorio.SabersEdge.Services;
+    using Game.Tests.WorldMap;
     using UnityEngine;
     using Xunit;
 
@@ -17,6 +22,64 @@ namespace Game.Tests.Fight
         private readonly List<StageState> _states = new List<StageState>();
         private readonly List<CharacterComponent> _turns = new List<CharacterComponent>();
         private EncounterCompletedResult _result;
+        private UIEndCombatComponent _endCombat;
+
+        /// <summary>What the objects of the end-combat panel and its prefabs hold where a field's type does not tell.</summary>
+        private static readonly Dictionary<string, Type[]> Parts = new Dictionary<string, Type[]>
+        {
+            { "UIEndCombatComponent.VictoryAnimPanel", new[] { typeof(UIEndGameVictoryComponent) } },
+            { "UIEndCombatComponent.DefeatAnimPanel", new[] { typeof(UIEndGameDefeatComponent) } },
+            { "UIEndCombatComponent.MessageLabel", new[] { typeof(UILabel), typeof(UILocalize) } },
+            { "UIEndGameVictoryExperienceStep._cameoPrefab", new[] { typeof(UIEndGameVictoryCameoComponent) } },
+            { "UIEndGameDefeatComponent._cameoPrefab", new[] { typeof(UIEndGameDefeatCameoComponent) } },
+            { "UIEndGameCurrencyDisplay._rewardPrefab", new[] { typeof(UIRewardComponent) } },
+            { "UIEndGameVictoryUniqueRewardStep._rewardPrefab", new[] { typeof(UIRewardComponent), typeof(UIEndGameUniqueRewardComponent) } },
+        };
+
+        /// <summary>
+        /// Gives each empty serialized reference of a part (and of the serializable steps it holds) an object of its own:
+        /// a child of the part, or of the inactive prefab holder for a prefab; a transform holds the anchors "1" to "4".
+        /// </summary>
+        private static void Fill(object target, GameObject owner, GameObject prefabs)
+        {
+            for (var type = target.GetType(); type.Assembly == typeof(GameOverComponent).Assembly; type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object value = field.GetValue(target);
+                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), false))
+                        continue;
+                    if (value != null && !(value is UnityEngine.Object) && field.FieldType.IsDefined(typeof(SerializableAttribute), false))
+                        Fill(value, owner, prefabs);
+                    if (value != null || !typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.IsAbstract)
+                        continue;
+                    var part = new GameObject(field.Name);
+                    part.transform.SetParent((field.Name.EndsWith("Prefab") ? prefabs : owner).transform, false);
+                    Type[] types;
+                    foreach (var t in Parts.TryGetValue(type.Name + "." + field.Name, out types) ? types : field.FieldType == typeof(GameObject) ? new Type[0] : new[] { field.FieldType })
+                        Fill(part.GetComponent(t) ?? part.AddComponent(t), part, prefabs);
+                    for (int i = 1; field.FieldType == typeof(Transform) && i <= 4; i++)
+                        new GameObject(i.ToString()).transform.SetParent(part.transform, false);
+                    field.SetValue(target, field.FieldType == typeof(GameObject) ? part : (object)part.GetComponent(field.FieldType));
+                }
+            }
+        }
+
+        /// <summary>The main game scene's end-combat panel, registered as "EndCombat", and its game-over object (with a blank panel prefab).</summary>
+        private static void GameOver()
+        {
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var panel = new GameObject("EndCombat");
+            panel.SetActive(false);
+            Fill(panel.AddComponent<UIEndCombatComponent>(), panel, prefabs);
+            panel.AddComponent<RegisterComponent>().Id = "EndCombat";
+            panel.SetActive(true);
+            var go = new GameObject("GameOver");
+            go.SetActive(false);
+            go.AddComponent<GameOverComponent>().VictoryPanelPrefab = new GameObject("VictoryPanel");
+            go.SetActive(true);
+        }
 
         private static void Set(object target, string field, object value)
         {
@@ -79,6 +142,10 @@ namespace Game.Tests.Fight
         {
             var gameplay = CommandTests.StartFight(run, out captain, out enemy);
             CameoHolder();
+            GameOver();
+            EncounterServiceResult? started = null;
+            ServiceLocator.Get<IEncounterService>().StartEncounter(gameplay.StageManager.PlayerManager.CurrentEncounter, new[] { captain.Character }, r => started = r);
+            Assert.True(EngineLoop.RunUntil(() => started == EncounterServiceResult.Success, 600));
             TransitionManager.Instance.LoadEncounter(gameplay.StageManager.PlayerManager.CurrentEncounter, false);
             return gameplay;
         }
@@ -124,6 +191,10 @@ namespace Game.Tests.Fight
             }
             Assert.Equal(StageState.GameOver, gameplay.StageManager.CurrentStageState);
             Assert.Same(_result, DataManager.Instance.LastGameResult);
+            // The game-over message, then the end screen once the server has answered the encounter's end.
+            _endCombat = RegisterComponent.GetComponent<UIEndCombatComponent>("EndCombat");
+            Assert.True(EngineLoop.RunUntil(() => _endCombat.VictoryAnimPanel.activeSelf || _endCombat.DefeatAnimPanel.activeSelf, 600));
+            Assert.False(_endCombat.MessageLabel.gameObject.activeSelf);
             return _result;
         }
 
@@ -148,6 +219,10 @@ namespace Game.Tests.Fight
                 Assert.True(enemy.Character.Health < enemy.Character.MaxHealth);
                 Assert.Equal(GameResult.Defeat, result.Victory);
                 Assert.Equal(0, result.Rating);
+                // The defeat screen holds the crew.
+                Assert.False(_endCombat.VictoryAnimPanel.activeSelf);
+                var cameo = Assert.Single(_endCombat.DefeatAnimPanel.GetComponentsInChildren<UIEndGameDefeatCameoComponent>());
+                Assert.Same(captain.Character, cameo.Get<Character>("_character"));
             }
         }
 
@@ -158,6 +233,8 @@ namespace Game.Tests.Fight
             {
                 CharacterComponent captain, enemy;
                 var gameplay = Open(run, out captain, out enemy);
+                var inventory = DataManager.Instance.CurrentPlayer.Inventory;
+                int doubloons = inventory.Currency.Doubloons;
                 var result = Fight(gameplay, () => enemy.Character.ChangeHealth(-(enemy.Character.Health - 1)));
 
                 Assert.Equal(new[] { captain }, _turns);
@@ -165,6 +242,27 @@ namespace Game.Tests.Fight
                 Assert.Equal(GameResult.Victory, result.Victory);
                 Assert.Equal(3, result.Rating);
                 Assert.Same(captain.Character, Assert.Single(result.Team));
+
+                // The server's reward is in the inventory, and the victory screen opens on its reputation step.
+                Assert.Equal(100, result.Rewards.FightRewardItem.Reward.Currency.Doubloons);
+                Assert.Equal(doubloons + 100, inventory.Currency.Doubloons);
+                Assert.Equal(run.Server.State.Wallet.Doubloons, inventory.Currency.Doubloons);
+                var victory = _endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>();
+                Assert.True(victory.Get<GameObject>("_reputationRoot").activeSelf);
+                Assert.False(victory.Get<GameObject>("_experienceRoot").activeSelf);
+
+                // Taps go through the steps; the last one leaves for the world map.
+                int ended = 0;
+                EHUDEvents.EndGameClickedHandler clicked = () => ended++;
+                EHUDEvents.EndGameClickedEvent += clicked;
+                for (int tap = 0; tap < 10 && ended == 0; tap++)
+                {
+                    _endCombat.OnMapClick();
+                    EngineLoop.Step();
+                }
+                EHUDEvents.EndGameClickedEvent -= clicked;
+                Assert.Equal(1, ended);
+                Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == global::Scene.WorldGameScene, 600));
             }
         }
     }
