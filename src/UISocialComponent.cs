@@ -43,7 +43,7 @@ public class UISocialComponent : MonoBehaviour
     {
         if (bootEvent.Type == BootEventType.LoadingCompleted)
         {
-            // Only the session-info boot event matters here. After it arrives, the component stops
+            // Only the LoadingCompleted boot event matters here. After it arrives, the component stops
             // listening so the buttons are set only once.
             Messenger.Default.Unregister(this);
             _facebookLoggedIn = DataManager.Instance.CurrentPlatform == Platform.Facebook;

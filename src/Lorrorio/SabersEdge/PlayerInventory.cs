@@ -95,9 +95,9 @@ namespace Lorrorio.SabersEdge
 				return;
 			}
 			
-			DataTracker.Instance.TrackCurrencyUpdate(_currency, newCurrency, location);
-			
+			Currency oldCurrency = _currency;
 			this._currency = newCurrency;
+			DataTracker.Instance.TrackCurrencyUpdate(oldCurrency, newCurrency, location);
 			Messenger.Default.Send<OnPlayerCurrencyChangedEvent>(new OnPlayerCurrencyChangedEvent(_player));
 		}
 		

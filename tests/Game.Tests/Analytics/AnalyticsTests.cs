@@ -36,7 +36,10 @@ namespace Game.Tests.Analytics
                 var sdk = SwrveComponent.Instance.SDK;
                 int gained = player.Tracking.TotalSoftCurrencyGained;
 
-                CLI.Execute("currency add doubloons 100");
+                // The server's profile brings the claimed reward's 150 doubloons and a stone.
+                bool claimed = false;
+                ServiceLocator.Get<IGameLogicService>().ClaimReward("reward_encounter_2", (result, reward) => claimed = true);
+                Assert.True(UnityEngine.EngineLoop.RunUntil(() => claimed, 600));
                 int count = sdk.QueuedEvents.Count;
                 CLI.Execute("currency add doubloons 0");
 
@@ -45,7 +48,7 @@ namespace Game.Tests.Analytics
                 Assert.Equal("user", update.Type);
                 Assert.Equal(player.Inventory.Currency.Doubloons.ToString(), update.Payload["Monetization.DoubloonsBalance"]);
                 Assert.Equal(player.Inventory.Currency.Stones.ToString(), update.Payload["Monetization.StonesBalance"]);
-                Assert.Equal(gained + 100, player.Tracking.TotalSoftCurrencyGained);
+                Assert.Equal(gained + 150, player.Tracking.TotalSoftCurrencyGained);
             }
         }
     }

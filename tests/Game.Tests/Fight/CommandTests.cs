@@ -139,10 +139,10 @@ namespace Game.Tests.Fight
         }
 
         /// <summary>The plain hit as SkillHelper computes it for a link of three.</summary>
-        private static int PlainHit(CharacterComponent attacker, CharacterComponent target)
+        private static int PlainHit(CharacterComponent attacker, CharacterComponent target, StatsType attack = StatsType.AttackMelee, StatsType defenceRatio = StatsType.MeleeDefenseRatio)
         {
-            double power = SkillHelper.GetFightStat(attacker, StatsType.AttackMelee, target.Character.Profile);
-            double defence = Mathf.Clamp01((float)SkillHelper.GetFightStat(target, StatsType.MeleeDefenseRatio, attacker.Character.Profile));
+            double power = SkillHelper.GetFightStat(attacker, attack, target.Character.Profile);
+            double defence = Mathf.Clamp01((float)SkillHelper.GetFightStat(target, defenceRatio, attacker.Character.Profile));
             return Math.Max(1, (int)Math.Round(power * (1 - defence)));
         }
 
@@ -166,6 +166,11 @@ namespace Game.Tests.Fight
                 // A second attack hits once: the first command's actions are not run again.
                 Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
                 Assert.Equal(health - 2 * hit, enemy.Character.Health);
+
+                // A pistol link hits by the ranged power against the ranged defence.
+                int ranged = PlainHit(captain, enemy, StatsType.AttackRanged, StatsType.RangedDefenseRatio);
+                Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_PISTOL, CharacterState.Attacking));
+                Assert.Equal(health - 2 * hit - ranged, enemy.Character.Health);
 
                 enemy.Character.ChangeHealth(-(enemy.Character.Health - hit));
                 Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));

@@ -16,7 +16,7 @@ namespace Game.Tests.Progress
     public class ProgressTests
     {
         [Fact]
-        public void ServerEventsLandInTheEventDatabaseAndAnExpiredOneIsNotShown()
+        public void ServerEventsLandInTheEventDatabaseAndExpiredOnesAreNotShown()
         {
             using (var run = new GameRun())
             {
@@ -24,7 +24,7 @@ namespace Game.Tests.Progress
                 DateTime now = TimeTracker.Instance.ServerTime;
                 // The server's clock lags, so it still sends an event that has ended for the game.
                 run.Server.Clock.Source = () => now.AddHours(-2);
-                run.Server.State.Events.SingleplayerEventList = new[] { ("sale", now.AddHours(1)), ("over", now.AddHours(-1)) }
+                run.Server.State.Events.SingleplayerEventList = new[] { ("sale", now.AddHours(1)), ("over", now.AddHours(-1)), ("flash", now.AddMinutes(30)) }
                     .Select(e => new SingleplayerEvent { EventId = e.Item1, EventDefinitionId = "event_doubloons", EndDate = ServerClock.ToMilliseconds(e.Item2) }).ToList();
                 var scene = new GameObject("TimeLimitedEvents");
                 scene.AddComponent<TimeLimitedEventController>();
@@ -33,8 +33,14 @@ namespace Game.Tests.Progress
                 RunStep(new RetreiveEventsBootStep());
 
                 var shown = DataManager.Instance.EventDatabase.Events.Select(e => e.EventId).ToList();
-                Assert.Equal(new[] { "sale", "Facebook" }, shown);
+                Assert.Equal(new[] { "sale", "flash", "Facebook" }, shown);
                 Assert.Contains("sale", DataManager.Instance.CurrentPlayer.Progression.TrackedEventIds);
+
+                // The game's clock passes flash's end during play: within the expiration loop's pass it drops out.
+                TimeTracker.Instance.UpdateServerTime(ServerClock.ToIso(now.AddMinutes(31)));
+                EngineLoop.Run(300);
+                Assert.Equal(new[] { "sale", "Facebook" }, DataManager.Instance.EventDatabase.Events.Select(e => e.EventId));
+                Assert.DoesNotContain("flash", DataManager.Instance.CurrentPlayer.Progression.TrackedEventIds);
             }
         }
 

@@ -123,6 +123,8 @@ namespace Lorrorio.SabersEdge.TimeLimitedEvents
                     DataManager.Instance.CurrentPlayer.Progression.TrackedEventQuestEventIds.Add(activeEvent.EventId, activeEvent.Event.ValueId);
                 }
             }
+
+            _eventExpirationTask = _eventExpirationTask ?? new Task(CheckForEventExpiration());
         }
 
         IEnumerator CheckForEventExpiration()
