@@ -1,6 +1,6 @@
 // Stands in for the game's server: the encounter's start (its energy is taken, the encounter and crew kept),
 // the crew's deaths and its end (a victory's rewards: the encounter's reward, the looted bonus, XP for the
-// crew and reputation with the rank rewards it reaches).
+// crew and reputation with the rank rewards it reaches, and the encounter's completion).
 using System.Collections.Generic;
 using System.Linq;
 using Lorrorio.SabersEdge.Data;
@@ -95,8 +95,8 @@ namespace Lorrorio.GameServer
         /// Player.ReceiveRewardsForEncounter does: the encounter's reward (or, without one, the design
         /// configuration's doubloons for its level rating) and the looted bonus; the design configuration's
         /// XP for the level rating times the fight's crew size, shared evenly by the crew; and the encounter
-        /// configuration's reputation for the level rating, with the reward of each rank it reaches. A
-        /// defeat grants nothing. 409 when no encounter runs.
+        /// configuration's reputation for the level rating, with the reward of each rank it reaches; the
+        /// completion is recorded. A defeat grants nothing. 409 when no encounter runs.
         /// </summary>
         private ServerResponse EndEncounter(ServerRequest request)
         {
@@ -133,11 +133,32 @@ namespace Lorrorio.GameServer
                 answer.Total_xp_earned = GrantXp(encounter, crewIds);
                 answer.Reputation_earned = ReputationFor(encounter);
                 answer.New_rank_reward = AddReputation(answer.Reputation_earned);
+                RecordCompletion(encounter.Id, message.Rating, answer.Reward.CharacterShardItems.Count > 0);
             }
 
             answer.Profile = _context.Profile();
             answer.Inventory = _context.Inventory();
             return ServerResponse.Ok(answer);
+        }
+
+        /// <summary>
+        /// Keeps the encounter's completion with its best rating, and the server date of its reward's last
+        /// character loot.
+        /// </summary>
+        private void RecordCompletion(string encounterId, int rating, bool characterLooted)
+        {
+            EncounterCompletion completion;
+            if (!_context.State.EncounterCompletions.TryGetValue(encounterId, out completion))
+            {
+                completion = new EncounterCompletion();
+                _context.State.EncounterCompletions[encounterId] = completion;
+            }
+
+            completion.Rating = System.Math.Max(completion.Rating, rating);
+            if (characterLooted)
+            {
+                completion.LastRewardCharacterLootTimestamp = ServerClock.ToMilliseconds(_context.Clock.Now);
+            }
         }
 
         /// <summary>

@@ -133,6 +133,25 @@ namespace Lorrorio.GameServer
             get { return _data.GameConfiguration == null ? null : Find(_data.EncounterConfigurations, _data.GameConfiguration.EncounterConfigurationId); }
         }
 
+        public GameplayConfiguration GameplayConfiguration
+        {
+            get { return _data.GameConfiguration == null ? null : Find(_data.GameplayConfigurations, _data.GameConfiguration.GameplayConfigurationId); }
+        }
+
+        /// <summary>
+        /// The characters no encounter unlocks (the unlock configuration's CharactersIds), in data order: the crew
+        /// the first encounter is fought with.
+        /// </summary>
+        public IEnumerable<string> FirstCrewIds
+        {
+            get
+            {
+                UnlockConfiguration unlock = _data.GameConfiguration == null ? null : Find(_data.UnlockConfigurations, _data.GameConfiguration.UnlockConfigurationId);
+                return Characters.Select(character => character.Id)
+                    .Where(id => unlock == null || unlock.CharactersIds == null || !unlock.CharactersIds.ContainsValue(id));
+            }
+        }
+
         public DesignConfiguration DesignConfiguration
         {
             get { return _data.DesignConfiguration; }

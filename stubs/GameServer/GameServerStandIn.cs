@@ -41,7 +41,7 @@ namespace Lorrorio.GameServer
         {
             var billing = new BillingLedger();
             billing.Listen();
-            _context = new ServerContext(data, new PlayerState(), new ServerClock(), new ServerSettings(), billing, new Random(seed));
+            _context = new ServerContext(data, new PlayerState(), new ServerClock(), new ServerSettings(data.FirstCrewIds), billing, new Random(seed));
 
             new AccountEndpoints(_context).Register(_router);
             new StoreEndpoints(_context).Register(_router);
@@ -176,6 +176,7 @@ namespace Lorrorio.GameServer
                 string token = _context.State.Account == null ? null : _context.State.Account.Token;
                 try
                 {
+                    _context.UpdateEnergy();
                     response = _router.Dispatch(request, token);
                 }
                 catch (Exception e)

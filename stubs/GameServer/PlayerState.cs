@@ -25,6 +25,7 @@ namespace Lorrorio.GameServer
             Gear = new List<GearItem>();
             XpPacks = new List<XpPackItem>();
             DailyBountyCompletionTimestamps = new Dictionary<string, double>();
+            EncounterCompletions = new Dictionary<string, EncounterCompletion>();
             ClaimedRewardIds = new HashSet<string>();
             NextFreeLootTimes = new Dictionary<string, double>();
             PurchasedIapIds = new List<string>();
@@ -87,6 +88,21 @@ namespace Lorrorio.GameServer
         /// Server date of each daily bounty's last claim, by bounty id.
         /// </summary>
         public Dictionary<string, double> DailyBountyCompletionTimestamps { get; private set; }
+
+        /// <summary>
+        /// Each encounter won (ended with a rating above 0), by encounter id.
+        /// </summary>
+        public Dictionary<string, EncounterCompletion> EncounterCompletions { get; private set; }
+
+        /// <summary>
+        /// Server date (milliseconds since the epoch) the wallet's energy last changed.
+        /// </summary>
+        public double EnergyLastUpdated { get; set; }
+
+        /// <summary>
+        /// The wallet's energy as of EnergyLastUpdated.
+        /// </summary>
+        public int EnergyAtLastUpdate { get; set; }
 
         #endregion
 
@@ -331,6 +347,7 @@ namespace Lorrorio.GameServer
             DailyRewardIndex = 0;
             DailyRewardLastClaimed = 0;
             DailyBountyCompletionTimestamps.Clear();
+            EncounterCompletions.Clear();
             Characters.Clear();
             Gear.Clear();
             XpPacks.Clear();

@@ -1,54 +1,42 @@
 // Stands in for the game's server: writes the player's profile as the game reads it, the JSON of a
 // PlayerItem in ServerProfile.Properties (decoded by the game with Serializer.JsonDecode<PlayerItem>).
+using System.Collections.Generic;
+using System.Text;
 using Lorrorio.SabersEdge.Data;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
+using Lorrorio.SabersEdge.Serialization;
 
 namespace Lorrorio.GameServer
 {
     public static class ProfileEncoder
     {
         /// <summary>
-        /// The PlayerItem's members under their C# names; the currency carries its custom currencies
-        /// by id (CustomCurrenciesIds) only, since the game resolves the templates itself.
+        /// The PlayerItem's Thrift fields under their Thrift names, written by the game's own Thrift classes:
+        /// the wallet, the daily reward and bounty state, the progression and tracking the game saved, the
+        /// encounters won, when the energy last changed and the subscription running. The currency carries
+        /// its custom currencies by id (CustomCurrenciesIds) only, since the game resolves the templates itself.
         /// </summary>
         public static string ToJson(PlayerState state)
         {
-            Wallet wallet = state.Wallet;
-
-            var customCurrencies = new JObject();
-            foreach (var amount in wallet.Custom)
+            // A new player is at rank 1, as the server's rank rules (level caps) take it.
+            var profile = new PlayerItem
             {
-                customCurrencies[amount.Key] = amount.Value;
-            }
-
-            var timestamps = new JObject();
-            foreach (var claim in state.DailyBountyCompletionTimestamps)
-            {
-                timestamps[claim.Key] = claim.Value;
-            }
-
-            var profile = new JObject
-            {
-                ["DailyRewardIndex"] = state.DailyRewardIndex,
-                ["DailyRewardLastClaimed"] = state.DailyRewardLastClaimed,
-                ["InGameCurrency"] = new JObject
-                {
-                    ["Doubloons"] = wallet.Doubloons,
-                    ["Stones"] = wallet.Stones,
-                    ["Energy"] = wallet.Energy,
-                    ["CustomCurrenciesIds"] = customCurrencies
-                },
-                ["DailyBountyCompletionTimestamps"] = timestamps,
-                // A new player is at rank 1, as the server's rank rules (level caps) take it.
-                ["Progression"] = new JObject
-                {
-                    ["Rank"] = state.Rank,
-                    ["Reputation"] = state.Progression == null ? 0 : state.Progression.Reputation
-                }
+                DailyRewardIndex = state.DailyRewardIndex,
+                DailyRewardLastClaimed = state.DailyRewardLastClaimed,
+                InGameCurrency = state.Wallet.ToCurrency(),
+                DailyBountyCompletionTimestamps = state.DailyBountyCompletionTimestamps,
+                Progression = state.Progression ?? new PlayerProgressionItem { Rank = state.Rank },
+                Tracking = state.Tracking,
+                EncounterCompletions = state.EncounterCompletions,
+                EnergyLastUpdated = state.EnergyLastUpdated,
+                Subscriptions = new Dictionary<string, ActiveSubscriptionInfo>()
             };
 
-            return profile.ToString(Formatting.None);
+            if (state.Subscription != null)
+            {
+                profile.Subscriptions[state.Subscription.SubscriptionId] = new ActiveSubscriptionInfo { SubscriptionId = state.Subscription.SubscriptionId };
+            }
+
+            return Encoding.UTF8.GetString(ThriftSerializer.Encode(profile, ThriftFormat.SimpleJson));
         }
 
         public static ServerProfile ToServerProfile(PlayerState state)

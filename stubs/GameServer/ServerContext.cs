@@ -34,6 +34,7 @@ namespace Lorrorio.GameServer
         public void StartNewPlayer()
         {
             State.ResetPlayer(Data.DefaultCurrency);
+            State.EnergyLastUpdated = ServerClock.ToMilliseconds(Clock.Now);
             foreach (string characterId in Settings.StartingCharacterIds)
             {
                 Character template = Data.GetCharacter(characterId);
@@ -51,7 +52,35 @@ namespace Lorrorio.GameServer
 
         public ServerProfile Profile()
         {
+            UpdateEnergy();
             return ProfileEncoder.ToServerProfile(State);
+        }
+
+        /// <summary>
+        /// Keeps the energy as the server's timer does: an energy changed since the last look changed now;
+        /// else one point comes back each GameplayConfiguration.EnergyRegenerationRateInSeconds since
+        /// EnergyLastUpdated, up to the rank's MaxEnergyValue.
+        /// </summary>
+        public void UpdateEnergy()
+        {
+            double now = ServerClock.ToMilliseconds(Clock.Now);
+            GameplayConfiguration gameplay = Data.GameplayConfiguration;
+            RankConfiguration rank = Data.GetRank(State.Rank);
+            if (State.Wallet.Energy != State.EnergyAtLastUpdate)
+            {
+                State.EnergyLastUpdated = now;
+            }
+            else if (gameplay != null && rank != null && gameplay.EnergyRegenerationRateInSeconds > 0)
+            {
+                double period = gameplay.EnergyRegenerationRateInSeconds * 1000.0;
+                int points = Math.Min((int)((now - State.EnergyLastUpdated) / period), rank.MaxEnergyValue - State.Wallet.Energy);
+                if (points > 0)
+                {
+                    State.Wallet.Energy += points;
+                    State.EnergyLastUpdated += points * period;
+                }
+            }
+            State.EnergyAtLastUpdate = State.Wallet.Energy;
         }
 
         /// <summary>

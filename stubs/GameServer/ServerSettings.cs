@@ -7,13 +7,13 @@ namespace Lorrorio.GameServer
 {
     public class ServerSettings
     {
-        public ServerSettings()
+        public ServerSettings(IEnumerable<string> startingCharacterIds)
         {
             FreeLootInterval = TimeSpan.FromHours(24);
             EnergyRefillStoneCost = 10;
             ServicesEnabled = true;
             DailyRewardIds = new List<string>();
-            StartingCharacterIds = new List<string>();
+            StartingCharacterIds = new List<string>(startingCharacterIds);
         }
 
         /// <summary>
@@ -40,8 +40,8 @@ namespace Lorrorio.GameServer
         public List<string> DailyRewardIds { get; private set; }
 
         /// <summary>
-        /// Characters (template ids) a new player starts with, in the fight; none unless a test names
-        /// some, since no template marks a starting crew.
+        /// Characters (template ids) a new player starts with, in the fight; by default the game data's crew
+        /// for the first encounter (GameDataCatalog.FirstCrewIds).
         /// </summary>
         public List<string> StartingCharacterIds { get; private set; }
 

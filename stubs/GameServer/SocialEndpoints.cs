@@ -208,7 +208,9 @@ namespace Lorrorio.GameServer
         }
 
         /// <summary>
-        /// The event's leaderboard as the state holds it; 404 for an event without one.
+        /// The event's leaderboard ranked from the victory points held: each entry's rank is 1 and the number
+        /// of players held with more points; the top 10 are the best ten held, the player's own entries stay
+        /// those held, in rank order. 404 for an event without one.
         /// </summary>
         private ServerResponse GetLeaderboard(ServerRequest request)
         {
@@ -218,7 +220,18 @@ namespace Lorrorio.GameServer
                 return ServerResponse.Status(ServerResponse.StatusNotFound);
             }
 
-            return ServerResponse.Ok(leaderboard);
+            List<PlayerRanking> self = leaderboard.SelfPlayerRanking ?? new List<PlayerRanking>();
+            List<PlayerRanking> held = (leaderboard.Top10PlayerRanking ?? new List<PlayerRanking>()).Concat(self).ToList();
+            foreach (PlayerRanking ranking in held)
+            {
+                ranking.Rank = 1 + held.Where(other => other.VictoryPoints > ranking.VictoryPoints).Select(other => other.Id).Distinct().Count();
+            }
+
+            return ServerResponse.Ok(new Leaderboard
+            {
+                Top10PlayerRanking = held.GroupBy(ranking => ranking.Id).Select(entries => entries.First()).OrderBy(ranking => ranking.Rank).Take(10).ToList(),
+                SelfPlayerRanking = self.OrderBy(ranking => ranking.Rank).ToList()
+            });
         }
 
         /// <summary>

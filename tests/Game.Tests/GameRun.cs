@@ -69,7 +69,8 @@ namespace Game.Tests
             return player;
         }
 
-        private Lorrorio.SabersEdge.ILoginController LoginAsGuest()
+        /// <summary>Logs in as a guest, as the title screen does; LoadGame on the answer goes on into the game.</summary>
+        public Lorrorio.SabersEdge.ILoginController LoginAsGuest()
         {
             Lorrorio.SabersEdge.LoginResult? result = null;
             Lorrorio.SabersEdge.ILoginController login = new Lorrorio.SabersEdge.LoginController();

@@ -1,6 +1,9 @@
 namespace Game.Tests.Boot
 {
+    using System.Linq;
     using Lorrorio.Boot;
+    using Lorrorio.SabersEdge.Services;
+    using UnityEngine;
     using Xunit;
 
     public class StartTests
@@ -16,6 +19,43 @@ namespace Game.Tests.Boot
                 Assert.Equal(run.Server.State.Account.Token, DataManager.Instance.Account.Token);
                 Assert.NotNull(player);
                 Assert.Equal(run.Server.State.Wallet.Doubloons, player.Inventory.Currency.Doubloons);
+            }
+        }
+
+        [Fact]
+        public void WhatAGuestWonAndSavedIsThereAfterANewSignIn()
+        {
+            using (var run = new GameRun())
+            {
+                var player = run.StartAsGuest();
+                var encounter = DataManager.Instance.QuestDatabase.MainQuestEncounter;
+                Assert.Equal("encounter_main_1", encounter.Id);
+                Assert.NotEmpty(player.Crew.ActiveCharacters);
+                EncounterServiceResult? started = null, ended = null;
+                ServiceLocator.Get<IEncounterService>().StartEncounter(encounter, player.Crew.ActiveCharacters, r => started = r);
+                Assert.True(EngineLoop.RunUntil(() => started.HasValue, 600));
+                Assert.Equal(EncounterServiceResult.Success, started);
+                ServiceLocator.Get<IEncounterService>().EndEncounter(null, 3, (r, e) => ended = r);
+                Assert.True(EngineLoop.RunUntil(() => ended.HasValue, 600));
+                Assert.Equal("encounter_main_2", DataManager.Instance.QuestDatabase.MainQuestEncounter.Id);
+
+                player.Tracking.MusicActivated = true;
+                player.Progression.TutorialsCompleted.Add(1);
+                ServiceLocator.Get<ISaveGameService>().SavePlayer();
+                Assert.True(EngineLoop.RunUntil(() => run.Server.RequestLog.Count(l => l.StartsWith("PUT /player/")) == 2, 600));
+
+                // Energy comes back a point each 300 s from its last change, as the server's timer gives it.
+                double spent = run.Server.State.EnergyLastUpdated;
+                int energy = run.Server.State.Wallet.Energy;
+                run.Server.Clock.Source = () => Lorrorio.GameServer.ServerClock.FromMilliseconds(spent).AddSeconds(650);
+                run.LoginAsGuest().LoadGame();
+                var again = DataManager.Instance.CurrentPlayer;
+                Assert.NotSame(player, again);
+                Assert.Equal((energy + 2, spent + 600000), (again.Inventory.Currency.Energy, again.EnergyLastUpdated));
+                Assert.True(again.Tracking.MusicActivated);
+                Assert.Contains(1, again.Progression.TutorialsCompleted);
+                Assert.Equal(3, again.Progression.GetRating(encounter));
+                Assert.Equal("encounter_main_2", DataManager.Instance.QuestDatabase.MainQuestEncounter.Id);
             }
         }
 

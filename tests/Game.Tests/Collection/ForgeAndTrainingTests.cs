@@ -66,9 +66,8 @@ namespace Game.Tests.Collection
         {
             using (var run = new GameRun())
             {
-                run.Server.Settings.StartingCharacterIds.Add("char_captain");
                 var player = run.StartAsGuest(s => s.AddXpPacks("xppack_common", 2));
-                Character captain = player.Crew.InCrewCharacters.Single();
+                Character captain = player.Crew.InCrewCharacters.Single(c => c.Id == "char_captain");
                 int before = Experience(captain);
                 new GameObject("CharacterScreenInputBlocker").AddComponent<RegisterComponent>().Id = "CharacterScreenInputBlocker";
 
@@ -87,9 +86,8 @@ namespace Game.Tests.Collection
         {
             using (var run = new GameRun())
             {
-                run.Server.Settings.StartingCharacterIds.Add("char_captain");
                 var player = run.StartAsGuest(s => s.FindCharacterByStaticId("char_captain").Level = 2);
-                Character captain = player.Crew.InCrewCharacters.Single();
+                Character captain = player.Crew.InCrewCharacters.Single(c => c.Id == "char_captain");
                 int level = captain.GetSkillLevel(AbilityType.Special);
                 new GameObject("CharacterScreenInputBlocker").AddComponent<RegisterComponent>().Id = "CharacterScreenInputBlocker";
 

@@ -35,6 +35,8 @@ namespace Game.Tests.Fight
 
         internal static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy)
         {
+            // The captain fights alone: the player starts with no crew of the game data's.
+            run.Server.Settings.StartingCharacterIds.Clear();
             run.StartAsGuest();
             EngineLoop.Run(60);
             var encounter = ServiceLocator.Get<IDataService>().Encounters.First(e => e.Id == "encounter_main_1");

@@ -36,19 +36,23 @@ public class MultiplayerTests
         dispatcher.OnActiveEventChanged.Invoke(new MultiplayerEvent { EventDefinitionId = "mp_arena" });
 
         Assert.True(EngineLoop.RunUntil(() => shown != null, 600));
-        Assert.Equal(new[] { "Ana", "Bo", "Cy" }, shown.Top10PlayerRanking.Select(r => r.PlayerName));
-        Assert.Equal(new[] { 41, 42, 43 }, shown.SelfPlayerRanking.Select(r => r.Rank));
+        Assert.Equal(new[] { "Ana", "Bo", "Cy", "Dee", "Me", "Ed" }, shown.Top10PlayerRanking.Select(r => r.PlayerName));
+        Assert.Equal(new[] { 4, 5, 6 }, shown.SelfPlayerRanking.Select(r => r.Rank));
         Assert.Equal("Me", shown.SelfPlayerRanking.Single(r => r.Id == me).PlayerName);
     }
 
     [Fact]
-    public void AnEventWithoutALeaderboardRaisesNoneAndANewScoreLandsOnThePlayersEntry()
+    public void AnEventWithoutALeaderboardRaisesNoneAndANewTopScoreMovesThePlayerToRankOne()
     {
         using var run = new GameRun();
         run.StartInWorld();
         string me = ServiceLocator.Get<IAuthenticationService>().UserID;
         var mine = Rank(42, "Me", me);
-        run.Server.State.Leaderboards["mp_arena"] = new Leaderboard { SelfPlayerRanking = new List<PlayerRanking> { mine } };
+        run.Server.State.Leaderboards["mp_arena"] = new Leaderboard
+        {
+            Top10PlayerRanking = new List<PlayerRanking> { Rank(1, "Ana") },
+            SelfPlayerRanking = new List<PlayerRanking> { mine }
+        };
         var dispatcher = Open();
         bool raised = false, matched = false;
         dispatcher.OnLeaderboardReceived.AddListener(l => raised = true);
@@ -63,7 +67,11 @@ public class MultiplayerTests
         ServiceLocator.Get<IMultiplayerService>().SetNewScore(me, "mp_arena", 1234, r => result = r);
         Assert.True(EngineLoop.RunUntil(() => result.HasValue, 600));
         Assert.Equal(MultiplayerServiceResult.Success, result);
-        Assert.Equal(1234, mine.VictoryPoints);
+        Leaderboard board = null;
+        ServiceLocator.Get<IMultiplayerService>().GetEventLeaderboard(me, "mp_arena", (r, l) => board = l);
+        Assert.True(EngineLoop.RunUntil(() => board != null, 600));
+        Assert.Equal(new[] { (1, "Me", 1234), (2, "Ana", 999) }, board.Top10PlayerRanking.Select(r => (r.Rank, r.PlayerName, r.VictoryPoints)));
+        Assert.Equal(1, board.SelfPlayerRanking.Single().Rank);
     }
 
     [Fact]

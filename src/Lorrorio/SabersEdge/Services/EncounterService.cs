@@ -135,13 +135,18 @@ namespace Lorrorio.SabersEdge.Services
                 // the bonus and any rank reward are in the profile's currency.
                 ServerData.Parse(data.Inventory, player);
 
-                // The reputation and rank the server now holds are applied here, since the
-                // profile event carries only the currency and daily state.
+                // The reputation and rank the server now holds, and the encounters it records
+                // won, are applied here, since the profile event carries only the currency and
+                // daily state.
                 Player currentPlayer = DataManager.Instance.CurrentPlayer;
                 if (player.Progression != null && currentPlayer != null && currentPlayer.Progression != null)
                 {
                     currentPlayer.Progression.Rank = player.Progression.Rank;
                     currentPlayer.Progression.Reputation = player.Progression.Reputation;
+                }
+                if (player.EncounterCompletions != null && currentPlayer != null)
+                {
+                    currentPlayer.EncounterCompletions = player.EncounterCompletions;
                 }
 
                 Messenger.Default.Send(new OnPlayerProfileReceivedEvent(player, StoreLocation.EncounterReward));
