@@ -191,7 +191,7 @@ namespace Lorrorio.GameServer
         public List<Message> SentMessages { get; private set; }
 
         /// <summary>
-        /// The running events /events answers; empty unless a test adds some.
+        /// The running events /events answers: a new player's are the game data's (ServerContext.StartNewPlayer).
         /// </summary>
         public Events Events { get; set; }
 

@@ -2,6 +2,7 @@
 // settings, the stores' ledger, the random draws) and the parts its answers share.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lorrorio.SabersEdge.Data;
 
 namespace Lorrorio.GameServer
@@ -29,7 +30,8 @@ namespace Lorrorio.GameServer
 
         /// <summary>
         /// Makes the player a new one: the game configuration's default currency, nothing owned but
-        /// the settings' starting characters, nothing done.
+        /// the settings' starting characters, nothing done, and the game data's events running without
+        /// an end (but the Facebook one, which the game adds itself).
         /// </summary>
         public void StartNewPlayer()
         {
@@ -47,6 +49,12 @@ namespace Lorrorio.GameServer
                 ((IServerSyncable)character).ServerItem = State.NewServerItem();
                 State.Characters.Add(character);
             }
+
+            string facebookEventId = Data.Data.GameConfiguration == null ? null : Data.Data.GameConfiguration.FacebookEventId;
+            State.Events.SingleplayerEventList = (Data.Data.EventsData ?? new List<Event>())
+                .Where(definition => definition.Id != facebookEventId)
+                .Select(definition => new SingleplayerEvent { EventId = definition.Id, EventDefinitionId = definition.Id })
+                .ToList();
         }
 
         public ServerProfile Profile()

@@ -17,6 +17,7 @@ public class GatchaTests
         public readonly IStoreEventDispatcher Store = new StoreEventDispatcher();
         public readonly UIGatchaListComponent List;
         public readonly UIGatchaChestComponent Chest;
+        public readonly UIGatchaCharacterUnlockComponent Unlock;
 
         public WorldMap()
         {
@@ -65,6 +66,14 @@ public class GatchaTests
                 layout.ReParent(Get<Transform>(Chest, "_lootCardAnchors"));
                 for (int i = 0; i < n; i++) new GameObject().ReParent(layout);
             }
+            // The character unlock panel, without the 3D tavern it shows the character in.
+            Unlock = Add<UIGatchaCharacterUnlockComponent>(root);
+            Unlock.gameObject.AddComponent<Animator>();
+            Unlock.gameObject.AddComponent<RegisterComponent>().Id = "Prefab_Panel_GatchaCharacterUnlock";
+            Set(Unlock, "_characterSheetPrefab", Add<UICharacterScreenDetailsSheetComponent>(prefabs));
+            Set(Get<UIRarityPanelComponent>(Unlock, "_rarityPanel"), "_rarityGems", Enumerable.Range(0, 6).Select(i => new GameObject().AddComponent<UISprite>()).ToArray());
+            Unlock.gameObject.SetActive(false);
+            SingletonBehaviour<PromotionManager>.Instance.WorldMapEventDispatcher = new Lorrorio.SabersEdge.WorldMap.WorldMapEventDispatcher();
             var delays = Get<UIGatchaChestComponent.GatchaChestDelays>(Chest, "_delays");
             delays.nextCard = delays.cardTravel = delays.continueButton = 0.2f;
             delays.cardFlip = Enumerable.Repeat(0.2f, 8).ToArray();
@@ -199,6 +208,8 @@ public class GatchaTests
 
         var card = map.Cards.Single(c => c.GetComponent<Animator>().GetBool("UnlockChar"));
         Assert.Equal("char_gunner", ((CharacterShards)card.GetLoot()).StaticId);
+        Assert.True(EngineLoop.RunUntil(() => map.Unlock.gameObject.activeSelf, 600));
+        Assert.False(Get<GameObject>(map.Chest, "_root").activeSelf);
     }
 
     [Fact]

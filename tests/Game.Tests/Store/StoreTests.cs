@@ -89,7 +89,8 @@ namespace Game.Tests.Store
 
                 var expected = ServiceLocator.Get<IDataService>().IAPItems.Where(i => i.Visible).Select(i => i.Id);
                 Assert.Equal(expected, items.Select(i => i.Id));
-                Assert.NotEmpty(items);
+                Assert.Contains(items, i => i.Type == IAPType.Promotion);
+                Assert.Contains(items, i => i.Type == IAPType.Subscription);
             }
         }
 

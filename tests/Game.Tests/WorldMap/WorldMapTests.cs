@@ -3,6 +3,8 @@ namespace Game.Tests.WorldMap
     using System.Collections.Generic;
     using System.Linq;
     using Lorrorio.SabersEdge.Data;
+    using Lorrorio.SabersEdge.Store;
+    using Lorrorio.SabersEdge.TimeLimitedEvents;
     using PathologicalGames;
     using UnityEngine;
     using Xunit;
@@ -68,6 +70,30 @@ namespace Game.Tests.WorldMap
                 Assert.Equal("encounter_main_2", DataManager.Instance.QuestDatabase.MainQuestEncounter.Id);
                 encounters.ForEach(e => e.Initialize());
                 Assert.Equal(new[] { EncounterState.CompletedReplayable, EncounterState.CurrentAvailable }, encounters.Select(e => e.State));
+
+                // The server runs the data's events: the side quest stands on its location, the banners show (rank 2).
+                player.Progression.Rank = 2;
+                IStoreEventDispatcher store = new StoreEventDispatcher();
+                var banner = Scene.Make<UIWorldBannerComponent>("WorldBanner").Set("DefaultBannerPrefab", Scene.Make<UIWorldBannerAnnouncementComponent>("Prefab_Banner").gameObject);
+                banner.Activate().StoreEventDispatcher = store;
+                new GameObject("TimeLimitedEvents").AddComponent<TimeLimitedEventController>().gameObject.AddComponent<TimeLimitedEventContext>();
+                step = new Lorrorio.Core.Task(new RetreiveEventsBootStep().Run());
+                Assert.True(EngineLoop.RunUntil(() => !step.Running, 600));
+
+                Assert.Equal("questentity_side", Assert.Single(world.Entities, e => e.QuestNavigationInfo.Data.QuestType == QuestType.Side).QuestNavigationInfo.Data.Id);
+                var coveMarker = nodes["Smugglers Cove"].Get<LocationMarkerComponent>("_marker");
+                Assert.True(coveMarker.gameObject.activeSelf);
+                Assert.Equal("Icon_Side", coveMarker.Get<UISprite>("_iconSprite").spriteName);
+
+                // The first event's banner, a swipe back from the one shown first, opens the store when tapped.
+                StoreLocation? opened = null;
+                store.OnOpenStoreClicked.AddListener(location => opened = location);
+                banner.OnSwiped(false);
+                EngineLoop.Run(2);
+                var shown = banner.Get<UIWorldBannerAnnouncementComponent>("_activeAnnouncement");
+                Assert.Equal("event_doubloons", shown.EventDefinition.EventId);
+                shown.gameObject.SendMessage("OnClick");
+                Assert.Equal(StoreLocation.WorldBanner, opened);
             }
         }
     }
