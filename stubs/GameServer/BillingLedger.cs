@@ -1,7 +1,7 @@
 // Stands in for the game's server: what the app stores report as paid. A real server asks Google Play,
 // the Amazon Appstore or the App Store whether a token or receipt was paid; here it listens to the billing
 // stand-ins (stubs/Engine/Prime31, stubs/Engine/Amazon), which report a purchase as paid only when a test
-// pays it (CompletePendingPurchaseAsPaid). A receipt none of them reported is not paid.
+// pays it (Google IAB's CompletePendingPurchaseAsPaid). A receipt none of them reported is not paid.
 using System;
 using System.Collections.Generic;
 

@@ -61,11 +61,6 @@ namespace Lorrorio.GameServer
             return null;
         }
 
-        public GameData Data
-        {
-            get { return _data; }
-        }
-
         public Character GetCharacter(string id) { return Find(_data.Characters, id); }
         public LootPack GetLootPack(string id) { return Find(_data.LootPacks, id); }
         public LootPackOption GetLootPackOption(string id) { return Find(_data.LootPackOptions, id); }
@@ -98,14 +93,6 @@ namespace Lorrorio.GameServer
                 .Where(set => set.DailyBounties != null)
                 .SelectMany(set => set.DailyBounties)
                 .FirstOrDefault(bounty => bounty.Id == id);
-        }
-
-        /// <summary>
-        /// The in-app item sold under that store sku; of several, the first.
-        /// </summary>
-        public IAPItem GetIapItemBySku(string sku)
-        {
-            return IapItems.FirstOrDefault(item => item.SKU == sku);
         }
 
         public Currency DefaultCurrency

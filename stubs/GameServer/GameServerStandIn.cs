@@ -60,11 +60,6 @@ namespace Lorrorio.GameServer
             get { return _context.State; }
         }
 
-        public GameDataCatalog Data
-        {
-            get { return _context.Data; }
-        }
-
         public ServerClock Clock
         {
             get { return _context.Clock; }
@@ -73,19 +68,6 @@ namespace Lorrorio.GameServer
         public ServerSettings Settings
         {
             get { return _context.Settings; }
-        }
-
-        public BillingLedger Billing
-        {
-            get { return _context.Billing; }
-        }
-
-        /// <summary>
-        /// The paths answered, as "METHOD /template".
-        /// </summary>
-        public IEnumerable<string> Routes
-        {
-            get { return _router.Describe(); }
         }
 
         /// <summary>
@@ -103,19 +85,6 @@ namespace Lorrorio.GameServer
         }
 
         public int Port { get; private set; }
-
-        public bool IsRunning
-        {
-            get { return _listener != null; }
-        }
-
-        /// <summary>
-        /// The root url, as the game's BuildInfo gives it: http://127.0.0.1:port.
-        /// </summary>
-        public string RootUrl
-        {
-            get { return string.Format("http://127.0.0.1:{0}", Port); }
-        }
 
         /// <summary>
         /// Starts answering on http://127.0.0.1:port/; port 0 takes a free one (read it from Port).

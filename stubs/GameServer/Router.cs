@@ -38,14 +38,6 @@ namespace Lorrorio.GameServer
         }
 
         /// <summary>
-        /// The paths answered, as "METHOD /template".
-        /// </summary>
-        public IEnumerable<string> Describe()
-        {
-            return _routes.Select(route => route.Method + " " + route.Template);
-        }
-
-        /// <summary>
         /// Finds the route and checks the token (a token that is sent must be the account's current one),
         /// then runs the handler.
         /// </summary>

@@ -1,7 +1,7 @@
 // Stand-in for Prime31's Amazon In-App Purchasing plug-in (the Amazon Appstore's IAP): AmazonIAP, the calls into
 // the Appstore. No Appstore is here, so no purchase is ever paid: every asked sku is on sale as a consumable at
-// an unknown price ("0"), and a purchase stays pending, unanswered, until a test calls
-// CompletePendingPurchaseAsPaid. The answers come through AmazonIAPManager's events, raised during the call.
+// an unknown price ("0"), and a purchase stays pending, unanswered. The answers come through AmazonIAPManager's
+// events, raised during the call.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,7 +10,6 @@ public static class AmazonIAP
     private const string ConsumableType = "CONSUMABLE";
 
     private static readonly List<string> _pendingSkus = new List<string>();
-    private static int _purchaseCount;
 
     public static void initiateItemDataRequest(string[] skus)
     {
@@ -35,29 +34,5 @@ public static class AmazonIAP
     public static void initiatePurchaseRequest(string sku)
     {
         _pendingSkus.Add(sku);
-    }
-
-    /// <summary>
-    /// For tests only: the player pays the oldest pending purchase, which then succeeds with its receipt.
-    /// False when no purchase is pending.
-    /// </summary>
-    public static bool CompletePendingPurchaseAsPaid()
-    {
-        if (_pendingSkus.Count == 0)
-        {
-            return false;
-        }
-
-        string sku = _pendingSkus[0];
-        _pendingSkus.RemoveAt(0);
-
-        _purchaseCount++;
-        AmazonIAPManager.RaisePurchaseSuccessful(new AmazonReceipt
-        {
-            sku = sku,
-            type = ConsumableType,
-            token = string.Format("standin-amazon-token-{0}", _purchaseCount)
-        });
-        return true;
     }
 }

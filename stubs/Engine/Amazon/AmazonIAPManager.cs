@@ -15,9 +15,4 @@ public class AmazonIAPManager : UnityEngine.MonoBehaviour
     {
         if (itemDataRequestFinishedEvent != null) itemDataRequestFinishedEvent(unavailableSkus, availableItems);
     }
-
-    internal static void RaisePurchaseSuccessful(AmazonReceipt receipt)
-    {
-        if (purchaseSuccessfulEvent != null) purchaseSuccessfulEvent(receipt);
-    }
 }

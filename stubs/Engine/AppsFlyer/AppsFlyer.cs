@@ -19,12 +19,6 @@ public static class AppsFlyer
         _launchesTracked++;
     }
 
-    /// <summary>Stand-in only: the app id set, and how many launches were tracked.</summary>
-    public static string AppId
-    {
-        get { return _appId; }
-    }
-
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
         _events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues == null ? new Dictionary<string, string>() : new Dictionary<string, string>(eventValues)));

@@ -5,11 +5,14 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    [SerializeField]
     private MonoBehaviour mTarget;
+    [SerializeField]
     private string mMethodName;
     private Callback mCallback;
 
@@ -20,12 +23,6 @@ public class EventDelegate
     public EventDelegate(Callback call)
     {
         mCallback = call;
-    }
-
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
     }
 
     /// <summary>A callback on a destroyed component, or a method name without a live target, is not valid.</summary>
@@ -119,23 +116,6 @@ public class EventDelegate
         }
     }
 
-    /// <summary>Replaces the list's contents with this callback.</summary>
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        var del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
-    }
-
     /// <summary>Adds the callback unless the list already calls it; returns the delegate in the list.</summary>
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
@@ -147,43 +127,5 @@ public class EventDelegate
         var del = new EventDelegate(callback);
         list.Add(del);
         return del;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null || ev == null) return;
-        foreach (EventDelegate existing in list)
-        {
-            if (existing != null && existing.Equals(ev)) return;
-        }
-        list.Add(ev);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            if (list[i] != null && list[i].Equals(callback))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null || ev == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            if (list[i] != null && list[i].Equals(ev))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
     }
 }

@@ -1,15 +1,15 @@
-// Stand-in for NGUI's UIInput (NGUI plug-in): holds the typed text; setting it runs onChange, and Submit runs
-// onSubmit. No keyboard is read.
+// Stand-in for NGUI's UIInput (NGUI plug-in): holds the typed text; setting it runs onChange. No keyboard is
+// read.
 using System.Collections.Generic;
 
 public class UIInput : UnityEngine.MonoBehaviour
 {
-    /// <summary>The input whose onSubmit or onChange list is running, null otherwise.</summary>
+    /// <summary>The input whose onChange list is running, null otherwise.</summary>
     private static UIInput current;
 
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
+    [UnityEngine.SerializeField]
     private string mValue = "";
 
     public string value
@@ -22,12 +22,6 @@ public class UIInput : UnityEngine.MonoBehaviour
             mValue = value;
             Run(onChange);
         }
-    }
-
-    /// <summary>Sends the text, as pressing return on the keyboard would.</summary>
-    public void Submit()
-    {
-        Run(onSubmit);
     }
 
     private void Run(List<EventDelegate> list)

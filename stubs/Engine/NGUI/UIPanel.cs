@@ -13,8 +13,11 @@ public class UIPanel : UIRect
         ConstrainButDontClip
     }
 
+    [SerializeField]
     private float mAlpha = 1f;
+    [SerializeField]
     private Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
+    [SerializeField]
     private Vector2 mClipOffset = Vector2.zero;
 
     public Clipping clipping = Clipping.None;

@@ -13,8 +13,10 @@ public class UIProgressBar : MonoBehaviour
     /// <summary>How many values the bar can take (0 or 1: any value); 5 steps allow 0, .25, .5, .75, 1.</summary>
     public int numberOfSteps = 0;
 
+    [SerializeField]
     protected UIWidget mFG;
 
+    [SerializeField]
     protected float mValue = 1f;
 
     public float value

@@ -5,6 +5,7 @@ using UnityEngine;
 public abstract class UIRect : MonoBehaviour
 {
     /// <summary>One side's anchor: the transform it follows, where along that target (relative) and a pixel offset (absolute).</summary>
+    [System.Serializable]
     public class AnchorPoint
     {
         public Transform target;

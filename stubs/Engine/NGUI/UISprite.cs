@@ -2,7 +2,9 @@
 // drawn.
 public class UISprite : UIWidget
 {
+    [UnityEngine.SerializeField]
     private UIAtlas mAtlas;
+    [UnityEngine.SerializeField]
     private string mSpriteName;
 
     public UIAtlas atlas

@@ -4,6 +4,7 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
+    [SerializeField]
     private Texture mTexture;
 
     public Texture mainTexture

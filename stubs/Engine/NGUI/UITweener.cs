@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UITweener (NGUI plug-in): the base of the tweens. Each Update moves tweenFactor towards its
+// Stand-in for NGUI's UITweener (NGUI plug-in): the base of the tweens. Each Update moves its factor towards its
 // end by Time.deltaTime / duration (after the delay) and samples the value; at the end it samples the end value,
 // disables itself and runs onFinished. A tween enabled again after it finished starts over.
 using System.Collections.Generic;
@@ -27,13 +27,6 @@ public abstract class UITweener : MonoBehaviour
     private bool mStarted;
     private bool mFinished;
     private float mDelayLeft;
-
-    /// <summary>Where the tween is, 0 (from) to 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
 
     protected virtual void OnEnable()
     {

@@ -17,10 +17,15 @@ public class UIWidget : UIRect
         BottomRight
     }
 
+    [SerializeField]
     protected Color mColor = Color.white;
+    [SerializeField]
     protected Pivot mPivot = Pivot.Center;
+    [SerializeField]
     protected int mWidth = 100;
+    [SerializeField]
     protected int mHeight = 100;
+    [SerializeField]
     protected int mDepth;
 
     public Color color
@@ -56,12 +61,6 @@ public class UIWidget : UIRect
     {
         get { return mHeight; }
         set { mHeight = Mathf.Max(value, 2); }
-    }
-
-    public Pivot pivot
-    {
-        get { return mPivot; }
-        set { mPivot = value; }
     }
 
     /// <summary>Where the pivot sits in the rectangle: (0, 0) bottom-left to (1, 1) top-right.</summary>

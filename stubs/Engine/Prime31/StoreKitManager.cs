@@ -20,11 +20,6 @@ public static class StoreKitManager
         if (productListReceivedEvent != null) productListReceivedEvent(products);
     }
 
-    internal static void RaisePurchaseSuccessful(StoreKitTransaction transaction)
-    {
-        if (purchaseSuccessfulEvent != null) purchaseSuccessfulEvent(transaction);
-    }
-
     internal static void RaiseRestoreTransactionsFinished()
     {
         if (restoreTransactionsFinishedEvent != null) restoreTransactionsFinishedEvent();

@@ -15,7 +15,6 @@ public class StoreKitProduct
 public class StoreKitTransaction
 {
     public string productIdentifier { get; set; }
-    public string transactionIdentifier { get; set; }
     public string base64EncodedTransactionReceipt { get; set; }
     public int quantity { get; set; }
     public StoreKitTransactionStateValue transactionState { get; set; }
@@ -29,14 +28,7 @@ public class StoreKitTransaction
 /// </summary>
 public struct StoreKitTransactionStateValue : IEquatable<StoreKitTransactionStateValue>
 {
-    internal const int Purchased = 1;
-
     private readonly int _value;
-
-    internal StoreKitTransactionStateValue(int value)
-    {
-        _value = value;
-    }
 
     public static bool operator ==(StoreKitTransactionStateValue state, Enum other)
     {

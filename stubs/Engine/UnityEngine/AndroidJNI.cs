@@ -6,12 +6,6 @@ namespace UnityEngine
 
     public struct jvalue
     {
-        public bool z;
-        public int i;
-        public long j;
-        public float f;
-        public double d;
-        public IntPtr l;
     }
 
     public static class AndroidJNI

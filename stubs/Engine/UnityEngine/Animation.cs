@@ -6,25 +6,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private Dictionary<int, object> _parameterValues = new Dictionary<int, object>();
-        private Animator _parametersOwner;
-
-        /// <summary>This animator's own parameters: a copy made by Instantiate starts from the original's
-        /// values and no longer shares them.</summary>
-        private Dictionary<int, object> _parameters
-        {
-            get
-            {
-                if (!ReferenceEquals(_parametersOwner, this))
-                {
-                    _parameterValues = new Dictionary<int, object>(_parameterValues);
-                    _parametersOwner = this;
-                }
-                return _parameterValues;
-            }
-        }
-
-        public float speed { get; set; } = 1f;
+        private readonly Dictionary<int, object> _parameters = new Dictionary<int, object>();
 
         public static int StringToHash(string name)
         {
@@ -47,11 +29,6 @@ namespace UnityEngine
         public void SetTrigger(int id)
         {
             _parameters[id] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            ResetTrigger(StringToHash(name));
         }
 
         public void ResetTrigger(int id)
@@ -90,11 +67,6 @@ namespace UnityEngine
             _parameters[id] = value;
         }
 
-        public int GetInteger(string name)
-        {
-            return GetInteger(StringToHash(name));
-        }
-
         public int GetInteger(int id)
         {
             object value;
@@ -109,11 +81,6 @@ namespace UnityEngine
         public void SetFloat(int id, float value)
         {
             _parameters[id] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            return GetFloat(StringToHash(name));
         }
 
         public float GetFloat(int id)
@@ -143,10 +110,6 @@ namespace UnityEngine
         }
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-    }
-
     public struct AnimatorStateInfo
     {
         private readonly int _hash;
@@ -166,11 +129,6 @@ namespace UnityEngine
             get { return _hash; }
         }
 
-        public float normalizedTime
-        {
-            get { return 1f; }
-        }
-
         public float length
         {
             get { return 0f; }
@@ -178,65 +136,12 @@ namespace UnityEngine
 
     }
 
-    public class AnimationClip : Object
-    {
-        public float length { get; set; }
-
-        public WrapMode wrapMode { get; set; }
-    }
-
-    public enum WrapMode
-    {
-        Default = 0,
-        Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
-    }
-
-    public class AnimationState
-    {
-        public string name { get; set; }
-
-        public float speed { get; set; } = 1f;
-
-        public float time { get; set; }
-
-        public float normalizedTime { get; set; }
-
-        public float length { get; set; }
-
-        public WrapMode wrapMode { get; set; }
-
-        public AnimationClip clip { get; set; }
-    }
-
     public class Animation : Behaviour
     {
-        private readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
-
-        public AnimationClip clip { get; set; }
-
-        public WrapMode wrapMode { get; set; }
-
         /// <summary>Nothing plays here: an animation ends at once.</summary>
         public bool isPlaying
         {
             get { return false; }
-        }
-
-        public AnimationState this[string name]
-        {
-            get
-            {
-                AnimationState state;
-                if (!_states.TryGetValue(name, out state))
-                {
-                    state = new AnimationState { name = name };
-                    _states[name] = state;
-                }
-                return state;
-            }
         }
 
         public bool Play()
@@ -244,25 +149,7 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Play(string animation)
-        {
-            return true;
-        }
-
-        public void CrossFade(string animation, float fadeLength = 0.3f)
-        {
-        }
-
-        public void Stop()
-        {
-        }
-
         public void Rewind()
-        {
-            foreach (var state in _states.Values) state.time = 0f;
-        }
-
-        public void Stop(string name)
         {
         }
 
@@ -270,16 +157,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        private bool _playing;
-
-        public bool isPlaying
-        {
-            get { return _playing; }
-        }
-
         public bool enableEmission { get; set; } = true;
-
-        public bool loop { get; set; }
 
         public float duration { get; set; } = 1f;
 
@@ -296,33 +174,10 @@ namespace UnityEngine
 
         public void Play(bool withChildren)
         {
-            _playing = true;
-            if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>()) p._playing = true;
-        }
-
-        public void Stop()
-        {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            _playing = false;
-            if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>()) p._playing = false;
         }
 
         public void Clear()
         {
-        }
-
-        public bool IsAlive()
-        {
-            return _playing;
-        }
-
-        public bool IsAlive(bool withChildren)
-        {
-            return _playing;
         }
     }
 }

@@ -18,8 +18,6 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static string version = "1.0.0";
-
         public static string bundleIdentifier = "com.lorrorio.game";
 
         public static SystemLanguage systemLanguage = SystemLanguage.English;
@@ -36,11 +34,6 @@ namespace UnityEngine
                 return _persistentDataPath;
             }
             set { _persistentDataPath = value; }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets"); }
         }
 
         public static event LogCallback logMessageReceived;

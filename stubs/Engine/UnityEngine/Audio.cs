@@ -3,16 +3,11 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; set; }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-
-        public float volume { get; set; } = 1f;
-
-        public float pitch { get; set; } = 1f;
 
         public bool loop { get; set; }
 

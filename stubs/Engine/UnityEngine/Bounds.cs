@@ -29,11 +29,6 @@ namespace UnityEngine
             get { return center + extents; }
         }
 
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y && point.z >= min.z && point.z <= max.z;
-        }
-
         /// <summary>Slab test; distance is where the ray enters the box (0 when it starts inside).</summary>
         public bool IntersectRay(Ray ray, out float distance)
         {

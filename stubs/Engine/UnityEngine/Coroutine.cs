@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutines and yield instructions (Unity engine): Coroutine, WaitForSeconds,
-// WaitForEndOfFrame, WaitForFixedUpdate, WaitUntil, WaitWhile, CustomYieldInstruction and AsyncOperation.
+// WaitForEndOfFrame, CustomYieldInstruction and AsyncOperation.
 namespace UnityEngine
 {
     using System;
@@ -25,16 +25,6 @@ namespace UnityEngine
             _owner = owner;
             _routine = routine;
             _stack.Push(routine);
-        }
-
-        internal bool IsDone
-        {
-            get { return _done; }
-        }
-
-        internal bool WaitsForEndOfFrame
-        {
-            get { return _waitingFor is WaitForEndOfFrame; }
         }
 
         internal void Stop()
@@ -112,10 +102,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -135,36 +121,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            _predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !_predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            _predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return _predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
@@ -175,8 +131,6 @@ namespace UnityEngine
         }
 
         public bool allowSceneActivation { get; set; }
-
-        public int priority { get; set; }
 
         internal AsyncOperation(bool done)
         {

@@ -1,5 +1,5 @@
 // The frame loop of the Unity stand-in: plays the part of Unity's player loop (Start, Update, coroutines,
-// Invoke, LateUpdate, end of frame, destruction). The host and the tests drive it; nothing else does.
+// LateUpdate, end of frame, destruction). The host and the tests drive it; nothing else does.
 namespace UnityEngine
 {
     using System;
@@ -14,16 +14,7 @@ namespace UnityEngine
             public float At;
         }
 
-        private class PendingInvoke
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public float At;
-            public float Repeat;
-        }
-
         private static readonly List<PendingDestroy> Destroys = new List<PendingDestroy>();
-        private static readonly List<PendingInvoke> Invokes = new List<PendingInvoke>();
 
         /// <summary>Advances one frame.</summary>
         public static void Step()
@@ -41,7 +32,6 @@ namespace UnityEngine
             {
                 if (b._started && b.isActiveAndEnabled) Messages.Invoke(b, "Update", null);
             }
-            RunInvokes();
             foreach (var b in LiveBehaviours()) ResumeCoroutines(b, false);
             foreach (var b in behaviours)
             {
@@ -74,7 +64,6 @@ namespace UnityEngine
             foreach (var go in GameObject.All.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
             GameObject.All.Clear();
             Destroys.Clear();
-            Invokes.Clear();
             Time.Reset();
             SceneManagement.SceneManager.Reset();
         }
@@ -82,21 +71,6 @@ namespace UnityEngine
         internal static void QueueDestroy(Object target, float at)
         {
             Destroys.Add(new PendingDestroy { Target = target, At = at });
-        }
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
-        {
-            Invokes.Add(new PendingInvoke { Owner = owner, Method = method, At = Time.time + delay, Repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            Invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return Invokes.Any(i => i.Owner == owner && i.Method == method);
         }
 
         private static List<MonoBehaviour> LiveBehaviours()
@@ -118,22 +92,6 @@ namespace UnityEngine
             foreach (var c in b._coroutines.ToArray())
             {
                 if (c.Ready(endOfFrame)) c.Resume();
-            }
-        }
-
-        private static void RunInvokes()
-        {
-            foreach (var invoke in Invokes.ToArray())
-            {
-                if (invoke.Owner._destroyed)
-                {
-                    Invokes.Remove(invoke);
-                    continue;
-                }
-                if (Time.time < invoke.At || !invoke.Owner.isActiveAndEnabled && invoke.Repeat >= 0) continue;
-                if (invoke.Repeat > 0) invoke.At += invoke.Repeat;
-                else Invokes.Remove(invoke);
-                Messages.Invoke(invoke.Owner, invoke.Method, null);
             }
         }
 
@@ -183,7 +141,6 @@ namespace UnityEngine
             if (c is MonoBehaviour mb)
             {
                 mb.StopAllCoroutines();
-                CancelInvoke(mb, null);
             }
             if (c._awoken) Messages.Invoke(c, "OnDestroy", null);
             c._destroyed = true;

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        public abstract int GetPersistentEventCount();
     }
 
     /// <summary>Listeners are called in the order they were added; a listener removed while invoking still runs.</summary>
@@ -35,11 +34,6 @@ namespace UnityEngine.Events
         public void RemoveAllListeners()
         {
             _listeners.Clear();
-        }
-
-        public override int GetPersistentEventCount()
-        {
-            return 0;
         }
 
         protected TAction[] Listeners

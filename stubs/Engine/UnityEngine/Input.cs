@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Input and Touch (Unity engine): no device; the host or a test sets the touches
-// and the mouse state that the scripts read.
+// and the mouse state that the scripts read, and presses keys as a player's finger would.
 namespace UnityEngine
 {
     using System.Collections.Generic;
@@ -11,6 +11,8 @@ namespace UnityEngine
         public static readonly bool[] mouseButtons = new bool[3];
         public static readonly bool[] mouseButtonsDown = new bool[3];
         public static readonly bool[] mouseButtonsUp = new bool[3];
+        private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        private static int keysDownFrame;
 
         public static int touchCount
         {
@@ -37,17 +39,23 @@ namespace UnityEngine
             return mouseButtonsUp[button];
         }
 
-        public static bool GetKeyDown(KeyCode key)
+        /// <summary>Presses the key for one frame: the next frame the loop runs, and that frame only, sees it down.</summary>
+        public static void PressKey(KeyCode key)
         {
-            return false;
+            if (keysDownFrame != Time.frameCount + 1) keysDown.Clear();
+            keysDownFrame = Time.frameCount + 1;
+            keysDown.Add(key);
         }
 
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return Time.frameCount == keysDownFrame && keysDown.Contains(key);
+        }
     }
 
     public struct Touch
     {
         public Vector2 position { get; set; }
-        public float deltaTime { get; set; }
         public TouchPhase phase { get; set; }
     }
 

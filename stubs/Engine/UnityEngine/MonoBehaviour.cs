@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MonoBehaviour (Unity engine): coroutines and Invoke, run by the frame loop.
+// Stand-in for UnityEngine.MonoBehaviour (Unity engine): coroutines, run by the frame loop.
 namespace UnityEngine
 {
     using System;
@@ -39,11 +39,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in _coroutines.Where(c => c._routine == routine).ToList()) c.Stop();
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null) routine.Stop();
@@ -57,31 +52,6 @@ namespace UnityEngine
         public void StopAllCoroutines()
         {
             foreach (var c in _coroutines.ToList()) c.Stop();
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            EngineLoop.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void CancelInvoke()
-        {
-            EngineLoop.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineLoop.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineLoop.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -75,11 +75,6 @@ namespace UnityEngine
             EngineLoop.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            DestroyImmediate(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -101,11 +96,6 @@ namespace UnityEngine
                 t.rotation = rotation;
             }
             return copy;
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Clone(original, parent);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -177,44 +167,12 @@ namespace UnityEngine
             cloneRoot.name = source.name + "(Clone)";
             foreach (var pair in map.ToList())
             {
-                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
+                if (pair.Key is Component from && !(from is Transform)) Serialization.CopyFields(from, pair.Value, map);
             }
             if (parent != null) cloneRoot.transform.SetParent(parent, false);
             else cloneRoot.transform.SetParent(null, false);
             cloneRoot.Activate();
             return go != null ? cloneRoot : (Object)map[component];
-        }
-
-        private static void CopyFields(Component from, Component to, Dictionary<object, object> map)
-        {
-            for (var type = from.GetType(); type != null && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-                {
-                    field.SetValue(to, Remap(field.GetValue(from), map));
-                }
-            }
-        }
-
-        private static object Remap(object value, Dictionary<object, object> map)
-        {
-            if (value == null) return null;
-            object mapped;
-            if (value is Object && map.TryGetValue(value, out mapped)) return mapped;
-            if (value is Array array && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
-            {
-                var copy = (Array)array.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
-                return copy;
-            }
-            var valueType = value.GetType();
-            if (valueType.IsGenericType && valueType.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(valueType.GetGenericArguments()[0]))
-            {
-                var list = (System.Collections.IList)Activator.CreateInstance(valueType);
-                foreach (var item in (System.Collections.IList)value) list.Add(Remap(item, map));
-                return list;
-            }
-            return value;
         }
     }
 

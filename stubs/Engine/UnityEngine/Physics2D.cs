@@ -1,5 +1,5 @@
-// Stand-in for Unity's 2D colliders (Unity engine): a box collider in the x/y plane that tells whether a
-// world point lies inside it; there is no 2D physics simulation.
+// Stand-in for Unity's 2D colliders (Unity engine): a collider in the x/y plane that tells whether a world point
+// lies inside its bounds; there is no 2D physics simulation.
 namespace UnityEngine
 {
     public class Collider2D : Component
@@ -23,22 +23,6 @@ namespace UnityEngine
 
             Bounds b = bounds;
             return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
-        }
-    }
-
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 offset { get; set; }
-
-        public Vector2 size { get; set; } = Vector2.one;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 scale = transform.lossyScale;
-                return new Bounds(transform.TransformPoint(offset), new Vector3(size.x * Mathf.Abs(scale.x), size.y * Mathf.Abs(scale.y), 0f));
-            }
         }
     }
 }

@@ -12,13 +12,7 @@ namespace UnityEngine
             get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); }
         }
 
-        public static Camera current
-        {
-            get { return main; }
-        }
-
         public int cullingMask = -1;
-        public float depth;
         public float fieldOfView = 60f;
         public float orthographicSize = 5f;
         public bool orthographic;
@@ -89,11 +83,6 @@ namespace UnityEngine
             set { _enabled = value; }
         }
 
-        public bool isVisible
-        {
-            get { return _enabled && gameObject.activeInHierarchy; }
-        }
-
         public Material material
         {
             get { return _material ?? (_material = new Material((Shader)null)); }
@@ -130,10 +119,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public static Shader Find(string name)
-        {
-            return new Shader { name = name };
-        }
     }
 
     public class Material : Object
@@ -146,37 +131,15 @@ namespace UnityEngine
             color = Color.white;
         }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-            mainTexture = source.mainTexture;
-            renderQueue = source.renderQueue;
-            foreach (var pair in source._properties) _properties[pair.Key] = pair.Value;
-        }
-
         public Shader shader { get; set; }
 
         public Color color { get; set; }
 
-        public Texture mainTexture { get; set; }
-
         public int renderQueue { get; set; }
-
-        public void SetColor(string name, Color value)
-        {
-            _properties[name] = value;
-        }
 
         public void SetFloat(string name, float value)
         {
             _properties[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object value;
-            return _properties.TryGetValue(name, out value) ? (float)value : 0f;
         }
 
         public void SetTexture(string name, Texture value)
@@ -201,21 +164,6 @@ namespace UnityEngine
         public virtual int width { get; set; }
 
         public virtual int height { get; set; }
-
-        public TextureWrapMode wrapMode { get; set; }
-    }
-
-    public enum FilterMode
-    {
-        Point,
-        Bilinear,
-        Trilinear
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat,
-        Clamp
     }
 
     public enum TextureFormat
@@ -249,10 +197,6 @@ namespace UnityEngine
 
         public TextureFormat format { get; private set; }
 
-        public void Apply()
-        {
-        }
-
         public bool Resize(int width, int height)
         {
             this.width = width;
@@ -276,16 +220,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; }
-
-        public Rect rect { get; set; }
-
-        public Bounds bounds { get; set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect };
-        }
     }
 
     public enum FogMode
@@ -309,8 +243,6 @@ namespace UnityEngine
     public static class QualitySettings
     {
         private static int _level = 2;
-
-        public static string[] names = { "Low", "Medium", "High" };
 
         public static int GetQualityLevel()
         {

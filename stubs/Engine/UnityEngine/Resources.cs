@@ -41,26 +41,11 @@ namespace UnityEngine
             return null;
         }
 
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            return new ResourceRequest(Load(path, type));
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             return new AsyncOperation(true);
         }
 
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object asset) : base(true)
-        {
-            this.asset = asset;
-        }
-
-        public Object asset { get; private set; }
     }
 
     public class AssetBundleRequest : AsyncOperation
@@ -107,16 +92,6 @@ namespace UnityEngine
             return new AssetBundleCreateRequest(LoadFromFile(path));
         }
 
-        public static AssetBundle LoadFromMemory(byte[] binary)
-        {
-            return new AssetBundle("memory");
-        }
-
-        public bool Contains(string name)
-        {
-            return true;
-        }
-
         public Object Load(string name)
         {
             return Load(name, typeof(Object));
@@ -134,24 +109,9 @@ namespace UnityEngine
             return asset;
         }
 
-        public T LoadAsset<T>(string name) where T : Object
-        {
-            return (T)Load(name, typeof(T));
-        }
-
-        public Object LoadAsset(string name, Type type)
-        {
-            return Load(name, type);
-        }
-
         public AssetBundleRequest LoadAsync(string name, Type type)
         {
             return new AssetBundleRequest(Load(name, type));
-        }
-
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            _loaded.Clear();
         }
     }
 

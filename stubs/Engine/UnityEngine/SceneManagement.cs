@@ -16,16 +16,6 @@ namespace UnityEngine.SceneManagement
             get { return _name; }
         }
 
-        public int buildIndex
-        {
-            get { return _handle; }
-        }
-
-        public int handle
-        {
-            get { return _handle; }
-        }
-
         public bool isLoaded
         {
             get

@@ -46,12 +46,4 @@ namespace UnityEngine
         }
 
     }
-
-    public enum DeviceType
-    {
-        Unknown,
-        Handheld,
-        Console,
-        Desktop
-    }
 }

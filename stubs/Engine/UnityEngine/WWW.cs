@@ -50,11 +50,6 @@ namespace UnityEngine
             get { return isDone ? _bytes ?? new byte[0] : new byte[0]; }
         }
 
-        public string text
-        {
-            get { return System.Text.Encoding.UTF8.GetString(bytes); }
-        }
-
         public Texture2D texture
         {
             get

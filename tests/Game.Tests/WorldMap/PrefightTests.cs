@@ -8,9 +8,9 @@ namespace Game.Tests.WorldMap
 
     public class PrefightTests
     {
-        private static UICharacterCardComponent Card(string name)
+        private static UICharacterCardComponent Card(string name, Transform parent = null)
         {
-            return Scene.Make<UICharacterCardComponent>(name).Fill("_levelLabel", "_powerLabel", "_portraitTexture", "_frameSprite",
+            return Scene.Make<UICharacterCardComponent>(name, parent).Fill("_levelLabel", "_powerLabel", "_portraitTexture", "_frameSprite",
                 "_backgroundSprite", "_factionFlagSprite", "_characterTooltipable");
         }
 
@@ -29,11 +29,13 @@ namespace Game.Tests.WorldMap
             var bar = Scene.Registered("CurrencyBar").AddComponent<UICurrencyDisplayComponent>().Fill("_factionButton", "_energyLabel", "_stonesLabel", "_doubloonsLabel");
             foreach (var f in new[] { "_stonesLabel", "_doubloonsLabel" }) bar.Get<Lorrorio.SabersEdge.UILabelValueTweener>(f).Fill("_label");
             Scene.Registered("PreFight3D").AddComponent<UIPrefightGroundComponent>().Fill("_root");
+            Scene.Registered("GearTooltip").AddComponent<UIGearCardTooltipComponent>().Fill("GearTooltipGroup");
 
             var card = Card("Prefab_CharacterCard");
             var rating = Scene.Make<UIPrefightRatingComponent>("Rating").Set("_filledSpriteName", "On").Set("_emptySpriteName", "Off");
             rating.Set("_ratingSprites", Enumerable.Range(0, 3).Select(i => new GameObject("Star").AddComponent<UISprite>()).ToArray());
-            var item = Scene.Make<UIPrefightCharacterListItemComponent>("Prefab_ListItem").Set("_characterCard", Card("Card"));
+            var item = Scene.Make<UIPrefightCharacterListItemComponent>("Prefab_ListItem");
+            item.Set("_characterCard", Card("Card", item.transform));
             var scroll = new GameObject("Scroll").AddComponent<UIScrollView>();
             scroll.gameObject.AddComponent<UIPanel>();
             var list = Scene.Make<UIPrefightCharacterListComponent>("List").Fill("_grid").Set("_scrollView", scroll).Set("_listItemPrefab", item);
@@ -101,18 +103,49 @@ namespace Game.Tests.WorldMap
                 var fight = screen.Get<UIButton>("_fightButton");
                 Assert.True(fight.collider.enabled);
 
-                // Each tap on a team card takes that character out of the crew; the rating rises as the crew weakens.
+                // Each tap on a team card takes that character, and only it, out of the crew; the rating rises as the crew weakens.
                 while (slots[0].Character != null)
                 {
-                    var taken = slots[0].Character;
+                    var rest = player.Crew.ActiveCharacters.Where(c => c != slots[0].Character).ToList();
                     slots[0].Get<UICharacterCardComponent>("_characterCard").gameObject.SendMessage("OnClick");
-                    Assert.DoesNotContain(taken, player.Crew.ActiveCharacters);
+                    Assert.Equal(rest, player.Crew.ActiveCharacters);
                     lit.Add(stars.Count(x => x.spriteName == "On"));
                 }
-                Assert.Equal(new[] { 1, 2, 3 }, lit.Take(3));
+                Assert.Equal(new[] { 1, 1, 2, 3 }, lit);
                 Assert.Empty(player.Crew.ActiveCharacters);
                 Assert.False(fight.collider.enabled);
                 Assert.Equal("Tex_Button_Grey_GoldContour", fight.normalSprite);
+
+                // A tap on a card of the list puts that character back.
+                var item = screen.Get<UIPrefightCharacterListComponent>("_characterList")
+                    .Get<List<UIPrefightCharacterListItemComponent>>("_listItems").First(i => i.Character != null);
+                item.Get<UICharacterCardComponent>("_characterCard").gameObject.SendMessage("OnClick");
+                Assert.Equal(new[] { item.Character }, player.Crew.ActiveCharacters);
+                Assert.True(fight.collider.enabled);
+            }
+        }
+
+        [Fact]
+        public void TheBackKeyClosesThePopupOverThePrefightThenThePrefight()
+        {
+            using (var run = new GameRun())
+            {
+                run.Server.Settings.StartingCharacterIds.Add("char_captain");
+                Scene.EnterWorld(run);
+                IWorldMapEventDispatcher dispatcher = new WorldMapEventDispatcher();
+                var screen = MakePrefight(dispatcher);
+                var popup = GameRun.MakePopup().Activate();
+                dispatcher.OnEncounterFightClicked.Invoke(DataManager.Instance.QuestDatabase.MainQuestEncounter);
+                EngineLoop.Run(2);
+                popup.Open("popup_title", "popup_message", "btn_ok");
+
+                Input.PressKey(KeyCode.Escape);
+                EngineLoop.Run(2);
+                Assert.False(popup.gameObject.activeSelf);
+                Assert.True(screen.Get<GameObject>("_root").activeSelf);
+                Input.PressKey(KeyCode.Escape);
+                EngineLoop.Step();
+                Assert.False(screen.Get<GameObject>("_root").activeSelf);
             }
         }
     }

@@ -105,29 +105,9 @@ namespace Thrift.Protocol
             Run(ct => p.WriteListEndAsync(ct));
         }
 
-        public override void WriteSetBegin(TSet set)
-        {
-            Run(ct => p.WriteSetBeginAsync(new A.TSet((A.TType)set.ElementType, set.Count), ct));
-        }
-
-        public override void WriteSetEnd()
-        {
-            Run(ct => p.WriteSetEndAsync(ct));
-        }
-
         public override void WriteBool(bool b)
         {
             Run(ct => p.WriteBoolAsync(b, ct));
-        }
-
-        public override void WriteByte(sbyte b)
-        {
-            Run(ct => p.WriteByteAsync(b, ct));
-        }
-
-        public override void WriteI16(short i16)
-        {
-            Run(ct => p.WriteI16Async(i16, ct));
         }
 
         public override void WriteI32(int i32)
@@ -148,11 +128,6 @@ namespace Thrift.Protocol
         public override void WriteString(string s)
         {
             Run(ct => p.WriteStringAsync(s, ct));
-        }
-
-        public override void WriteBinary(byte[] b)
-        {
-            Run(ct => p.WriteBinaryAsync(b, ct));
         }
 
         public override TStruct ReadStructBegin()
@@ -243,11 +218,6 @@ namespace Thrift.Protocol
         public override string ReadString()
         {
             return Run(ct => p.ReadStringAsync(ct));
-        }
-
-        public override byte[] ReadBinary()
-        {
-            return Run(ct => p.ReadBinaryAsync(ct));
         }
     }
 }

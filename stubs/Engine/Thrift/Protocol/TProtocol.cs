@@ -12,11 +12,6 @@ namespace Thrift.Protocol
             this.trans = trans;
         }
 
-        public TTransport Transport
-        {
-            get { return trans; }
-        }
-
         public abstract void WriteStructBegin(TStruct struc);
         public abstract void WriteStructEnd();
         public abstract void WriteFieldBegin(TField field);
@@ -26,16 +21,11 @@ namespace Thrift.Protocol
         public abstract void WriteMapEnd();
         public abstract void WriteListBegin(TList list);
         public abstract void WriteListEnd();
-        public abstract void WriteSetBegin(TSet set);
-        public abstract void WriteSetEnd();
         public abstract void WriteBool(bool b);
-        public abstract void WriteByte(sbyte b);
-        public abstract void WriteI16(short i16);
         public abstract void WriteI32(int i32);
         public abstract void WriteI64(long i64);
         public abstract void WriteDouble(double d);
         public abstract void WriteString(string s);
-        public abstract void WriteBinary(byte[] b);
 
         public abstract TStruct ReadStructBegin();
         public abstract void ReadStructEnd();
@@ -54,6 +44,5 @@ namespace Thrift.Protocol
         public abstract long ReadI64();
         public abstract double ReadDouble();
         public abstract string ReadString();
-        public abstract byte[] ReadBinary();
     }
 }

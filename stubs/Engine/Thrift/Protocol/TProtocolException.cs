@@ -15,11 +15,6 @@ namespace Thrift.Protocol
         {
         }
 
-        public TProtocolException(int type)
-        {
-            this.type = type;
-        }
-
         public TProtocolException(int type, string message)
             : base(message)
         {
@@ -30,16 +25,6 @@ namespace Thrift.Protocol
             : base(message, inner)
         {
             this.type = type;
-        }
-
-        public TProtocolException(string message)
-            : base(message)
-        {
-        }
-
-        public int GetExceptionType()
-        {
-            return type;
         }
     }
 }

@@ -86,29 +86,9 @@ namespace Thrift.Protocol
             EndContainer("]");
         }
 
-        public override void WriteSetBegin(TSet set)
-        {
-            BeginContainer(Kind.Array, "[");
-        }
-
-        public override void WriteSetEnd()
-        {
-            EndContainer("]");
-        }
-
         public override void WriteBool(bool b)
         {
             Value(b ? "true" : "false", false);
-        }
-
-        public override void WriteByte(sbyte b)
-        {
-            Value(b.ToString(CultureInfo.InvariantCulture), false);
-        }
-
-        public override void WriteI16(short i16)
-        {
-            Value(i16.ToString(CultureInfo.InvariantCulture), false);
         }
 
         public override void WriteI32(int i32)
@@ -139,11 +119,6 @@ namespace Thrift.Protocol
             Value(s == null ? "null" : Quote(s), s != null);
         }
 
-        public override void WriteBinary(byte[] b)
-        {
-            Value(b == null ? "null" : Quote(Convert.ToBase64String(b)), b != null);
-        }
-
         public override TStruct ReadStructBegin() { throw ReadNotSupported(); }
         public override void ReadStructEnd() { throw ReadNotSupported(); }
         public override TField ReadFieldBegin() { throw ReadNotSupported(); }
@@ -161,7 +136,6 @@ namespace Thrift.Protocol
         public override long ReadI64() { throw ReadNotSupported(); }
         public override double ReadDouble() { throw ReadNotSupported(); }
         public override string ReadString() { throw ReadNotSupported(); }
-        public override byte[] ReadBinary() { throw ReadNotSupported(); }
 
         private static NotSupportedException ReadNotSupported()
         {

@@ -20,16 +20,6 @@ namespace Thrift.Transport
             inner = new EndTrackingTransport(input, output);
         }
 
-        public Stream InputStream
-        {
-            get { return input; }
-        }
-
-        public Stream OutputStream
-        {
-            get { return output; }
-        }
-
         internal override ApacheThrift::Thrift.Transport.TTransport Inner
         {
             get { return inner; }

@@ -26,11 +26,6 @@ namespace Thrift.Transport
             ApacheBridge.Run(ct => Inner.FlushAsync(ct));
         }
 
-        public void Close()
-        {
-            Inner.Close();
-        }
-
         public void Dispose()
         {
             Inner.Dispose();

@@ -22,26 +22,10 @@ namespace Thrift.Transport
         {
         }
 
-        public TTransportException(ExceptionType type)
-        {
-            Type = type;
-        }
-
-        public TTransportException(ExceptionType type, string message)
-            : base(message)
-        {
-            Type = type;
-        }
-
         public TTransportException(ExceptionType type, string message, Exception inner)
             : base(message, inner)
         {
             Type = type;
-        }
-
-        public TTransportException(string message)
-            : base(message)
-        {
         }
 
         public ExceptionType Type { get; private set; }

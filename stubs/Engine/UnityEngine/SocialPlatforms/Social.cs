@@ -1,18 +1,11 @@
 // Stand-in for UnityEngine.Social and UnityEngine.SocialPlatforms (Unity engine): no game service is signed in
-// here, so the local user stays unauthenticated and a progress report is refused.
+// here, so a progress report is refused.
 namespace UnityEngine.SocialPlatforms
 {
     using System;
 
     public interface ILocalUser
     {
-        bool authenticated { get; }
-
-        string userName { get; }
-
-        string id { get; }
-
-        void Authenticate(Action<bool> callback);
     }
 
     public interface ISocialPlatform
@@ -26,25 +19,6 @@ namespace UnityEngine.SocialPlatforms
 
     internal sealed class LocalUser : ILocalUser
     {
-        public bool authenticated
-        {
-            get { return false; }
-        }
-
-        public string userName
-        {
-            get { return ""; }
-        }
-
-        public string id
-        {
-            get { return "0"; }
-        }
-
-        public void Authenticate(Action<bool> callback)
-        {
-            callback(false);
-        }
     }
 
     internal sealed class Local : ISocialPlatform
@@ -80,11 +54,6 @@ namespace UnityEngine
         {
             get { return _active; }
             set { _active = value; }
-        }
-
-        public static ILocalUser localUser
-        {
-            get { return _active.localUser; }
         }
 
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
