@@ -61,6 +61,11 @@ namespace Lorrorio.GameServer
             return null;
         }
 
+        public GameData Data
+        {
+            get { return _data; }
+        }
+
         public Character GetCharacter(string id) { return Find(_data.Characters, id); }
         public LootPack GetLootPack(string id) { return Find(_data.LootPacks, id); }
         public LootPackOption GetLootPackOption(string id) { return Find(_data.LootPackOptions, id); }

@@ -100,5 +100,19 @@ namespace Lorrorio.GameServer
                 }
             }
         }
+
+        /// <summary>
+        /// The amounts as the game's Currency, as it travels in the profile.
+        /// </summary>
+        public Currency ToCurrency()
+        {
+            return new Currency
+            {
+                Doubloons = Doubloons,
+                Stones = Stones,
+                Energy = Energy,
+                CustomCurrenciesIds = new Dictionary<string, int>(_custom)
+            };
+        }
     }
 }

@@ -129,6 +129,12 @@ namespace UnityEngine
             get { return _hash; }
         }
 
+        /// <summary>Nothing plays here: a state has always run to its end.</summary>
+        public float normalizedTime
+        {
+            get { return 1f; }
+        }
+
         public float length
         {
             get { return 0f; }
