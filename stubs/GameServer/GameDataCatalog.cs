@@ -61,11 +61,6 @@ namespace Lorrorio.GameServer
             return null;
         }
 
-        public GameData Data
-        {
-            get { return _data; }
-        }
-
         public Character GetCharacter(string id) { return Find(_data.Characters, id); }
         public LootPack GetLootPack(string id) { return Find(_data.LootPacks, id); }
         public LootPackOption GetLootPackOption(string id) { return Find(_data.LootPackOptions, id); }
@@ -141,6 +136,19 @@ namespace Lorrorio.GameServer
                 UnlockConfiguration unlock = _data.GameConfiguration == null ? null : Find(_data.UnlockConfigurations, _data.GameConfiguration.UnlockConfigurationId);
                 return Characters.Select(character => character.Id)
                     .Where(id => unlock == null || unlock.CharactersIds == null || !unlock.CharactersIds.ContainsValue(id));
+            }
+        }
+
+        /// <summary>
+        /// The ids of the events' definitions that the server runs, all but the Facebook one (the configuration's
+        /// FacebookEventId), which the game adds itself.
+        /// </summary>
+        public IEnumerable<string> ServerEventIds
+        {
+            get
+            {
+                string facebookEventId = _data.GameConfiguration == null ? null : _data.GameConfiguration.FacebookEventId;
+                return (_data.EventsData ?? new List<Event>()).Select(definition => definition.Id).Where(id => id != facebookEventId);
             }
         }
 

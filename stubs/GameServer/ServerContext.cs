@@ -51,10 +51,8 @@ namespace Lorrorio.GameServer
                 State.Characters.Add(character);
             }
 
-            string facebookEventId = Data.Data.GameConfiguration == null ? null : Data.Data.GameConfiguration.FacebookEventId;
-            State.Events.SingleplayerEventList = (Data.Data.EventsData ?? new List<Event>())
-                .Where(definition => definition.Id != facebookEventId)
-                .Select(definition => new SingleplayerEvent { EventId = definition.Id, EventDefinitionId = definition.Id })
+            State.Events.SingleplayerEventList = Data.ServerEventIds
+                .Select(id => new SingleplayerEvent { EventId = id, EventDefinitionId = id })
                 .ToList();
         }
 
