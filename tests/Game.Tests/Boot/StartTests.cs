@@ -2,6 +2,7 @@ namespace Game.Tests.Boot
 {
     using System.Linq;
     using Lorrorio.Boot;
+    using Lorrorio.SabersEdge.Events;
     using Lorrorio.SabersEdge.Services;
     using UnityEngine;
     using Xunit;
@@ -23,6 +24,29 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void ANewPlayerReachesTheWorldWithMusicAndSoundEffectsOn()
+        {
+            using (var run = new GameRun())
+            {
+                // The audio scene's Master Audio, which stays through the scene loads.
+                var audio = new GameObject("MasterAudio");
+                audio.AddComponent<MasterAudio>();
+                audio.AddComponent<RegisterComponent>().Id = "MasterAudio";
+                Object.DontDestroyOnLoad(audio);
+                run.StartInWorld();
+
+                // The world scene's boot.
+                bool booted = false;
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Register<BootEvent>(run, e => booted |= e.Type == BootEventType.BootCompleted);
+                new GameObject("_BootStep").AddComponent<BootComponent>().BootProcedureType = BootComponent.BootProcedures.WorldOverview;
+                Assert.True(EngineLoop.RunUntil(() => booted, 3000));
+
+                Assert.False(MasterAudio.PlaylistsMuted);
+                Assert.False(MasterAudio.MixerMuted);
+            }
+        }
+
+        [Fact]
         public void WhatAGuestWonAndSavedIsThereAfterANewSignIn()
         {
             using (var run = new GameRun())
@@ -39,7 +63,7 @@ namespace Game.Tests.Boot
                 Assert.True(EngineLoop.RunUntil(() => ended.HasValue, 600));
                 Assert.Equal("encounter_main_2", DataManager.Instance.QuestDatabase.MainQuestEncounter.Id);
 
-                player.Tracking.MusicActivated = true;
+                player.Tracking.MusicActivated = false;
                 player.Progression.TutorialsCompleted.Add(1);
                 ServiceLocator.Get<ISaveGameService>().SavePlayer();
                 Assert.True(EngineLoop.RunUntil(() => run.Server.RequestLog.Count(l => l.StartsWith("PUT /player/")) == 2, 600));
@@ -52,7 +76,7 @@ namespace Game.Tests.Boot
                 var again = DataManager.Instance.CurrentPlayer;
                 Assert.NotSame(player, again);
                 Assert.Equal((energy + 2, spent + 600000), (again.Inventory.Currency.Energy, again.EnergyLastUpdated));
-                Assert.True(again.Tracking.MusicActivated);
+                Assert.False(again.Tracking.MusicActivated);
                 Assert.Contains(1, again.Progression.TutorialsCompleted);
                 Assert.Equal(3, again.Progression.GetRating(encounter));
                 Assert.Equal("encounter_main_2", DataManager.Instance.QuestDatabase.MainQuestEncounter.Id);

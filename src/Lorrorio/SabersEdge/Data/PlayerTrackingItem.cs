@@ -486,6 +486,10 @@ namespace Lorrorio.SabersEdge.Data
     }
 
     public PlayerTrackingItem() {
+      this._sfxActivated = true;
+      this.__isset.sfxActivated = true;
+      this._musicActivated = true;
+      this.__isset.musicActivated = true;
     }
 
     public void Read (TProtocol iprot)
