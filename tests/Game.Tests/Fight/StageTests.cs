@@ -226,8 +226,14 @@ namespace Game.Tests.Fight
             }
         }
 
-        [Fact]
-        public void AKillingBlowOnTheLastEnemyEndsTheFightInVictoryBeforeTheEnemyPlays()
+        /// <summary>
+        /// With a doubloons tile on the bottom row, for a player whose rank unlocks exotic tiles, the tile is collected
+        /// after the killing blow and what it paid goes with the encounter's end to the server and onto the victory screen.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AKillingBlowOnTheLastEnemyEndsTheFightInVictoryBeforeTheEnemyPlays(bool doubloonsTile)
         {
             using (var run = new GameRun())
             {
@@ -235,23 +241,45 @@ namespace Game.Tests.Fight
                 var gameplay = Open(run, out captain, out enemy);
                 var inventory = DataManager.Instance.CurrentPlayer.Inventory;
                 int doubloons = inventory.Currency.Doubloons;
-                var result = Fight(gameplay, () => enemy.Character.ChangeHealth(-(enemy.Character.Health - 1)));
+                BaseTileComponent tile = null;
+                var result = Fight(gameplay, () =>
+                {
+                    enemy.Character.ChangeHealth(-(enemy.Character.Health - 1));
+                    if (doubloonsTile)
+                    {
+                        DataManager.Instance.CurrentPlayer.Progression.Rank = DataManager.Instance.GameConfiguration.UnlockConfiguration.ExoticRank;
+                        var face = gameplay.GridManager.ActiveFace;
+                        face.StartCoroutine(face.ReplaceTileAnimated(face.GetSlotAt(0, 5), DataManager.Instance.TileTypeDatabase.GetTypeById(ETileTypeId.EXOTIC_EXTRA_DOUBLOONS)));
+                        Assert.True(EngineLoop.RunUntil(() => !face.IsSwapping(), 600));
+                        tile = face.GetSlotAt(0, 5).Tile;
+                    }
+                });
+                int bonus = doubloonsTile ? tile.Value : 0;
 
                 Assert.Equal(new[] { captain }, _turns);
                 Assert.True(enemy.IsDefeated());
                 Assert.Equal(GameResult.Victory, result.Victory);
                 Assert.Equal(3, result.Rating);
                 Assert.Same(captain.Character, Assert.Single(result.Team));
+                Assert.Equal(doubloonsTile ? 1 : 0, result.NbGoldTiles);
+                Assert.Equal(bonus, result.BonusGoldAmount);
 
-                // The server's reward is in the inventory, and the victory screen opens on its reputation step.
+                // The server's reward and the tile's doubloons are in the inventory, and the victory screen opens on its
+                // reputation step.
                 Assert.Equal(100, result.Rewards.FightRewardItem.Reward.Currency.Doubloons);
-                Assert.Equal(doubloons + 100, inventory.Currency.Doubloons);
+                Assert.Equal(doubloons + 100 + bonus, inventory.Currency.Doubloons);
                 Assert.Equal(run.Server.State.Wallet.Doubloons, inventory.Currency.Doubloons);
                 var victory = _endCombat.VictoryAnimPanel.GetComponent<UIEndGameVictoryComponent>();
                 Assert.True(victory.Get<GameObject>("_reputationRoot").activeSelf);
                 Assert.False(victory.Get<GameObject>("_experienceRoot").activeSelf);
 
-                // Taps go through the steps; the last one leaves for the world map.
+                // Taps go through the steps: the currency step counts both up on one card; the last one leaves for the
+                // world map.
+                var experience = victory.Get<UIEndGameVictoryExperienceStep>("_experienceStep");
+                _endCombat.OnMapClick();
+                Assert.True(EngineLoop.RunUntil(() => experience.Get<bool>("_currencyDone"), 600));
+                var card = Assert.Single(experience.Get<UIEndGameCurrencyDisplay>("_currencyDisplay").Get<List<UIRewardComponent>>("_rewardComponents"));
+                Assert.Equal((100 + bonus).ToString(), card.Label.text);
                 int ended = 0;
                 EHUDEvents.EndGameClickedHandler clicked = () => ended++;
                 EHUDEvents.EndGameClickedEvent += clicked;
@@ -263,6 +291,35 @@ namespace Game.Tests.Fight
                 EHUDEvents.EndGameClickedEvent -= clicked;
                 Assert.Equal(1, ended);
                 Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == global::Scene.WorldGameScene, 600));
+            }
+        }
+
+        /// <summary>
+        /// Once the player's rank unlocks focus tiles, the links' weight turns the face's tiles into focus tiles; a
+        /// link through one makes the sword's focus attack.
+        /// </summary>
+        [Fact]
+        public void ALinkThroughAFocusTileOfAPlayerOfTheFocusRankMakesAFocusCommand()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                var gameplay = Open(run, out captain, out enemy);
+                Messenger.Default.Send(new BootEvent(BootEventType.LoadingCompleted));
+                Assert.True(EngineLoop.RunUntil(() => gameplay.StageManager.CurrentStageState == StageState.Idle && gameplay.GridManager.GridState == GridState.Idle, 600));
+                DataManager.Instance.CurrentPlayer.Progression.Rank = DataManager.Instance.GameConfiguration.UnlockConfiguration.FocusRank;
+                var face = gameplay.GridManager.ActiveFace;
+                var sword = face.GetSlotAt(0, 0).Tile.TileType;
+                face.UpdateFocusWeight(new ConnectionInfo { CharacterComponent = captain, Type = sword, Force = 1000 });
+                Assert.True(face.GetSlotAt(1, 0).Tile.IsFocused);
+
+                EConnectivityEvents.TileDragStarted(face.GetSlotAt(0, 0));
+                EConnectivityEvents.TileDragUpdated(face.GetSlotAt(1, 0));
+                EConnectivityEvents.TileDragUpdated(face.GetSlotAt(2, 0));
+                EConnectivityEvents.DragStopped();
+
+                var group = Assert.Single(gameplay.StageManager.CommandManager.Get<List<CommandGroup>>("_pendingGroups"));
+                Assert.True(Assert.IsType<AttackMeleeCommand>(Assert.Single(group.CommandList)).IsFocusCommand);
             }
         }
     }

@@ -24,10 +24,7 @@ namespace Lorrorio.SabersEdge.Fight
         private bool _gameStarted;
         private bool _speedsStarted;
         private float _startTime;
-        private int _nbGoldTiles;
-        private int _nbStoneTiles;
-        private int _nbActionTiles;
-        private int _nbHealingTiles;
+        private readonly BonusCounter _bonusCounter = new BonusCounter();
 
         public EncounterPlayerManager(Encounter encounter)
         {
@@ -392,12 +389,13 @@ namespace Lorrorio.SabersEdge.Fight
                 Encounter = _encounter,
                 Team = _playerCharacters.Select(c => c.Character).ToList(),
                 Victory = result,
-                NbGoldTiles = _nbGoldTiles,
+                NbGoldTiles = _bonusCounter.BonusGoldTiles,
                 BonusGoldAmount = stageManager.ExoticCurrencyReward.Doubloons,
-                NbStoneTiles = _nbStoneTiles,
+                NbStoneTiles = _bonusCounter.BonusStoneTiles,
                 BonusStoneAmount = stageManager.ExoticCurrencyReward.Stones,
-                NbActionTiles = _nbActionTiles,
-                NbHealingTiles = _nbHealingTiles,
+                NbActionTiles = _bonusCounter.BonusActionTiles,
+                NbHealingTiles = _bonusCounter.BonusHealingTiles,
+                Rewards = new PlayerEncounterRewardsInfo { BonusCurrency = new Currency(stageManager.ExoticCurrencyReward.Doubloons, stageManager.ExoticCurrencyReward.Stones) },
                 Duration = TimeSpan.FromSeconds(Time.time - _startTime),
                 Rating = result == GameResult.Victory ? Math.Max(1, 3 - fightersLost) : 0,
                 WasReplay = _encounter.State == EncounterState.CompletedReplayable
@@ -416,13 +414,7 @@ namespace Lorrorio.SabersEdge.Fight
 
         private void OnExoticTileConsumed(GridFaceComponent face, ETileTypeId type, int value)
         {
-            switch (type)
-            {
-                case ETileTypeId.EXOTIC_EXTRA_DOUBLOONS: _nbGoldTiles++; break;
-                case ETileTypeId.EXOTIC_EXTRA_STONES: _nbStoneTiles++; break;
-                case ETileTypeId.EXOTIC_EXTRA_ACTION: _nbActionTiles++; break;
-                case ETileTypeId.EXOTIC_HEALING_POTION: _nbHealingTiles++; break;
-            }
+            _bonusCounter.ExoticTileConsumed(type, value);
         }
 
         public void Uninitialize()
