@@ -4,15 +4,19 @@ namespace Game.Tests.Fight
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
+    using GalaSoft.MvvmLight.Messaging;
     using Lorrorio.AssetBundles;
+    using Lorrorio.SabersEdge;
     using Lorrorio.SabersEdge.Data;
+    using Lorrorio.SabersEdge.Events;
+    using Lorrorio.SabersEdge.Fight;
     using Lorrorio.SabersEdge.Services;
     using UnityEngine;
     using Xunit;
 
     /// <summary>
-    /// The fighters of encounter_main_1 on the board, as the stage's set-up places them: the captain against the
-    /// encounter's enemies. The health marker and HUD prefabs hold the parts the code reads.
+    /// The fighters of encounter_main_1 on the board, as the stage's set-up places them: the captain (or the data's
+    /// fighter holding a special) against the encounter's enemies. The health marker and HUD prefabs hold the parts the code reads.
     /// </summary>
     public class CommandTests
     {
@@ -33,7 +37,8 @@ namespace Game.Tests.Fight
             return (GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets, path, null);
         }
 
-        internal static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy)
+        /// <param name="holding">A tile type of the player's fighter: the first of the data's characters whose tiles hold it fights.</param>
+        internal static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy, ETileTypeId holding = ETileTypeId.ATTACK_SWORD)
         {
             // The captain fights alone: the player starts with no crew of the game data's.
             run.Server.Settings.StartingCharacterIds.Clear();
@@ -78,7 +83,7 @@ namespace Game.Tests.Fight
 
             // The crews as the stage's set-up step fills them.
             var crew = DataManager.Instance.CurrentPlayer.Crew;
-            var character = new Character(DataManager.Instance.CharacterDatabase.GetCharacterById("char_captain"));
+            var character = new Character(DataManager.Instance.CharacterDatabase.Characters.First(c => c.OffensiveSkills.TileDistribution.Any(w => w.Type.TypeId == holding)));
             crew.AddCharacterAndEquipment(character);
             crew.AddToActiveCrew(character);
             var ai = DataManager.Instance.AIPlayer;
@@ -239,6 +244,112 @@ namespace Game.Tests.Fight
                 enemy.BuffHandler.OnEndOfTurn();
                 Assert.Empty(enemy.BuffHandler.ActiveBuffs);
                 Assert.Equal(defence, SkillHelper.GetFightStat(enemy, StatsType.MeleeDefenseRatio, null), 6);
+            }
+        }
+
+        /// <summary>What a special's effect is seen on.</summary>
+        public enum Effect
+        {
+            /// <summary>The enemy's health is lower.</summary>
+            TargetHurt,
+            /// <summary>The fighter's own health, as an ally's, is higher.</summary>
+            AllyHealed,
+            /// <summary>The fighter holds a buff of the special's skill.</summary>
+            BuffOnSelf,
+            /// <summary>The enemy holds a buff of the special's skill.</summary>
+            BuffOnTarget,
+        }
+
+        /// <summary>The events a special's clip raises through the rig, in their order; a sequence takes those it waits for.</summary>
+        private static readonly string[] SpecialClipEvents = { "SpecialAttackParticles", "BlessingEffect", "HealingEffect", "SpecialAttackHitParticles", "SpecialAttackHit", "SpecialEndOfAnim" };
+
+        /// <summary>
+        /// The data's fighter holding the special takes the fight's first turn, links three of the special's tiles on
+        /// its face as the player drags through them, and the clip of its cast plays out: the command ends, its
+        /// effect is on its targets and the turn passes to the enemy.
+        /// </summary>
+        [Theory]
+        [InlineData(ETileTypeId.SPECIAL_BLESSING, Effect.BuffOnSelf)]
+        [InlineData(ETileTypeId.SPECIAL_RUM_HEALING, Effect.AllyHealed)]
+        [InlineData(ETileTypeId.SPECIAL_INNER_EYE, Effect.BuffOnSelf)]
+        [InlineData(ETileTypeId.SPECIAL_EMPIRE_BOSS_GEAR, Effect.BuffOnSelf)]
+        [InlineData(ETileTypeId.SPECIAL_LOCUST, Effect.TargetHurt)]
+        [InlineData(ETileTypeId.SPECIAL_METEOR, Effect.TargetHurt)]
+        [InlineData(ETileTypeId.SPECIAL_BARREL, Effect.TargetHurt)]
+        [InlineData(ETileTypeId.SPECIAL_CANNON, Effect.TargetHurt)]
+        [InlineData(ETileTypeId.SPECIAL_AIR_STRIKE, Effect.TargetHurt)]
+        [InlineData(ETileTypeId.SPECIAL_RALLY, Effect.BuffOnSelf)]
+        [InlineData(ETileTypeId.SPECIAL_SHOCKWAVE, Effect.TargetHurt)]
+        public void ASpecialsLinkOnTheGridRunsItsCommandToTheEndPutsItsEffectOnItsTargetAndPassesTheTurn(ETileTypeId special, Effect effect)
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent fighter, enemy;
+                var gameplay = StageTests.Open(run, out fighter, out enemy, special);
+                var turns = new List<CharacterComponent>();
+                EStageEvents.StageStateChangedHandler changed = s =>
+                {
+                    if (s == StageState.Idle)
+                    {
+                        turns.Add(gameplay.StageManager.PlayerManager.CurrentCharacter);
+                    }
+                };
+                EStageEvents.StageStateChangedEvent += changed;
+                try
+                {
+                    UnityEngine.Random.InitState(2);
+                    Messenger.Default.Send(new BootEvent(BootEventType.LoadingCompleted));
+                    Assert.True(EngineLoop.RunUntil(() => turns.Count == 1 && gameplay.GridManager.GridState == GridState.Idle, 600));
+                    Assert.Same(fighter, turns[0]);
+                    fighter.Character.ChangeHealth(-fighter.Character.MaxHealth / 2);
+                    int health = fighter.Character.Health;
+                    int enemyHealth = enemy.Character.Health;
+
+                    var face = gameplay.GridManager.ActiveFace;
+                    face.InitializeGrid(1, Enumerable.Repeat(special, 3).ToList());
+                    EConnectivityEvents.TileDragStarted(face.GetSlotAt(0, 0));
+                    EConnectivityEvents.TileDragUpdated(face.GetSlotAt(1, 0));
+                    EConnectivityEvents.TileDragUpdated(face.GetSlotAt(2, 0));
+                    EConnectivityEvents.DragStopped();
+                    var group = Assert.Single((List<CommandGroup>)typeof(CommandManager).GetField("_pendingGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay.StageManager.CommandManager));
+                    var command = Assert.Single(group.CommandList);
+                    Assert.Equal(special, command.TileType.TypeId);
+
+                    // The cast's clip: it spawns the special's props and raises its events, then leaves its state.
+                    Assert.True(EngineLoop.RunUntil(() => fighter.State == CharacterState.Casting, 300));
+                    var rig = fighter.GetComponentInChildren<AnimationEventHelper>();
+                    rig.GetComponent<Animator>().Play("Special");
+                    rig.SpawnProp();
+                    foreach (var clipEvent in SpecialClipEvents)
+                    {
+                        rig.SequenceTrigger(clipEvent);
+                    }
+                    rig.GetComponent<Animator>().Play("Root");
+                    Assert.True(EngineLoop.RunUntil(() => command.State == ECommandState.Completed && turns.Count == 2, 600));
+                    Assert.Same(enemy, turns[1]);
+
+                    var buffs = command.TileType.Skill.SkillEffects == null ? new List<string>()
+                        : command.TileType.Skill.SkillEffects.SelectMany(e => e.Buffs).Select(b => b.BuffInfo.Id).ToList();
+                    switch (effect)
+                    {
+                        case Effect.TargetHurt:
+                            Assert.True(enemy.Character.Health < enemyHealth);
+                            break;
+                        case Effect.AllyHealed:
+                            Assert.True(fighter.Character.Health > health);
+                            break;
+                        case Effect.BuffOnSelf:
+                            Assert.Contains(fighter.BuffHandler.ActiveBuffs, b => buffs.Contains(b.Id));
+                            break;
+                        case Effect.BuffOnTarget:
+                            Assert.Contains(enemy.BuffHandler.ActiveBuffs, b => buffs.Contains(b.Id));
+                            break;
+                    }
+                }
+                finally
+                {
+                    EStageEvents.StageStateChangedEvent -= changed;
+                }
             }
         }
     }

@@ -138,9 +138,10 @@ namespace Game.Tests.Fight
             }
         }
 
-        private GameplayManager Open(GameRun run, out CharacterComponent captain, out CharacterComponent enemy)
+        /// <summary>The fight started on the server and loaded, its fighters on the board, as a new player's first fight.</summary>
+        internal static GameplayManager Open(GameRun run, out CharacterComponent captain, out CharacterComponent enemy, ETileTypeId holding = ETileTypeId.ATTACK_SWORD)
         {
-            var gameplay = CommandTests.StartFight(run, out captain, out enemy);
+            var gameplay = CommandTests.StartFight(run, out captain, out enemy, holding);
             CameoHolder();
             GameOver();
             EncounterServiceResult? started = null;
