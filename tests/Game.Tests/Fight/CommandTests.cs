@@ -94,13 +94,18 @@ namespace Game.Tests.Fight
                 ai.Crew.AddCharacterAndEquipment(foe);
                 ai.Crew.AddToActiveCrew(foe);
             }
-            // Each fighter's model holds its rig: the animator and the helper that takes the clips' events.
+            // Each fighter's model holds its rig: the animator, the helper that takes the clips' events and the
+            // weapon bones that its animator component names.
             foreach (var fighter in crew.ActiveCharacters.Concat(ai.Crew.ActiveCharacters))
             {
                 var model = (GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.Characters, fighter.Skin.PrefabPath, typeof(GameObject));
                 if (model.GetComponentInChildren<Animator>() == null)
                 {
-                    Child<Animator>(model, "Rig").gameObject.AddComponent<AnimationEventHelper>();
+                    var rig = Child<Animator>(model, "Rig").gameObject;
+                    rig.AddComponent<AnimationEventHelper>();
+                    var animator = model.AddComponent<CharacterAnimatorComponent>();
+                    animator.WeaponBone1 = Child<Transform>(rig, "WeaponBone1").gameObject;
+                    animator.WeaponBone2 = Child<Transform>(rig, "WeaponBone2").gameObject;
                 }
             }
             gameplay.StageManager.InitializeEncounter(encounter);
@@ -301,10 +306,12 @@ namespace Game.Tests.Fight
                     Messenger.Default.Send(new BootEvent(BootEventType.LoadingCompleted));
                     Assert.True(EngineLoop.RunUntil(() => turns.Count == 1 && gameplay.GridManager.GridState == GridState.Idle, 600));
                     Assert.Same(fighter, turns[0]);
+                    // Wounded, so a heal shows.
                     fighter.Character.ChangeHealth(-fighter.Character.MaxHealth / 2);
                     int health = fighter.Character.Health;
                     int enemyHealth = enemy.Character.Health;
 
+                    // The fighter's face drawn anew with three of the special's tiles leading its top row.
                     var face = gameplay.GridManager.ActiveFace;
                     face.InitializeGrid(1, Enumerable.Repeat(special, 3).ToList());
                     EConnectivityEvents.TileDragStarted(face.GetSlotAt(0, 0));
@@ -314,6 +321,8 @@ namespace Game.Tests.Fight
                     var group = Assert.Single((List<CommandGroup>)typeof(CommandManager).GetField("_pendingGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay.StageManager.CommandManager));
                     var command = Assert.Single(group.CommandList);
                     Assert.Equal(special, command.TileType.TypeId);
+                    bool ended = false;
+                    command.CommandCompleted += () => ended = true;
 
                     // The cast's clip: it spawns the special's props and raises its events, then leaves its state.
                     Assert.True(EngineLoop.RunUntil(() => fighter.State == CharacterState.Casting, 300));
@@ -325,7 +334,8 @@ namespace Game.Tests.Fight
                         rig.SequenceTrigger(clipEvent);
                     }
                     rig.GetComponent<Animator>().Play("Root");
-                    Assert.True(EngineLoop.RunUntil(() => command.State == ECommandState.Completed && turns.Count == 2, 600));
+                    Assert.True(EngineLoop.RunUntil(() => turns.Count == 2, 600));
+                    Assert.True(ended);
                     Assert.Same(enemy, turns[1]);
 
                     var buffs = command.TileType.Skill.SkillEffects == null ? new List<string>()
