@@ -37,12 +37,12 @@ namespace Game.Tests
         public GameServerStandIn Server { get; private set; }
 
         /// <summary>Runs the Start procedure; true once BootCompleted is sent.</summary>
-        public bool Boot(int maxFrames = 3000)
+        public bool Boot(int maxFrames = 3000, BootComponent.BootProcedures procedure = BootComponent.BootProcedures.Start)
         {
             bool completed = false;
             Messenger.Default.Register<BootEvent>(this, e => completed |= e.Type == BootEventType.BootCompleted);
             var boot = new GameObject("_BootStep").AddComponent<BootComponent>();
-            boot.BootProcedureType = BootComponent.BootProcedures.Start;
+            boot.BootProcedureType = procedure;
             return EngineLoop.RunUntil(() => completed, maxFrames);
         }
 

@@ -2,7 +2,6 @@ namespace Game.Tests.Boot
 {
     using System.Linq;
     using Lorrorio.Boot;
-    using Lorrorio.SabersEdge.Events;
     using Lorrorio.SabersEdge.Services;
     using UnityEngine;
     using Xunit;
@@ -36,10 +35,7 @@ namespace Game.Tests.Boot
                 run.StartInWorld();
 
                 // The world scene's boot.
-                bool booted = false;
-                GalaSoft.MvvmLight.Messaging.Messenger.Default.Register<BootEvent>(run, e => booted |= e.Type == BootEventType.BootCompleted);
-                new GameObject("_BootStep").AddComponent<BootComponent>().BootProcedureType = BootComponent.BootProcedures.WorldOverview;
-                Assert.True(EngineLoop.RunUntil(() => booted, 3000));
+                Assert.True(run.Boot(procedure: BootComponent.BootProcedures.WorldOverview));
 
                 Assert.False(MasterAudio.PlaylistsMuted);
                 Assert.False(MasterAudio.MixerMuted);

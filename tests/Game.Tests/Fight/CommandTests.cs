@@ -4,6 +4,7 @@ namespace Game.Tests.Fight
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
+    using Game.Tests.WorldMap;
     using GalaSoft.MvvmLight.Messaging;
     using Lorrorio.AssetBundles;
     using Lorrorio.SabersEdge;
@@ -329,7 +330,7 @@ namespace Game.Tests.Fight
                     EConnectivityEvents.TileDragUpdated(face.GetSlotAt(1, 0));
                     EConnectivityEvents.TileDragUpdated(face.GetSlotAt(2, 0));
                     EConnectivityEvents.DragStopped();
-                    var group = Assert.Single((List<CommandGroup>)typeof(CommandManager).GetField("_pendingGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay.StageManager.CommandManager));
+                    var group = Assert.Single(gameplay.StageManager.CommandManager.Get<List<CommandGroup>>("_pendingGroups"));
                     var command = Assert.Single(group.CommandList);
                     Assert.Equal(special, command.TileType.TypeId);
                     bool ended = false;
