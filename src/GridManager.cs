@@ -181,6 +181,7 @@ public class GridManager
         }
 
         EGridEvents.ExoticTileConsumedEvent += OnExoticTileConsumed;
+        EGridEvents.ExoticTileFeedbackCompletedEvent += OnExoticTileFeedbackCompleted;
         EGridEvents.ReinforcementEvent += OnReinforcement;
         EHUDEvents.MoveCellClickedEvent += OnMoveCellClicked;
         EHUDEvents.CameoClickedEvent += OnCameoClicked;
@@ -244,6 +245,7 @@ public class GridManager
         _watchedAICharacters.Clear();
 
         EGridEvents.ExoticTileConsumedEvent -= OnExoticTileConsumed;
+        EGridEvents.ExoticTileFeedbackCompletedEvent -= OnExoticTileFeedbackCompleted;
         EGridEvents.ReinforcementEvent -= OnReinforcement;
         EHUDEvents.MoveCellClickedEvent -= OnMoveCellClicked;
         EHUDEvents.CameoClickedEvent -= OnCameoClicked;
@@ -417,6 +419,18 @@ public class GridManager
         if (command != null)
         {
             _evaluationCommandGroup.AddCommand(command);
+        }
+    }
+
+    /// <summary>
+    /// An extra action's feedback ended: the fighter who collected the tile plays the next turn again.
+    /// </summary>
+    private void OnExoticTileFeedbackCompleted(ETileTypeId type, int value)
+    {
+        BaseCommand command = _evaluationCommandGroup.CommandList.FirstOrDefault(c => c is ExtraActionCommand && c.State == ECommandState.Started);
+        if (type == ETileTypeId.EXOTIC_EXTRA_ACTION && command != null)
+        {
+            _stageManager.PlayerManager.ExtraTurnCharacter = command.Character;
         }
     }
 

@@ -296,6 +296,54 @@ namespace Game.Tests.Fight
         }
 
         /// <summary>
+        /// For a player whose rank unlocks exotic tiles, an extra action tile collected after the captain's action gives
+        /// the captain the next turn again; the turn after that goes on to the enemy as before.
+        /// </summary>
+        [Fact]
+        public void AnExtraActionTileGivesItsFighterTheNextTurnAgain()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                var gameplay = Open(run, out captain, out enemy);
+                EStageEvents.StageStateChangedHandler changed = s =>
+                {
+                    if (s == StageState.Idle)
+                        _turns.Add(gameplay.StageManager.PlayerManager.CurrentCharacter);
+                };
+                EStageEvents.StageStateChangedEvent += changed;
+                Messenger.Default.Send(new BootEvent(BootEventType.LoadingCompleted));
+                DataManager.Instance.CurrentPlayer.Progression.Rank = DataManager.Instance.GameConfiguration.UnlockConfiguration.ExoticRank;
+                var fallen = new HashSet<CharacterComponent>();
+                var tiles = DataManager.Instance.TileTypeDatabase;
+                for (int turn = 1; turn <= 2 && _turns.LastOrDefault() != enemy; turn++)
+                {
+                    Assert.True(EngineLoop.RunUntil(() => _turns.Count == turn && gameplay.GridManager.GridState == GridState.Idle, 3000));
+                    var face = gameplay.GridManager.ActiveFace;
+                    var links = new[] { face.GetSlotAt(0, 0), face.GetSlotAt(1, 0), face.GetSlotAt(2, 0) };
+                    foreach (var slot in links)
+                        face.StartCoroutine(face.ReplaceTileAnimated(slot, tiles.GetTypeById(ETileTypeId.ATTACK_SWORD)));
+                    if (turn == 1)
+                        face.StartCoroutine(face.ReplaceTileAnimated(face.GetSlotAt(0, 5), tiles.GetTypeById(ETileTypeId.EXOTIC_EXTRA_ACTION)));
+                    Assert.True(EngineLoop.RunUntil(() => !face.IsSwapping(), 600));
+                    enemy.Character.ChangeHealth(enemy.Character.MaxHealth);
+                    EConnectivityEvents.TileDragStarted(links[0]);
+                    EConnectivityEvents.TileDragUpdated(links[1]);
+                    EConnectivityEvents.TileDragUpdated(links[2]);
+                    EConnectivityEvents.DragStopped();
+                    for (int frame = 0; frame < 3000 && _turns.Count == turn; frame++)
+                    {
+                        Art(gameplay, fallen);
+                        EngineLoop.Step();
+                    }
+                }
+                EStageEvents.StageStateChangedEvent -= changed;
+
+                Assert.Equal(new[] { captain, captain, enemy }, _turns);
+            }
+        }
+
+        /// <summary>
         /// Once the player's rank unlocks focus tiles, the links' weight turns the face's tiles into focus tiles; a
         /// link through one makes the sword's focus attack.
         /// </summary>

@@ -46,6 +46,11 @@ namespace Lorrorio.SabersEdge.Fight
             get { return _currentCharacter; }
         }
 
+        /// <summary>
+        /// A fighter that earned an extra action: it plays the next turn again.
+        /// </summary>
+        public CharacterComponent ExtraTurnCharacter { get; set; }
+
         public bool IsCurrentPlayerAI
         {
             get { return _currentCharacter != null && _currentCharacter.IsAIPlayer; }
@@ -262,7 +267,8 @@ namespace Lorrorio.SabersEdge.Fight
         /// <summary>
         /// Gives the turn to the next fighter. The one that just played starts its gauge again and
         /// loses a quarter of its defence; then every living fighter's gauge fills at its speed until
-        /// one is full, and that one plays. A fighter whose action point is taken loses its turn.
+        /// one is full, and that one plays; a fighter that earned an extra action plays again first.
+        /// A fighter whose action point is taken loses its turn.
         /// </summary>
         public CharacterComponent AdvanceToNextCharacter()
         {
@@ -287,12 +293,13 @@ namespace Lorrorio.SabersEdge.Fight
             {
                 EndTurn(_currentCharacter);
             }
-            _currentCharacter = null;
+            _currentCharacter = fighters.Contains(ExtraTurnCharacter) ? ExtraTurnCharacter : null;
+            ExtraTurnCharacter = null;
 
             // Every fighter that loses its turn is passed over; the bound keeps a board where all
             // of them lose their turns from looping for ever.
             int turnsLost = 0;
-            while (fighters.Count > 0)
+            while (_currentCharacter == null && fighters.Count > 0)
             {
                 CharacterComponent next = FillGauges(fighters, speedMax);
                 if (next.BuffModifiers.ActionPointsRemoved > 0 && turnsLost < fighters.Count * 10)
