@@ -83,14 +83,19 @@ public class GatchaTests
 
             EngineLoop.Step();
             screen.Open();
-            Assert.True(EngineLoop.RunUntil(() => List.GetLootPackDrawers().Count == 1, 600));
+            Assert.True(Listed());
         }
+
+        /// <summary>Runs until the list holds a drawer for each of the data's packs.</summary>
+        public bool Listed() => EngineLoop.RunUntil(() => List.GetLootPackDrawers().Count == DataManager.Instance.LootDatabase.LootPacks.Count(), 600);
 
         public List<GatchaLootCard> Cards => Get<List<GatchaLootCard>>(Chest, "_cards");
 
-        public UIGatchaPackOption Option(bool special)
+        public UIGatchaListSlotComponent Slot(string pack) => List.GetLootPackDrawers().Single(s => s.LootPack.Id == pack);
+
+        public UIGatchaPackOption Option(bool special, string pack = "lootpack_basic")
         {
-            var slot = List.GetLootPackDrawers()[0];
+            var slot = Slot(pack);
             return (special ? slot.FreeButton() : slot.OptionButton("packoption_basic_single")).GetComponentInParent<UIGatchaPackOption>();
         }
 
@@ -161,6 +166,28 @@ public class GatchaTests
 
     private static void Set(object target, string name, object value) => Field(target, name).SetValue(target, value);
 
+    /// <summary>The world map's notifier badges as the scene holds them; answers the loot badge.</summary>
+    private static GameObject LootBadge()
+    {
+        var anchor = new GameObject("LootAnchor").transform;
+        var view = new GameObject("Notifiers").AddComponent<Lorrorio.SabersEdge.Notifier.NotifierView>();
+        Set(view, "_notifierPrefab", new GameObject("Badge"));
+        Set(Get<object>(view, "_lootNotifier"), "_Anchor", anchor);
+        new GameObject("NotifierController").AddComponent<Lorrorio.SabersEdge.Notifier.NotifierController>();
+        new GameObject("NotifierContext").AddComponent<Lorrorio.SabersEdge.Notifier.NotifierContext>();
+        new GameObject("TimeLimitedEvents").AddComponent<Lorrorio.SabersEdge.TimeLimitedEvents.TimeLimitedEventContext>();
+        new GameObject("MessageBox").AddComponent<Lorrorio.SabersEdge.MessageBox.MessageBoxContext>().gameObject.AddComponent<RegisterComponent>().Id = "MessageBox";
+        EngineLoop.Step();
+        return anchor.GetChild(0).gameObject;
+    }
+
+    /// <summary>The player's keys, as the inventory holds them.</summary>
+    private static int Keys(Lorrorio.SabersEdge.Player player)
+    {
+        var keys = SingletonBehaviour<ComponentManager>.Instance.GetComponent<CustomCurrency>("currency_keys");
+        return player.Inventory.Currency.CustomCurrencies.TryGetValue(keys, out int held) ? held : 0;
+    }
+
     /// <summary>Shards by character, gear by weapon and rarity, XP packs by id.</summary>
     private static Dictionary<string, int> Sum(IEnumerable<(string, int)> shards, IEnumerable<GearItem> gear = null, IEnumerable<XpPackItem> xp = null) =>
         shards.Concat((gear ?? new GearItem[0]).Select(g => (g.WeaponTypeId + g.Rarity, g.Quantity))).Concat((xp ?? new XpPackItem[0]).Select(x => (x.StaticId, x.Quantity)))
@@ -192,7 +219,7 @@ public class GatchaTests
         Assert.All(map.Cards, c => Assert.True(c.GetComponent<Animator>().GetBool("Rotate") && !c.GetComponent<Animator>().GetBool("UnlockChar")));
 
         map.Tap();
-        Assert.True(EngineLoop.RunUntil(() => map.List.GetLootPackDrawers().Count == 1, 600));
+        Assert.True(map.Listed());
         Assert.False(Get<GameObject>(map.Chest, "_root").activeSelf);
     }
 
@@ -245,11 +272,62 @@ public class GatchaTests
         map.Option(special: false).Purchase();
         Assert.True(EngineLoop.RunUntil(() => offered, 600));
         map.Store.OnCancelBuyMore.Invoke();
-        Assert.True(EngineLoop.RunUntil(() => map.List.GetLootPackDrawers().Count == 1, 600));
+        Assert.True(map.Listed());
 
         Assert.Empty(map.Cards);
         Assert.Empty(run.Server.State.Gear);
         Assert.Equal(0, run.Server.State.Wallet.Doubloons);
         Assert.Empty(player.Inventory.GearItems);
+    }
+
+    [Fact]
+    public void KeysOfTheDailyBountyOpenTheKeyPackUntilTooFewAreLeft()
+    {
+        using var run = new GameRun();
+        var player = Start(run);
+        // The key pack's free claim is used; its special option costs two keys until its timer.
+        run.Server.State.NextFreeLootTimes["lootpack_keys"] = Lorrorio.GameServer.ServerClock.ToMilliseconds(run.Server.Clock.Now.AddHours(1));
+        var badge = LootBadge();
+        bool claimed = false;
+        Lorrorio.SabersEdge.Services.ServiceLocator.Get<Lorrorio.SabersEdge.Services.IGameLogicService>()
+            .ClaimDailyBountyReward("bounty_win_fights", result => claimed = result == Lorrorio.SabersEdge.Services.GameLogicResult.Success);
+        Assert.True(EngineLoop.RunUntil(() => claimed, 600));
+        Assert.Equal(3, Keys(player));
+        Assert.True(badge.activeSelf);
+
+        var map = new WorldMap();
+        var option = map.Option(special: true, "lootpack_keys");
+        Assert.Equal("x3", Get<UILabel>(map.Slot("lootpack_keys"), "_keyCounterLabel").text);
+        Assert.Equal("Icon_Keys_S", Get<UISprite>(option, "_currency").spriteName);
+        Assert.True(Get<UIButton>(option, "_claimButton").isEnabled);
+        option.Purchase();
+        map.RevealCards();
+
+        var state = run.Server.State;
+        var drawn = Sum(state.Characters.Select(c => (c.StaticId, c.Shards)), state.Gear, state.XpPacks);
+        Assert.NotEmpty(drawn);
+        Assert.Equal(drawn, Sum(map.Cards.Select(c => Entry(c.GetLoot()))));
+        Assert.Equal(1, state.Wallet.GetCustom("currency_keys"));
+        Assert.Equal(1, Keys(player));
+
+        map.Tap();
+        Assert.True(map.Listed());
+        Assert.Equal("x1", Get<UILabel>(map.Slot("lootpack_keys"), "_keyCounterLabel").text);
+        Assert.False(Get<UIButton>(map.Option(special: true, "lootpack_keys"), "_claimButton").isEnabled);
+    }
+
+    [Theory]
+    [InlineData(0, "", false)] // none held: the wallet lacks the currency the cost names
+    [InlineData(2, "x2", true)] // just the cost
+    public void TheKeyPacksOptionIsEnabledOnlyWithTheKeysItCosts(int keys, string counter, bool enabled)
+    {
+        using var run = new GameRun();
+        run.StartInWorld(state => state.Wallet.Custom["currency_keys"] = keys);
+        run.Server.State.NextFreeLootTimes["lootpack_keys"] = Lorrorio.GameServer.ServerClock.ToMilliseconds(run.Server.Clock.Now.AddHours(1));
+        EngineLoop.Step();
+        var map = new WorldMap();
+
+        Assert.Equal(counter, Get<UILabel>(map.Slot("lootpack_keys"), "_keyCounterLabel").text);
+        Assert.Equal(enabled, Get<UIButton>(map.Option(special: true, "lootpack_keys"), "_claimButton").isEnabled);
     }
 }
