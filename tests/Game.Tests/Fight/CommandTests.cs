@@ -12,6 +12,7 @@ namespace Game.Tests.Fight
     using Lorrorio.SabersEdge.Events;
     using Lorrorio.SabersEdge.Fight;
     using Lorrorio.SabersEdge.Services;
+    using PathologicalGames;
     using UnityEngine;
     using Xunit;
 
@@ -75,6 +76,12 @@ namespace Game.Tests.Fight
                     Child<Transform>(anchor, "BuffIcon" + i);
                 }
             }
+            // The HUD's buff icon, which the in-game pool spawns by its name.
+            var icon = new GameObject("Prefab_StunInGame").AddComponent<UIBuffIconComponent>();
+            Set(icon, "_positiveBG", Child<Transform>(icon.gameObject, "Positive").gameObject);
+            Set(icon, "_negativeBG", Child<Transform>(icon.gameObject, "Negative").gameObject);
+            Set(icon, "_icon", Child<UISprite>(icon.gameObject, "Icon"));
+            PoolManager.Pools[Pools.InGameUI].Despawn(PoolManager.Pools[Pools.InGameUI].Spawn(icon.transform));
             new GameObject("UI").AddComponent<UIRoot>().gameObject.AddComponent<RegisterComponent>().Id = "UI";
             foreach (var id in new[] { "UICamera", "GameUICamera" })
             {
@@ -118,9 +125,9 @@ namespace Game.Tests.Fight
         }
 
         /// <summary>A link of the fighter's tiles made a command by the crafter and run by the command manager.</summary>
-        private static BaseCommand Act(GameplayManager gameplay, CharacterComponent fighter, ETileTypeId tileTypeId, CharacterState acting)
+        private static BaseCommand Act(GameplayManager gameplay, CharacterComponent fighter, ETileTypeId tileTypeId, CharacterState acting, bool focus = false)
         {
-            var combo = new ComboInfo { HasTarget = true };
+            var combo = new ComboInfo { HasTarget = true, FocusChain = focus };
             combo.Connections.Add(new ConnectionInfo { CharacterComponent = fighter, Type = DataManager.Instance.TileTypeDatabase.GetTypeById(tileTypeId), Force = 3 });
             var commands = gameplay.StageManager.CommandManager;
             var group = commands.CommandCrafter.CreateCommands(combo);
@@ -131,14 +138,16 @@ namespace Game.Tests.Fight
         }
 
         /// <summary>The attack clip lands its blow, raising the event through the rig, then leaves its state.</summary>
-        private static void Strike(CharacterComponent attacker, BaseCommand command)
+        private static void Strike(CharacterComponent attacker, BaseCommand command, bool critical = false, bool fumbled = false)
         {
-            // Rolls neither a critical hit nor a fumble, so the hit is the plain one.
+            // Rolls a critical hit, a fumble or neither, so the hit is the one asked for; the roll after them resists
+            // no buff.
             for (int seed = 0; ; seed++)
             {
                 UnityEngine.Random.InitState(seed);
-                if (UnityEngine.Random.value >= SkillHelper.GetFightStat(attacker, StatsType.CriticalHitRatio, null)
-                    && UnityEngine.Random.value >= SkillHelper.GetFightStat(attacker, StatsType.FumbleHitRatio, null))
+                bool isCritical = UnityEngine.Random.value < SkillHelper.GetFightStat(attacker, StatsType.CriticalHitRatio, null);
+                bool isFumbled = !isCritical && UnityEngine.Random.value < SkillHelper.GetFightStat(attacker, StatsType.FumbleHitRatio, null);
+                if (isCritical == critical && isFumbled == fumbled && UnityEngine.Random.value >= 0.2f)
                 {
                     UnityEngine.Random.InitState(seed);
                     break;
@@ -152,9 +161,9 @@ namespace Game.Tests.Fight
         }
 
         /// <summary>The plain hit as SkillHelper computes it for a link of three.</summary>
-        private static int PlainHit(CharacterComponent attacker, CharacterComponent target, StatsType attack = StatsType.AttackMelee, StatsType defenceRatio = StatsType.MeleeDefenseRatio)
+        private static int PlainHit(CharacterComponent attacker, CharacterComponent target, StatsType attack = StatsType.AttackMelee, StatsType defenceRatio = StatsType.MeleeDefenseRatio, double modifier = 1)
         {
-            double power = SkillHelper.GetFightStat(attacker, attack, target.Character.Profile);
+            double power = SkillHelper.GetFightStat(attacker, attack, target.Character.Profile) * modifier;
             double defence = Mathf.Clamp01((float)SkillHelper.GetFightStat(target, defenceRatio, attacker.Character.Profile));
             return Math.Max(1, (int)Math.Round(power * (1 - defence)));
         }
@@ -175,15 +184,20 @@ namespace Game.Tests.Fight
                 Strike(captain, command);
                 Assert.Equal(health - hit, enemy.Character.Health);
                 Assert.Equal(CharacterState.Idle, captain.State);
+                // The brute's tough trait turns a share of each blow into defence, which the next blow takes first;
+                // taken away, each hit shows whole on health.
+                enemy.Character.Defence = 0;
 
                 // A second attack hits once: the first command's actions are not run again.
                 Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
                 Assert.Equal(health - 2 * hit, enemy.Character.Health);
+                enemy.Character.Defence = 0;
 
                 // A pistol link hits by the ranged power against the ranged defence.
                 int ranged = PlainHit(captain, enemy, StatsType.AttackRanged, StatsType.RangedDefenseRatio);
                 Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_PISTOL, CharacterState.Attacking));
                 Assert.Equal(health - 2 * hit - ranged, enemy.Character.Health);
+                enemy.Character.Defence = 0;
 
                 enemy.Character.ChangeHealth(-(enemy.Character.Health - hit));
                 Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
@@ -373,6 +387,144 @@ namespace Game.Tests.Fight
                 finally
                 {
                     EStageEvents.StageStateChangedEvent -= changed;
+                }
+            }
+        }
+
+        /// <summary>How the fighter meets the part's trigger.</summary>
+        public enum Flow
+        {
+            /// <summary>The fight opens and the fighter's first turn starts.</summary>
+            Start,
+            /// <summary>The fighter links the tile: an attack on the enemy, or its heal.</summary>
+            ByFighter,
+            /// <summary>The enemy links the tile: a blow on the fighter.</summary>
+            ByEnemy,
+        }
+
+        /// <summary>How the link's blow goes.</summary>
+        public enum Blow
+        {
+            Plain,
+            Critical,
+            Fumbled,
+            /// <summary>A plain blow of a link through focus tiles.</summary>
+            Focus,
+        }
+
+        /// <summary>What the part's effect is seen on.</summary>
+        public enum Seen
+        {
+            /// <summary>The fighter holds the buffs of its trait's effects of the trigger.</summary>
+            Buff,
+            /// <summary>The fighter has a quarter of the blow it took as defence.</summary>
+            Defence,
+            /// <summary>The enemy loses a quarter of the hit more health (two quarters for a fumble).</summary>
+            HitHarder,
+            /// <summary>The enemy can use none of its abilities and plays its stun animation.</summary>
+            Blocked,
+            /// <summary>Two of the fighter's melee tiles turned into ranged tiles.</summary>
+            Swapped,
+            /// <summary>The fighter's next turn is passed over.</summary>
+            TurnLost,
+        }
+
+        private static int Count(GridFaceComponent face, AbilityType ability)
+        {
+            return face.SlotComponents.SelectMany(column => column).Count(slot => !slot.IsEmpty && slot.Tile.TileType.AbilityType == ability);
+        }
+
+        /// <summary>
+        /// The parts of the skill system, each held by a skill of a fighter of the data (the captain's tough trait,
+        /// the gunner's sharpshooter trait, the sword): the fighter meets the part's trigger in the fight's flow and
+        /// its effect shows on the fighter it names. For a link the fighter is below half health, as the tough trait's
+        /// braced effect asks; for the fight's start its face leads with sword tiles, for a swap to show.
+        /// </summary>
+        [Theory]
+        [InlineData(SkillTrigger.OnGameStart, ETileTypeId.ATTACK_SWORD, Flow.Start, Blow.Plain, Seen.Buff)] // tough
+        [InlineData(SkillTrigger.OnTurnStart, ETileTypeId.SPECIAL_GRAPE_SHOT, Flow.Start, Blow.Plain, Seen.Swapped)] // sharpshooter: BoardSwap
+        [InlineData(SkillTrigger.OnReceiveDamage, ETileTypeId.ATTACK_SWORD, Flow.ByEnemy, Blow.Plain, Seen.Defence)] // tough: AttackReversal
+        [InlineData(SkillTrigger.OnWillReceiveDamage, ETileTypeId.ATTACK_SWORD, Flow.ByEnemy, Blow.Plain, Seen.Buff)] // tough: HealthRatio
+        [InlineData(SkillTrigger.OnHeal, ETileTypeId.SPECIAL_HEAL, Flow.ByFighter, Blow.Plain, Seen.Buff)] // tough
+        [InlineData(SkillTrigger.OnApplyDamage, ETileTypeId.SPECIAL_GRAPE_SHOT, Flow.ByFighter, Blow.Plain, Seen.HitHarder)] // sharpshooter: AttackType, AttackReversal
+        [InlineData(SkillTrigger.OnApplyDamage, ETileTypeId.SPECIAL_GRAPE_SHOT, Flow.ByFighter, Blow.Fumbled, Seen.HitHarder)] // sharpshooter: Fumbled
+        [InlineData(SkillTrigger.OnAttack, ETileTypeId.SPECIAL_GRAPE_SHOT, Flow.ByFighter, Blow.Critical, Seen.Blocked)] // sharpshooter: CriticalHit, PreventAbilityType
+        [InlineData(SkillTrigger.OnDefend, ETileTypeId.SPECIAL_GRAPE_SHOT, Flow.ByEnemy, Blow.Plain, Seen.Swapped)] // sharpshooter: BoardSwap
+        [InlineData(SkillTrigger.OnAttack, ETileTypeId.SPECIAL_GRAPE_SHOT, Flow.ByEnemy, Blow.Focus, Seen.TurnLost)] // the brute's sword: FocusAction, CharacterProfile, RemoveActionPoints
+        public void ASkillPartMeetsItsTriggerInTheFightAndItsEffectShows(SkillTrigger trigger, ETileTypeId holding, Flow flow, Blow blow, Seen seen)
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent fighter, enemy;
+                GameplayManager gameplay;
+                // The gunner shoots with its pistol, the captain heals and strikes with the sword; the enemy, the
+                // brute, strikes with the sword.
+                var tile = holding == ETileTypeId.SPECIAL_HEAL ? holding : flow == Flow.ByFighter ? ETileTypeId.ATTACK_PISTOL : ETileTypeId.ATTACK_SWORD;
+                if (flow == Flow.Start)
+                {
+                    gameplay = StageTests.Open(run, out fighter, out enemy, holding);
+                    gameplay.GridManager.ActiveFace.InitializeGrid(1, Enumerable.Repeat(ETileTypeId.ATTACK_SWORD, 3).ToList());
+                }
+                else
+                {
+                    gameplay = StartFight(run, out fighter, out enemy, holding);
+                    fighter.Character.ChangeHealth(-fighter.Character.MaxHealth / 2 - 1);
+                }
+                var face = gameplay.GridManager.ActiveFace;
+                int melee = Count(face, AbilityType.AttackMelee), ranged = Count(face, AbilityType.AttackRanged);
+                int health = enemy.Character.Health;
+                var attacker = flow == Flow.ByEnemy ? enemy : fighter;
+                var target = flow == Flow.ByEnemy ? fighter : enemy;
+                int hit = PlainHit(attacker, target, tile == ETileTypeId.ATTACK_PISTOL ? StatsType.AttackRanged : StatsType.AttackMelee,
+                    tile == ETileTypeId.ATTACK_PISTOL ? StatsType.RangedDefenseRatio : StatsType.MeleeDefenseRatio,
+                    blow == Blow.Fumbled ? DataManager.Instance.GameConfiguration.CommandConfiguration.FumbleHitModifier : 1);
+
+                if (flow == Flow.Start)
+                {
+                    UnityEngine.Random.InitState(2);
+                    Messenger.Default.Send(new BootEvent(BootEventType.LoadingCompleted));
+                    Assert.True(EngineLoop.RunUntil(() => gameplay.StageManager.CurrentStageState == StageState.Idle && gameplay.GridManager.GridState == GridState.Idle, 600));
+                }
+                else if (tile == ETileTypeId.SPECIAL_HEAL)
+                {
+                    var rig = fighter.GetComponentInChildren<AnimationEventHelper>();
+                    Act(gameplay, fighter, tile, CharacterState.Casting);
+                    rig.SequenceTrigger("HealingEffect");
+                    rig.SequenceTrigger("SpecialEndOfAnim");
+                }
+                else
+                {
+                    Strike(attacker, Act(gameplay, attacker, tile, CharacterState.Attacking, blow == Blow.Focus), blow == Blow.Critical, blow == Blow.Fumbled);
+                }
+                EngineLoop.Run(5);
+
+                var trait = fighter.Character.TraitSkills.Single();
+                switch (seen)
+                {
+                    case Seen.Buff:
+                        var buffs = trait.SkillEffects.Where(e => e.Trigger == trigger).SelectMany(e => e.Buffs).Select(b => b.BuffInfo.Id).ToList();
+                        Assert.NotEmpty(buffs);
+                        Assert.Equal(buffs, fighter.BuffHandler.ActiveTraitBuffs.Select(b => b.Id).Where(buffs.Contains).Distinct());
+                        break;
+                    case Seen.Defence:
+                        Assert.Equal((int)(hit * 0.25), fighter.Character.Defence);
+                        break;
+                    case Seen.HitHarder:
+                        Assert.Equal(health - hit - (blow == Blow.Fumbled ? 2 : 1) * (int)(hit * 0.25), enemy.Character.Health);
+                        break;
+                    case Seen.Blocked:
+                        Assert.All(new[] { AbilityType.AttackMelee, AbilityType.AttackRanged, AbilityType.Special, AbilityType.Faction }, a => Assert.False(enemy.BuffModifiers.CanUseAbilityType(a)));
+                        Assert.True(enemy.GetComponentInChildren<Animator>().GetBool("ParamStun"));
+                        break;
+                    case Seen.Swapped:
+                        Assert.True(EngineLoop.RunUntil(() => !face.IsSwapping() && Count(face, AbilityType.AttackMelee) == melee - 2, 300));
+                        Assert.Equal(ranged + 2, Count(face, AbilityType.AttackRanged));
+                        break;
+                    case Seen.TurnLost:
+                        Assert.Equal(1, fighter.BuffModifiers.ActionPointsRemoved);
+                        Assert.Same(enemy, gameplay.StageManager.PlayerManager.AdvanceToNextCharacter());
+                        Assert.Equal(0, fighter.BuffModifiers.ActionPointsRemoved);
+                        break;
                 }
             }
         }

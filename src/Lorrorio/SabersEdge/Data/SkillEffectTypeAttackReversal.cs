@@ -52,9 +52,9 @@ namespace Lorrorio.SabersEdge.Data
     private void Reversal(CharacterComponent target, int damage)
     {
       // Level 0 is always used here, whatever the skill level, and the cast truncates toward zero.
-      // With damage 40 and a multiplier of 0.25, 40 × 0.25 = 10, so healthDamage is -10. The
-      // damage branch then passes 10, while heal and defense pass -10.
-      int healthDamage = (int)(-damage*SkillHelper.GetValueForLevel(PercentageValueLvls, 0));
+      // With damage 40 and a multiplier of 0.25, 40 × 0.25 = 10, so healthDamage is 10. The
+      // damage branch then passes -10, as a hit does, while heal and defense pass 10.
+      int healthDamage = (int)(damage*SkillHelper.GetValueForLevel(PercentageValueLvls, 0));
 
       // The flags are checked in the order damage, health, defense, and only the first one set
       // takes effect. With none set, nothing happens.
