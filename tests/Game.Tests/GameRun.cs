@@ -23,6 +23,8 @@ namespace Game.Tests
             DataManager.Instance.Reset();
             // The content provider is a plain singleton: a new run loads its bundles anew, as a new start does.
             typeof(Lorrorio.AssetBundles.ContentProvider).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            // No world map panel is open at a new start; the panels share the open one in a static field.
+            typeof(UIBaseFullscreenPanelComponent).GetField("_activeMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, MenuType.None);
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             PlayerPrefs.Reload();
             var listener = new TcpListener(IPAddress.Loopback, 0);

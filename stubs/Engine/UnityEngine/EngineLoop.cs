@@ -58,14 +58,16 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Step();
         }
 
-        /// <summary>Destroys every object and resets time and the scene, as a fresh start of the player.</summary>
+        /// <summary>Destroys every object (those that OnDestroy makes too) and resets time, the scene and the keys pressed, as a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (var go in GameObject.All.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
+            List<GameObject> roots;
+            while ((roots = GameObject.All.Where(g => g.transform.parent == null).ToList()).Count > 0) roots.ForEach(DestroyNow);
             GameObject.All.Clear();
             Destroys.Clear();
             Time.Reset();
             SceneManagement.SceneManager.Reset();
+            Input.Reset();
         }
 
         internal static void QueueDestroy(Object target, float at)

@@ -51,6 +51,12 @@ namespace UnityEngine
         {
             return Time.frameCount == keysDownFrame && keysDown.Contains(key);
         }
+
+        /// <summary>No key is pressed for a fresh start, whose frames count anew.</summary>
+        internal static void Reset()
+        {
+            keysDown.Clear();
+        }
     }
 
     public struct Touch

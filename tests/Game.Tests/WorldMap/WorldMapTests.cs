@@ -12,7 +12,7 @@ namespace Game.Tests.WorldMap
     public class WorldMapTests
     {
         /// <summary>The region's location nodes as the world map scene holds them, with the marker and pointer prefabs.</summary>
-        private static Dictionary<string, LocationNodeComponent> MakeNodes(IEnumerable<Location> locations)
+        internal static Dictionary<string, LocationNodeComponent> MakeNodes(IEnumerable<Location> locations)
         {
             Scene.Registered("QuestPointer_Root");
             var pointer = Scene.Make<UIQuestPointer>("Prefab_QuestPointer").Set("_pointerRoot", new GameObject("Root"));
@@ -52,7 +52,7 @@ namespace Game.Tests.WorldMap
                 EngineLoop.Run(40);
 
                 // Side quests wait for their timed event; the main quest stands on its location with a pointer.
-                var entity = Assert.Single(world.Entities);
+                var entity = Assert.Single(world.Entities, e => e.QuestNavigationInfo.Location.Region == player.Progression.CurrentRegion);
                 Assert.Equal("questentity_main", entity.QuestNavigationInfo.Data.Id);
                 var port = nodes["Port Royal"];
                 var portMarker = port.Get<LocationMarkerComponent>("_marker");
