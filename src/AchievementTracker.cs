@@ -173,13 +173,12 @@ public class AchievementTracker
 			Mathf.Min(100f, _factor * nbCharacterCrewActive / GetAchievementById("achievement_character_4").TargetCompletions)
 			);
 
-		// The else means at most one of the two crew achievements unlocks per call, with
-		// character_3 checked first.
+		// Each crew achievement is checked on its own, so both can unlock in the same call.
 		if (nbCharacterCrewActive >= GetAchievementById("achievement_character_3").TargetCompletions)
 		{
 			this.UnlockAchievement(AchievementPlatformID("achievement_character_3"), GetAchievementById("achievement_character_3"));
 		}
-		else if (nbCharacterCrewActive >= GetAchievementById("achievement_character_4").TargetCompletions)
+		if (nbCharacterCrewActive >= GetAchievementById("achievement_character_4").TargetCompletions)
 		{
 			this.UnlockAchievement(AchievementPlatformID("achievement_character_4"), GetAchievementById("achievement_character_4"));
 		}
