@@ -81,9 +81,8 @@ public class CameoComponent : MonoBehaviour, ITooltipable
     void Start()
     {
         _uiCamera = GameObject.FindGameObjectWithTag("UI_Camera").camera;
-        // This ORs a layer index into the current layer index rather than setting a mask bit, so
-        // the resulting layer depends on both numbers.
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+        // Places the cameo on the tooltip layer so it can receive tooltip gestures.
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _inComboGO.SetActive(false);
 
