@@ -100,8 +100,8 @@ public class CharacterHealthComponent : MonoBehaviour, ITooltipable
 		_characteHUD.transform.ReParent(root.gameObject);
 		transform.localEulerAngles = new Vector3(90f, -90f, 0);
 		ShowActive(false);
-		// NameToLayer returns a layer index, not a bit mask, so this OR combines two indices.
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		// NameToLayer returns a layer index, not a bit mask, so it is assigned directly.
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
 	}
 
