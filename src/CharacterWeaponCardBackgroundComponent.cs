@@ -71,10 +71,16 @@ public class CharacterWeaponCardBackgroundComponent : MonoBehaviour
 			SetCharacterRarityBack(currencyRarity);
 			SetGlowColor(currencyRarity);
 		}
+		else
+		{
+			_currentBack = null;
+		}
 
-		// XpPack loot sets no back here, so this shows the previous back again, or throws on the
-		// first call when none was set yet.
-		_currentBack.gameObject.SetActive(true);
+		// Loot types without a back here, such as XpPack, leave no back shown.
+		if (_currentBack != null)
+		{
+			_currentBack.gameObject.SetActive(true);
+		}
 	}
 
 	/// <summary>
