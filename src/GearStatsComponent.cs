@@ -49,6 +49,7 @@ public class GearStatsComponent : MonoBehaviour
         rarityConfiguration = RarityLevelConfiguration.GetGearRarityConfiguration(gear.RarityLevel);
         
         RarityLabel.key = gear.GetLocalizedRarity();
+        RarityLabel.Localize();
         _rarityLabel.gradientTop = rarityConfiguration.TextGradientColorTop;
         _rarityLabel.gradientBottom = rarityConfiguration.TextGradientColorBottom;
         
