@@ -248,8 +248,15 @@ public class GridStateIdle : GridStateBase {
         }
         yield return new WaitForSeconds(0.4f);
 
-        // Without a further edge slot the drag ends on the last linked slot; an empty comboSlots
-        // list would throw here.
+        // With nothing linked on this face the link ends here; ending the drag on the entry slot
+        // would lead back over the same edge.
+        if (comboSlots.Count == 0)
+        {
+            ConsumeConnectivity();
+            yield break;
+        }
+
+        // Without a further edge slot the drag ends on the last linked slot.
         SlotComponent lastSlot = (stopComboAtIndex != -1) ? comboSlots[stopComboAtIndex].Item2 : comboSlots[comboSlots.Count - 1].Item2;
 
         EConnectivityEvents.TileDragStopped(lastSlot);

@@ -7,6 +7,7 @@ namespace Game.Tests.Fight
     using Lorrorio.SabersEdge.Data;
     using Lorrorio.SabersEdge.Fight;
     using Lorrorio.SabersEdge.Services;
+    using PathologicalGames;
     using UnityEngine;
     using Xunit;
 
@@ -34,7 +35,8 @@ namespace Game.Tests.Fight
             return fighter;
         }
 
-        private static GridManager StartTurn(GameRun run, out CharacterComponent fighter, out CharacterComponent enemy)
+        /// <param name="partner">A second crew member standing beside the fighter, with a face of its own.</param>
+        private static GridManager StartTurn(GameRun run, out CharacterComponent fighter, out CharacterComponent enemy, string partner = null)
         {
             run.StartAsGuest();
             EngineLoop.Run(60);
@@ -56,6 +58,13 @@ namespace Game.Tests.Fight
             enemy = Place(players, "_enemyCharacters", new Character(DataManager.Instance.CharacterDatabase.GetCharacterById("char_brute")),
                 gameplay.StageManager.GameBoard.GetCellByPosition(2, 0));
             enemy.IsAIPlayer = true;
+            if (partner != null)
+            {
+                var second = new Character(DataManager.Instance.CharacterDatabase.GetCharacterById(partner));
+                crew.AddCharacterAndEquipment(second);
+                crew.AddToActiveCrew(second);
+                Place(players, "_playerCharacters", second, gameplay.StageManager.GameBoard.GetCellByPosition(1, 1));
+            }
             DataTracker.Instance.OnEncounterStarted(encounter);
 
             var grid = gameplay.GridManager;
@@ -117,6 +126,53 @@ namespace Game.Tests.Fight
                 var slots = Enumerable.Range(0, 6).SelectMany(x => Enumerable.Range(0, 6).Select(y => face.GetSlotAt(x, y))).ToList();
                 Assert.All(slots, slot => Assert.False(slot.IsEmpty));
                 Assert.DoesNotContain(slots, slot => linked.Contains(slot.Tile));
+            }
+        }
+
+        [Fact]
+        public void ALinkCarriedOntoAFaceWithNoMatchingTileBesideItsEntryEndsThereAndIsConsumed()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent fighter, enemy;
+                var grid = StartTurn(run, out fighter, out enemy, "char_gunner");
+                // The fight's UI: the cameo holder, which shows the partner's cameo as the link carries on, and the
+                // sparkle a link over two faces sends flying.
+                var cameo = new GameObject("Cameo");
+                cameo.SetActive(false);
+                typeof(CameoComponent).GetField("_inComboGO", Private).SetValue(cameo.AddComponent<CameoComponent>(), new GameObject("InCombo"));
+                var holder = new GameObject("CameoHolder");
+                holder.SetActive(false);
+                var cameos = holder.AddComponent<CameoHolderComponent>();
+                foreach (var anchors in new[] { "_leftAnchors", "_rightAnchors" })
+                    typeof(CameoHolderComponent).GetField(anchors, Private).SetValue(cameos, new List<Transform>());
+                typeof(CameoHolderComponent).GetField("_cameoComponentPrefab", Private).SetValue(cameos, cameo.GetComponent<CameoComponent>());
+                holder.AddComponent<RegisterComponent>().Id = "CameoHolder";
+                holder.SetActive(true);
+                var sparkles = PoolManager.Pools[Pools.VFXSpecial];
+                sparkles.Despawn(sparkles.Spawn(new GameObject(Props.Combo_Character_FX_Sparkle).AddComponent<ComboSparkleComponent>().transform));
+
+                // The partner's face: pistols around a lone sword at the top right, across the edge from the
+                // fighter's top-left sword.
+                var face = grid.GridComponent.Faces[0];
+                var partnerFace = grid.GridComponent.Faces[1];
+                partnerFace.InitializeGrid(0, Enumerable.Range(0, 36).Select(i => i == 5 ? ETileTypeId.ATTACK_SWORD : ETileTypeId.ATTACK_PISTOL).ToList());
+                partnerFace.CheckEdgeGroup(face);
+                var linked = new[] { face.GetSlotAt(2, 0).Tile, face.GetSlotAt(1, 0).Tile, face.GetSlotAt(0, 0).Tile, partnerFace.GetSlotAt(5, 0).Tile };
+
+                // Axe, sword, sword up to the edge: the link carries onto the partner's sword and the grid plays on alone.
+                EConnectivityEvents.TileDragStarted(face.GetSlotAt(2, 0));
+                EConnectivityEvents.TileDragUpdated(face.GetSlotAt(1, 0));
+                EConnectivityEvents.TileDragUpdated(face.GetSlotAt(0, 0));
+                EConnectivityEvents.DragStopped();
+                var links = grid.GridComponent.ConnectivityController;
+                Assert.True(links.InAutoCombo);
+
+                // With no sword beside the entry the link ends there: the grid goes on to clear its four tiles.
+                EngineLoop.RunUntil(() => !links.InAutoCombo, 60);
+                Assert.Equal(GridState.Destruction, grid.GridState);
+                Assert.False(links.InAutoCombo);
+                Assert.All(linked, tile => Assert.True(tile.IsConsumed));
             }
         }
     }
