@@ -199,6 +199,10 @@ public class BootComponent : MonoBehaviour
             TransitionManager.Instance.GoToNextQuest = false;
             ReceiveNextQuestFromAndroid(String.Empty);
         }
+        else
+        {
+            OpenUI();
+        }
         // Sent after any replayed request. Destroy(this) then removes only this component, and its
         // OnDestroy frees the instance slot.
         Messenger.Default.Send(new BootEvent(BootEventType.BootCompleted));
