@@ -412,6 +412,10 @@ namespace Lorrorio.SabersEdge.Data
             {
                 dict[kvp.Key] -= kvp.Value;
             }
+            else
+            {
+                dict[kvp.Key] = -kvp.Value;
+            }
         }
 
         return new Currency(c1.Doubloons - c2.Doubloons, c1.Stones - c2.Stones, c1.Energy - c2.Energy, dict);
