@@ -409,6 +409,7 @@ namespace Lorrorio.SabersEdge.Data
 				if (Item.DailyBountiesProgression != value)
 				{
 					Item.DailyBountiesProgression = value;
+					_player.SetDirty(true);
 				}
 			}
 		}
