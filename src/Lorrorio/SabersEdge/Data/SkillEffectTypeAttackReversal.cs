@@ -110,10 +110,9 @@ namespace Lorrorio.SabersEdge.Data
         return string.Empty;
       }
       
-      // Here the same localized string gets the targeting text as {0}, whereas GetDescription
-      // passes the percentage as {0} and targeting as {1}. A {1} placeholder makes string.Format
-      // throw with this single argument.
-      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), localizedTargeting);
+      // Like GetDescription, the percentage fills {0} and targeting fills {1}; here the percentage
+      // is the change between the two levels.
+      return string.Format(Lorrorio.Localization.Localization.GetString(DescLocKey), SkillHelper.GetAbsPercValueDiff(PercentageValueLvls, fromLevel, toLevel), localizedTargeting);
     }
 
     /// <summary>
