@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Game.Tests.WorldMap;
 using Lorrorio.GameServer;
 using Lorrorio.SabersEdge.Data;
 using Lorrorio.SabersEdge.MessageBox;
@@ -68,5 +69,42 @@ public class MessageBoxTests
         Assert.False(answers[1].Item2);
         Assert.Equal(stones + 50, player.Inventory.Currency.Stones);
         Assert.Equal(stones + 50, run.Server.State.Wallet.Stones);
+    }
+
+    [Fact]
+    public void AGiftPickedOnceIsSentOnceWhenTheGiftScreenWasOpenedBefore()
+    {
+        using var run = new GameRun();
+        run.StartInWorld(s => s.AddGear("weapon_sword", RarityLevel.Common, 1));
+        // The compose view as the scene holds it: its gift grid lists the player's gear from the card prefab.
+        var card = WorldMap.Scene.Make<UIInventoryListItemComponent>("Prefab_InventoryItem")
+            .Fill("Background", "GearIcon", "_quantityLabel", "OwnerIcon", "_inUseGO", "_unusableLabel", "_emptyCard", "_gearCard");
+        card.gameObject.AddComponent<UIDragScrollView>();
+        var scroll = new GameObject("Scroll").AddComponent<UIScrollView>();
+        scroll.gameObject.AddComponent<UIPanel>();
+        var upgrade = WorldMap.Scene.Make<UIUpgradePanelComponent>("Upgrade").Fill("_targetSlot").Set("_materialSlots", new List<UIUpgradeMaterialSlotComponent>());
+        var compose = WorldMap.Scene.Make<ComposeView>("ComposeView", new GameObject("UIRoot").AddComponent<UIRoot>().transform)
+            .Fill("_inputField", "_messageRoot", "_giftRoot", "_gridRatio").Set("_friendViewAnchor", new GameObject("Anchor").transform)
+            .Set("_friendItemViewPrefab", WorldMap.Scene.Make<FriendItemView>("Prefab_Friend").Fill("_nameLabel", "_portraitTexture").transform);
+        var grid = compose.Get<UIGridColumnByRatio>("_gridRatio").gameObject.AddComponent<UIGrid>();
+        var list = WorldMap.Scene.Make<UIInventoryListComponent>("Inventory").Set("_gridToPopulate", grid).Set("_scrollView", scroll).Set("_upgradePanel", upgrade);
+        list.InventoryItemPrefab = card.gameObject;
+        compose.Set("_inventoryList", list.Activate()).Activate();
+        var box = OpenBox(run, out _);
+        var friend = new Friend { Id = 42, FullName = "Anne Bonny" };
+
+        // The gift screen is opened for the friend, left, and opened again; one card of the sword is tapped.
+        box.TabSelectionEventDispatcher.OnOpenCompose.Invoke(friend, ComposeType.Gift);
+        box.TabSelectionEventDispatcher.OnCloseCompose.Invoke();
+        box.TabSelectionEventDispatcher.OnOpenCompose.Invoke(friend, ComposeType.Gift);
+        EngineLoop.Run(2);
+        var sword = list.Get<List<UIInventoryListItemComponent>>("_listItems").First(c => c.Gear != null);
+        sword.OnPress(true);
+        sword.OnClick();
+        EngineLoop.Run(60);
+
+        // The friend receives one gift.
+        var sent = Assert.Single(run.Server.State.SentMessages);
+        Assert.Equal((MessageType.FriendGift, 42L), (sent.Type, sent.ReceiverId));
     }
 }

@@ -104,8 +104,9 @@ namespace Lorrorio.SabersEdge.MessageBox
             if (_composeType == ComposeType.Gift)
             {
                 _inventoryList.PopulateGrid(null);
-                // The listener is added on every gift open and never removed, so repeated opens
-                // add it again and one selection sends the gift more than once.
+                // The listener from an earlier gift open is removed before it is added, so one
+                // selection sends the gift once.
+                _inventoryList.InventoryItemSelectedEvent.RemoveListener(OnGiftSelected);
                 _inventoryList.InventoryItemSelectedEvent.AddListener(OnGiftSelected);
 
                 _gridRatio.Refresh();
