@@ -183,13 +183,14 @@ namespace Lorrorio.SabersEdge
 
 		public List<CharacterItem> Save()
 		{
-			// Unlike SaveUpdateCharacters, no StaticId or server item is written, and locked
+			// Unlike SaveUpdateCharacters, no server item is written, and locked
 			// characters are never saved.
 			var saveCharacters = new List<CharacterItem>();
 			foreach (Character character in InCrewCharacters)
 			{
 				CharacterItem characterItem = new CharacterItem()
 				{
+				    StaticId = character.Id,
 				    Level = character.Level,
 				    XpForNextLevel = character.XpForNextLevel,
 				    CrewState = character.CrewState,
