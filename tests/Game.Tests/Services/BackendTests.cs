@@ -68,5 +68,40 @@ namespace Game.Tests.Services
                 Assert.Equal(1, run.Server.RequestLog.Count - before);
             }
         }
+
+        [Fact]
+        public void LostConnectionAfterAnUnauthorizedRetryOpensThePopupAgain()
+        {
+            using (var run = new GameRun())
+            {
+                run.StartAsGuest();
+                var popup = GameRun.MakeConnectionPopup();
+                var service = ServiceLocator.Get<IGameCurrencyPurchaseService>();
+                int port = run.Server.Port;
+                string token = run.Server.State.Account.Token;
+                run.Server.Stop();
+
+                service.ConvertDoubloonsCurrency(100, r => { });
+                Assert.True(EngineLoop.RunUntil(() => popup.gameObject.activeSelf, 600));
+
+                // The session ran out while the connection was down: the retry is refused and the popup closes.
+                run.Server.State.Account.Token = "expired";
+                run.Server.Start(port);
+                popup.OnCenterButtonClicked();
+                Assert.True(EngineLoop.RunUntil(() => !popup.gameObject.activeSelf, 600));
+
+                // The connection is lost again on a later request: the popup opens again and its retry goes through.
+                run.Server.State.Account.Token = token;
+                run.Server.Stop();
+                CurrencyConversionResult? result = null;
+                service.ConvertDoubloonsCurrency(100, r => result = r);
+                Assert.True(EngineLoop.RunUntil(() => popup.gameObject.activeSelf, 600));
+
+                run.Server.Start(port);
+                popup.OnCenterButtonClicked();
+                Assert.True(EngineLoop.RunUntil(() => result.HasValue, 600));
+                Assert.Equal(CurrencyConversionResult.Success, result);
+            }
+        }
     }
 }

@@ -80,7 +80,11 @@ namespace Lorrorio.SabersEdge.Services
 
             if (renewTokenNeeded)
             {
+                UIPopupConnectionError.Instance.CenterButtonClicked -= _onRetryConnection;
                 UIPopupConnectionError.Instance.Close();
+                _onRetryConnection = null;
+                _connectionErrorPopupOpen = false;
+                _failedRequests.Clear();
 
                 var popup = RegisterComponent.GetComponent<UIPopup>("Popup");
                 if (popup != null)
