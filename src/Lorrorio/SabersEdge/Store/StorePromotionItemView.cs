@@ -138,7 +138,10 @@ namespace Lorrorio.SabersEdge.Store
                 InitGearVisual(_iapVisual.PackIconGearVisual1Id, _gear1IconSprite);
                 // The second gear icon is filled only when the first id is set, so a second id on
                 // its own never shows.
-                InitGearVisual(_iapVisual.PackIconGearVisual2Id, _gear2IconSprite);
+                if (!string.IsNullOrEmpty(_iapVisual.PackIconGearVisual2Id))
+                {
+                    InitGearVisual(_iapVisual.PackIconGearVisual2Id, _gear2IconSprite);
+                }
                 _gearIconsRoot.SetActive(true);
             }
             else
