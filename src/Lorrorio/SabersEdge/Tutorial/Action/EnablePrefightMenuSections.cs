@@ -75,15 +75,14 @@ namespace Lorrorio.SabersEdge.Tutorial.Action
 			// Enable or disable player team tooltips
 			if (_playerTeamTooltips)
 			{
-				// Both tooltip flags pass true as the second argument, so the player and enemy
-				// options make the same call.
+				// The second argument is true for the player team and false for the enemy team.
 				preFightScreen.EnableTeamTooltips(_enable, true);
 			}
 
 			// Enable or disable enemy team tooltips
 			if (_enemyTeamTooltips)
 			{
-				preFightScreen.EnableTeamTooltips(_enable, true);
+				preFightScreen.EnableTeamTooltips(_enable, false);
 			}
 		}
 	}
