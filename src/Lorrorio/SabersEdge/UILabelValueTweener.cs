@@ -25,6 +25,7 @@ namespace Lorrorio.SabersEdge
 		
 		private float _currentValue; // value currently displayed
 		private string _format;
+		private int? _valueTweenId; // id of the running count tween, if any
 
 		public void Init()
 		{
@@ -64,7 +65,8 @@ namespace Lorrorio.SabersEdge
 			// order animation of numbers first, then scale
 			
 			//tween to number
-			LeanTween.value(_label.gameObject, UpdateTextValue, _currentValue, value, tweenTime).setEase(LeanTweenType.linear);
+			if (_valueTweenId.HasValue) LeanTween.cancel(_label.gameObject, _valueTweenId.Value);
+			_valueTweenId = LeanTween.value(_label.gameObject, UpdateTextValue, _currentValue, value, tweenTime).setEase(LeanTweenType.linear).id;
 
 			// then scale
 			LeanTween.scale(_label.gameObject, Vector3.one * scale, scaleTime).setEase(LeanTweenType.easeOutCubic).setDelay(tweenTime);

@@ -16,6 +16,10 @@ public class LTDescr
         DelayedCall
     }
 
+    private static int _lastId;
+
+    /// <summary>The tween's unique id, for LeanTween.cancel.</summary>
+    public readonly int id = ++_lastId;
     public Action onComplete;
     internal Action<object> onCompleteObject;
 

@@ -73,6 +73,15 @@ public static class LeanTween
         }
     }
 
+    /// <summary>Stops the object's tween with that id, without calling its completion.</summary>
+    public static void cancel(GameObject gameObject, int uniqueId)
+    {
+        foreach (var tween in Tweens.ToArray())
+        {
+            if (ReferenceEquals(tween._target, gameObject) && tween.id == uniqueId) Remove(tween);
+        }
+    }
+
     private static LTDescr Add(LTDescr tween)
     {
         if (_driver == null)
