@@ -50,8 +50,7 @@ namespace Lorrorio.SabersEdge
                 _worldMapEventDispatcher.OnWorldOverviewClicked.AddListener(Close);
                 _worldMapEventDispatcher.OnPrefightOpened.AddListener(Close);
                 _worldMapEventDispatcher.OnPrefightClosed.AddListener(Open);
-                // This lambda is not removed in OnDestroy, unlike the other three listeners.
-                _worldMapEventDispatcher.OnMenuOpen.AddListener((type, a) => Close());
+                _worldMapEventDispatcher.OnMenuOpen.AddListener(OnMenuOpen);
             }
         }
 
@@ -60,6 +59,12 @@ namespace Lorrorio.SabersEdge
             _worldMapEventDispatcher.OnWorldOverviewClicked.RemoveListener(Close);
             _worldMapEventDispatcher.OnPrefightOpened.RemoveListener(Close);
             _worldMapEventDispatcher.OnPrefightClosed.RemoveListener(Open);
+            _worldMapEventDispatcher.OnMenuOpen.RemoveListener(OnMenuOpen);
+        }
+
+        void OnMenuOpen(MenuType menuType, Action onOpened)
+        {
+            Close();
         }
 
         QuestNavigationInfo _questNavigationInfo;
