@@ -46,6 +46,10 @@ public class Promotion
 
 	private void UpdatePromotionEndTime()
 	{
+		if (Data == null)
+		{
+			return;
+		}
 		// Duration is in hours and cast to int, so 24.0 gives 24 hours and a fractional part is
 		// dropped.
 		this._promotionEndTime = _startTime.Add (new TimeSpan((int)Data.Duration,0,0));

@@ -1,7 +1,9 @@
 namespace Game.Tests.Boot
 {
+    using System.Collections.Generic;
     using System.Linq;
     using Lorrorio.Boot;
+    using Lorrorio.SabersEdge.Data;
     using Lorrorio.SabersEdge.Services;
     using UnityEngine;
     using Xunit;
@@ -39,6 +41,28 @@ namespace Game.Tests.Boot
 
                 Assert.False(MasterAudio.PlaylistsMuted);
                 Assert.False(MasterAudio.MixerMuted);
+            }
+        }
+
+        [Fact]
+        public void ASavedPromotionThatNoLongerExistsIsDroppedWhenTheWorldBoots()
+        {
+            using (var run = new GameRun())
+            {
+                // The player's saved tracking names a promotion the game data no longer has.
+                var gone = new PromotionTracking { PromotiondDataId = "promo_withdrawn", StartingTime = 0, Displayed = true };
+                run.StartInWorld(state => state.Tracking = new PlayerTrackingItem { TrackedPromotions = new List<PromotionTracking> { gone } });
+                Assert.Contains(DataManager.Instance.CurrentPlayer.Tracking.Item.TrackedPromotions, p => p.PromotiondDataId == "promo_withdrawn");
+
+                // The world scene's promotion popup, which the promotions are loaded with.
+                var promotionPopup = new GameObject("PopupPromotion");
+                promotionPopup.AddComponent<UIPopupPromotion>();
+                promotionPopup.AddComponent<RegisterComponent>().Id = "PopupPromotion";
+
+                // The world scene's boot loads the promotions: no offer comes of the missing one, and it is no longer kept.
+                Assert.True(run.Boot(procedure: BootComponent.BootProcedures.WorldOverview));
+                Assert.Empty(SingletonBehaviour<PromotionManager>.Instance.Promotions);
+                Assert.DoesNotContain(DataManager.Instance.CurrentPlayer.Tracking.Item.TrackedPromotions, p => p.PromotiondDataId == "promo_withdrawn");
             }
         }
 
