@@ -31,8 +31,6 @@ public class ReinforcementJoinCommand : ReinforcementBaseCommand
             OnCommandCompleted();
             return;
         }
-        DataManager.Instance.AIPlayer.ReinforcementJoin(_nextReinforcement);
-
         BoardCell[] boardCells = _stageManager.GameBoard.GetEmptyCellsByPlayerName(DataManager.Instance.AIPlayer.Id, EBoardCellType.RegularBack).ToArray();
         // Regular back cells are tried first, then cells of type Null.
         if (boardCells.Length == 0)
@@ -41,11 +39,13 @@ public class ReinforcementJoinCommand : ReinforcementBaseCommand
 
             if (boardCells.Length == 0)
             {
-                // With no empty cell anywhere, start returns without moving or completing
-                // anything.
+                // With no empty cell anywhere, start completes without moving anything.
+                OnCommandCompleted();
                 return;
             }
         }
+
+        DataManager.Instance.AIPlayer.ReinforcementJoin(_nextReinforcement);
 
         // Random.value can be 1, which would index one past the end; below 1 it picks from 0 to
         // Length - 1.

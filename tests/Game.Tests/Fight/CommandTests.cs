@@ -40,7 +40,8 @@ namespace Game.Tests.Fight
         }
 
         /// <param name="holding">A tile type of the player's fighter: the first of the data's characters whose tiles hold it fights.</param>
-        internal static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy, ETileTypeId holding = ETileTypeId.ATTACK_SWORD)
+        /// <param name="enemies">Adds to the AI's crew and bench after the encounter's enemies, before they are placed.</param>
+        internal static GameplayManager StartFight(GameRun run, out CharacterComponent captain, out CharacterComponent enemy, ETileTypeId holding = ETileTypeId.ATTACK_SWORD, Action<AIPlayer> enemies = null)
         {
             // The captain fights alone: the player starts with no crew of the game data's.
             run.Server.Settings.StartingCharacterIds.Clear();
@@ -101,6 +102,10 @@ namespace Game.Tests.Fight
                 var foe = new Character(e.Character);
                 ai.Crew.AddCharacterAndEquipment(foe);
                 ai.Crew.AddToActiveCrew(foe);
+            }
+            if (enemies != null)
+            {
+                enemies(ai);
             }
             // Each fighter's model holds its rig: the animator, the helper that takes the clips' events and the
             // weapon bones that its animator component names.
@@ -203,6 +208,45 @@ namespace Game.Tests.Fight
                 Strike(captain, Act(gameplay, captain, ETileTypeId.ATTACK_SWORD, CharacterState.Attacking));
                 Assert.Equal(0, enemy.Character.Health);
                 Assert.Equal(CharacterState.Defeated, enemy.State);
+            }
+        }
+
+        [Fact]
+        public void AReinforcementWithNoFreeCellOnTheEnemysSideStaysOnTheBenchAndItsJoinStillEnds()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                // Five more brutes fill every cell of the enemy's side; a sixth waits on the bench.
+                var gameplay = StartFight(run, out captain, out enemy, enemies: ai =>
+                {
+                    for (int i = 0; i < 6; i++)
+                    {
+                        var brute = new Character(DataManager.Instance.CharacterDatabase.GetCharacterById("char_brute"));
+                        ai.Crew.AddCharacterAndEquipment(brute);
+                        if (i < 5)
+                            ai.Crew.AddToActiveCrew(brute);
+                        else
+                            ai.Reinforcements.Add(new AIReinforcement(brute, BehaviorType.Default));
+                    }
+                });
+                var players = gameplay.StageManager.PlayerManager;
+                Assert.Equal(6, players.EnemyCharacters.Count());
+                var waiting = Assert.Single(players.ReinforcementCharacters);
+
+                // The reinforcement's call, as the grid gives it, run by the command manager.
+                var commands = gameplay.StageManager.CommandManager;
+                var join = commands.CommandCrafter.CraftReinforcementJoinCommand(captain);
+                var group = new CommandGroup();
+                group.AddCommand(join);
+                commands.AddCommandGroup(group);
+                commands.ExecutePendingCommands();
+                EngineLoop.RunUntil(() => join.State == ECommandState.Completed, 120);
+
+                // No cell to go to: the join ends, the fight goes on and the brute still waits on the bench.
+                Assert.Equal(ECommandState.Completed, join.State);
+                Assert.Same(waiting, Assert.Single(players.ReinforcementCharacters));
+                Assert.Same(waiting.Character, Assert.Single(DataManager.Instance.AIPlayer.Reinforcements).Character);
             }
         }
 
