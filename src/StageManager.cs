@@ -254,11 +254,12 @@ public class StageManager
 
             if (_draggedCharacter != null) {
                 // While rotation is locked, only the active fighter can be dragged. Any other
-                // fighter stays in _draggedCharacter but gets no drag visuals.
+                // fighter is cleared from _draggedCharacter and gets no drag visuals.
                 if (
                     _gridManager.RotationLocked &&
                     _draggedCharacter.Character.Id != _gridManager.ActiveCharacter.Character.Id
                 ) {
+                    _draggedCharacter = null;
                     return;
                 }
 
