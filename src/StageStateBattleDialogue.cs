@@ -33,7 +33,7 @@ public class StageStateBattleDialogue : StageStateBase
         }
         else
         {
-            _stateMachine.FinishState();
+            new Lorrorio.Core.Task(FinishOnNextFrame());
         }
     }
 
