@@ -75,9 +75,8 @@ public class TileTypeTooltipColliderComponent : MonoBehaviour, ITooltipable
 
 	private void Start()
 	{
-		// This ORs a layer index into a layer index, so the resulting layer is Tooltipable only
-		// when the current layer is 0.
-		base.gameObject.layer = (base.gameObject.layer | LayerMask.NameToLayer("Tooltipable"));
+		// This moves the object onto the Tooltipable layer.
+		base.gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_tooltip = RegisterComponent.GetComponent<UISkillTooltipComponent>("SkillTooltip");
 	}
 }
