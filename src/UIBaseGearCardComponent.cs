@@ -53,9 +53,9 @@ public class UIBaseGearCardComponent : MonoBehaviour, ITooltipable
 	
 	protected void Start()
 	{
-		// Bitwise OR of two layer indices, not a mask; the resulting layer is only the named one
-		// when the current layer is 0.
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		// Assign the tooltipable layer index directly; a layer is an index, not a mask, so it
+		// replaces the current layer.
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 		_gearTooltip = RegisterComponent.GetComponent<UIGearCardTooltipComponent>("GearTooltip");
 	}
 	
