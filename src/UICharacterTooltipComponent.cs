@@ -154,6 +154,7 @@ public class UICharacterTooltipComponent : MonoBehaviour
 	/// </summary>
 	public void Open(CharacterComponent characterComponent, Vector2 clickPosition)
 	{
+		CleanAttributes();
 		// Setting the component first matters: RefreshCharacter and CleanAttributes branch on
 		// InGame.
 		_characterComponent = characterComponent;
@@ -171,6 +172,7 @@ public class UICharacterTooltipComponent : MonoBehaviour
 	/// <param name="showLockedTraits">Show locked traits ?</param>
 	public void Open(Character displayCharacter, Vector2 clickPosition, bool showLockedTraits = false)
 	{
+		CleanAttributes();
 		_characterComponent = null;
 		_displayCharacter = displayCharacter;
 		_clickPosition = clickPosition;
@@ -183,8 +185,8 @@ public class UICharacterTooltipComponent : MonoBehaviour
 	/// </summary>
 	private void Init()
 	{
-		// RefreshCharacter despawns the previous views using the current InGame value, so
-		// switching between map and menu tooltips returns old views to the new pool.
+		// Open despawns the previous views before changing InGame, so switching between map and
+		// menu tooltips returns old views to the pool they came from.
 		RefreshCharacter();
 		RarityLevelConfiguration characterRarityConfig = RarityLevelConfiguration.GetCharacterRarityConfiguration(_displayCharacter.Rarity);
 
