@@ -66,6 +66,7 @@ public class UIGearCardTooltipComponent : UIGearTooltipComponent
 				_cards[i].gameObject.SetActive(false);
 				continue;
 			}
+			_cards[i].gameObject.SetActive(true);
 			Rarity cardRarity = weaponType.WeaponTypeLevelVisual.Visuals[i].RarityLevel;
 			_cards[i].Init(weaponType, cardRarity);
 			_cards[i].SetTooltipable(false);
