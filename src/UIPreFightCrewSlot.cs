@@ -77,8 +77,8 @@ public class UIPreFightCrewSlot : MonoBehaviour, ITooltipable
 	{
 		_slot = this.gameObject;
 		_slot.SetLayerRecursively(LayerMask.NameToLayer("PreFight3D"));
-		// OR-ing layer indices, not masks, so the result is not simply both layers.
-		_slot.layer |= LayerMask.NameToLayer("Tooltipable");
+		// The root alone takes the Tooltipable layer; its children keep PreFight3D.
+		_slot.layer = LayerMask.NameToLayer("Tooltipable");
 		_characterTooltip = RegisterComponent.GetComponent<UICharacterTooltipComponent>("CharacterTooltip");
 	}
 
