@@ -53,8 +53,8 @@ public class UIRarityPanelComponent : MonoBehaviour, ITooltipable
 
     private void Awake()
     {
-        // This ORs a layer index into the layer number, not a mask bit.
-        gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+        // This sets the panel onto the tooltip layer.
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _character = null;
 
