@@ -247,9 +247,8 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
     // public
     public void Init (CurrencyVisual currencyVisual, int quantity)
     {
-        // This ORs the layer index with the current layer index. It is not a mask union, so the
-        // result equals "Tooltipable" only when the current layer is 0 or a bit subset of it.
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer ("Tooltipable");
+        // This sets the layer to the "Tooltipable" layer index.
+        gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
 
         _rewardType = RewardType.Currency;
         _gear = null;
@@ -324,7 +323,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
     /// </summary>
     void Init (Character character, int shardQuantity, bool isShards = true)
     {
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer ("Tooltipable");
+        gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
 
         _gear = null;
         _character = character;
@@ -369,7 +368,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     void Init (WeaponType weaponType, RarityLevel rarity)
     {
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer ("Tooltipable");
+        gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
 
         // Gear rewards always display as a single item, so the quantity label is fixed to "1".
         _gear = new Gear (weaponType, rarity, 1);
@@ -405,7 +404,7 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     public void Init (XpPack xpPack, int quantity)
     {
-        gameObject.layer = gameObject.layer | LayerMask.NameToLayer ("Tooltipable");
+        gameObject.layer = LayerMask.NameToLayer ("Tooltipable");
 
         _rewardType = RewardType.XpPack;
         _gear = null;
@@ -428,11 +427,14 @@ public class UIRewardComponent : MonoBehaviour, ITooltipable
 
     /// <summary>
     /// This shows the loot type most likely to drop, not the actual result. Every type other than
-    /// CharacterShards or Gear is shown as a random xp pack. Random cards leave _gear, _character
-    /// and _xpPack as they were, and this Init does not set the layer.
+    /// CharacterShards or Gear is shown as a random xp pack. Random cards clear _gear, _character
+    /// and _xpPack, and this Init does not set the layer.
     /// </summary>
     public void Init (LootTable lootTable, int quantity)
     {
+        _gear = null;
+        _character = null;
+        _xpPack = null;
         LootType lootType = lootTable.GetMostProbableLootType ();
         if (lootType == LootType.CharacterShards)
         {
