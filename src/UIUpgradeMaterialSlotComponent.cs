@@ -107,9 +107,8 @@ public class UIUpgradeMaterialSlotComponent : MonoBehaviour, ITooltipable {
 
     private void Start()
     {
-        // ORs in the layer index rather than assigning it, so the result is a combination of both
-        // numbers and not necessarily the Tooltipable layer.
-        gameObject.layer |= LayerMask.NameToLayer("Tooltipable");
+        // Assigns the Tooltipable layer index so tooltip raycasts reach the slot.
+        gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 
         _gearTooltip = RegisterComponent.GetComponent<UIGearCardTooltipComponent>("GearTooltip");
     }
