@@ -55,6 +55,7 @@ public class UIWorldOverviewMenuComponent : UIBaseFullscreenPanelComponent
 		_carousel.IndexChangedEvent += HandleIndexChangedEvent;
 		_carousel.UnlockAnimStarted += UnlockAnimStarted;
 		_carousel.UnlockAnimEnded += UnlockAnimEnded;
+		_currentRegion = DataManager.Instance.RegionDatabase.Regions.FirstOrDefault(reg => reg.Type == DataManager.Instance.CurrentPlayer.Progression.CurrentRegion);
 		// The boat is placed before _currentRegion may be redirected below, so it stays on the
 		// player's current region.
 		_carousel.ShowActiveRegionBoat(_currentRegion);
