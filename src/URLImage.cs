@@ -82,6 +82,7 @@ public class URLImage : UITexture
 
 	private IEnumerator GetTextureFromURL(string url)
 	{
+		string requestedUrl = url;
 		bool isCached = SetWithCachePath(ref url);
 		WWW www = new WWW(url);
 		if (Application.isPlaying)
@@ -96,7 +97,7 @@ public class URLImage : UITexture
 		}
 
 		// On a download error the current texture is left unchanged.
-		if (www.error == null)
+		if (www.error == null && _url == requestedUrl)
 		{
 			Texture2D tex = www.texture;
 			// Cache the texture
