@@ -149,11 +149,15 @@ public class WorldEntity
 
             if (_nodeComponent != null)
             {
-                // The node reference is kept even when the node refuses the entity. Unload will
-                // then clear whatever entity that node currently holds.
+                // The node reference is kept only when the node accepts the entity, so Unload
+                // only clears this entity's own binding.
                 if (_nodeComponent.CanAddEntity)
                 {
                     _nodeComponent.Entity = this;
+                }
+                else
+                {
+                    _nodeComponent = null;
                 }
             }
         }

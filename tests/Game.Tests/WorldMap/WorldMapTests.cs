@@ -96,5 +96,32 @@ namespace Game.Tests.WorldMap
                 Assert.Equal(StoreLocation.WorldBanner, opened);
             }
         }
+
+        [Fact]
+        public void SideQuestSharingTheMainQuestsLocationLeavesTheMainMarkerWhenItGoes()
+        {
+            using (var run = new GameRun())
+            {
+                var player = Scene.EnterWorld(run);
+                var nodes = MakeNodes(DataManager.Instance.LocationDatabase.LocationsForRegion(player.Progression.CurrentRegion));
+                var world = new GameObject("World").AddComponent<WorldDataComponent>();
+                EngineLoop.Run(1);
+                var step = new Lorrorio.Core.Task(new InitializeWorldEntities().Run());
+                EngineLoop.Run(40);
+                var main = Assert.Single(world.Entities, e => e.QuestNavigationInfo.Location.Name == "Port Royal");
+
+                // A side quest placed on Port Royal is turned away by the main quest there, then taken off the map.
+                var sideData = DataManager.Instance.QuestDatabase.QuestEntitiesData.First(q => q.Id == "questentity_side");
+                var side = new WorldEntity(new QuestNavigationInfo(main.QuestNavigationInfo.Location, sideData), true);
+                side.Unload();
+
+                // Port Royal still shows the main quest's marker.
+                var port = nodes["Port Royal"];
+                var portMarker = port.Get<LocationMarkerComponent>("_marker");
+                Assert.True(portMarker.gameObject.activeSelf);
+                Assert.Equal("Icon_Main", portMarker.Get<UISprite>("_iconSprite").spriteName);
+                Assert.Same(main, port.Get<WorldEntity>("_entity"));
+            }
+        }
     }
 }
