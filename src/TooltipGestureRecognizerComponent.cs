@@ -53,7 +53,7 @@ public class TooltipGestureRecognizerComponent : MonoBehaviour
 		{
 			// The blocker is put on the Tooltipable layer so a tap on it hits a non-tooltipable
 			// collider while a sticky tooltip is open.
-			_fullScreenInputBlocker.layer = (_fullScreenInputBlocker.layer | LayerMask.NameToLayer("Tooltipable"));
+			_fullScreenInputBlocker.layer = LayerMask.NameToLayer("Tooltipable");
 			_fullScreenInputBlocker.SetActive(false);
 		}
 		// Input is ignored until boot completes, because the move threshold needs the game

@@ -31,9 +31,8 @@ public abstract class UIBaseCharacterListItem : MonoBehaviour, ITooltipable
 
 	protected void Start()
 	{
-		// Bitwise OR of two layer indices, as on the gear cards; the result is the named layer
-		// only when the current layer is 0.
-		gameObject.layer = gameObject.layer | LayerMask.NameToLayer("Tooltipable");
+		// Puts the item on the Tooltipable layer, as on the gear cards.
+		gameObject.layer = LayerMask.NameToLayer("Tooltipable");
 	}
 
 	public virtual void Init(Character c)
