@@ -79,9 +79,8 @@ public class UIPrefightScreenComponent : MonoBehaviour, IBackButtonListener
 
     private void OnDestroy()
     {
-        // Removes only the menu-close handler and one click handler; the world-overview handler
-        // stays registered.
         _worldMapEventDispatcher.OnMenuClose.RemoveListener(OnMenuClose);
+        _worldMapEventDispatcher.OnWorldOverviewClicked.RemoveListener(Close);
         _characterList.CharacterCardClickedEvent.RemoveListener(OnCharacterSelected);
     }
 
