@@ -368,9 +368,9 @@ public class UIGatchaListSlotComponent : MonoBehaviour
 
     public GameObject OptionButton(string optionId)
     {
-        var gloo = _lootOptions.FirstOrDefault(o => o.LootPackOption.Id == optionId);
-        if (gloo != null)
-            return gloo.GetButton();
+        var packOption = _lootOptions.FirstOrDefault(o => o.LootPackOption.Id == optionId);
+        if (packOption != null)
+            return packOption.GetButton();
         return null;
     }
 
@@ -550,9 +550,9 @@ public class UIGatchaListSlotComponent : MonoBehaviour
 
     public void SetOptionEnabled(string optionId, bool enabled)
     {
-        UIGatchaPackOption gloo = _lootOptions.FirstOrDefault(o => o.LootPackOption.Id == optionId);
-        if (gloo != null)
-            gloo.SetOptionEnabled(enabled);
+        UIGatchaPackOption packOption = _lootOptions.FirstOrDefault(o => o.LootPackOption.Id == optionId);
+        if (packOption != null)
+            packOption.SetOptionEnabled(enabled);
 
         // Assumes a free option was initialised, because its option is read even for packs without
         // a special option.
