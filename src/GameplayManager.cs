@@ -31,13 +31,13 @@ public class GameplayManager : MonoBehaviour {
         get {
             // Screen diagonal in inches: 1920x1080 gives about 2203 px, which is about 20.2 at 109
             // dpi.
-            float width = Screen.width * Screen.width;
-            float height = Screen.height * Screen.height;
-            float pytha = Mathf.Sqrt(width + height);
+            float widthSquared = Screen.width * Screen.width;
+            float heightSquared = Screen.height * Screen.height;
+            float diagonal = Mathf.Sqrt(widthSquared + heightSquared);
             float dpi = Screen.dpi;
             // Screen.dpi returns 0 when unknown, so 109 stands in to avoid dividing by zero.
             dpi = dpi == 0 ? 109 : dpi;
-            return pytha / dpi;
+            return diagonal / dpi;
         }
     }
 
