@@ -12,20 +12,20 @@ public class TooltipGestureInGameController : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Stage_Camera");
-		if (gameObject != (UnityEngine.Object)null)
+		GameObject stageCamera = GameObject.FindGameObjectWithTag("Stage_Camera");
+		if (stageCamera != null)
 		{
-			_stageRecognizer = gameObject.GetComponent<TooltipGestureRecognizerComponent>();
-			if (_stageRecognizer != (UnityEngine.Object)null)
+			_stageRecognizer = stageCamera.GetComponent<TooltipGestureRecognizerComponent>();
+			if (_stageRecognizer != null)
 			{
 				_stageRecognizer.TooltipEvent += OnStageTooltip;
 			}
 		}
-		GameObject gameObject2 = GameObject.FindGameObjectWithTag("UI_Camera");
-		if (gameObject2 != (UnityEngine.Object)null)
+		GameObject uiCamera = GameObject.FindGameObjectWithTag("UI_Camera");
+		if (uiCamera != null)
 		{
-			_uiRecognizer = gameObject2.GetComponent<TooltipGestureRecognizerComponent>();
-			if (_uiRecognizer != (UnityEngine.Object)null)
+			_uiRecognizer = uiCamera.GetComponent<TooltipGestureRecognizerComponent>();
+			if (_uiRecognizer != null)
 			{
 				_uiRecognizer.TooltipEvent += OnUITooltip;
 			}
@@ -37,11 +37,11 @@ public class TooltipGestureInGameController : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		if (_stageRecognizer != (UnityEngine.Object)null)
+		if (_stageRecognizer != null)
 		{
 			_stageRecognizer.TooltipEvent -= OnStageTooltip;
 		}
-		if (_uiRecognizer != (UnityEngine.Object)null)
+		if (_uiRecognizer != null)
 		{
 			_uiRecognizer.TooltipEvent -= OnUITooltip;
 		}
@@ -53,7 +53,7 @@ public class TooltipGestureInGameController : MonoBehaviour
 
 	private void OnUITooltip(bool opened)
 	{
-		if (_stageRecognizer != (UnityEngine.Object)null)
+		if (_stageRecognizer != null)
 		{
 			_stageRecognizer.enabled = !opened;
 		}
