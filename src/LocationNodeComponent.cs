@@ -184,12 +184,11 @@ public class LocationNodeComponent : MonoBehaviour {
 	}
 
 	private bool IsCloseEnough() {
-		Vector3 position = UnityEngine.Camera.main.transform.position;
-		Vector3 position2 = base.transform.position;
-		float num = Vector3.Distance(position, position2);
-		// Uses the literal values of kCutoffFar and kCutoffClose: true only strictly between 100
-		// and 550 units from the main camera.
-		return num < 550f && num > 100f;
+		Vector3 cameraPosition = UnityEngine.Camera.main.transform.position;
+		Vector3 nodePosition = base.transform.position;
+		float distance = Vector3.Distance(cameraPosition, nodePosition);
+		// True only strictly between kCutoffClose and kCutoffFar units from the main camera.
+		return distance < kCutoffFar && distance > kCutoffClose;
 	}
 
 	private void ScaleMarker(LocationMarkerComponent scaleTarget, Vector3 finalScale) {
