@@ -924,40 +924,40 @@ public class DataTracker
 			DataManager.Instance.CurrentPlayer.Tracking.NbGachaEpicItemLoot++;
 		}
 
-		string dimension77 = String.Format("Any{0}", type);
-		string value1 = duplicate ? YN.Yes : YN.No;
-		string value2 = unlock ? YN.Yes : YN.No;
+		string anyTypeName = String.Format("Any{0}", type);
+		string duplicateFlag = duplicate ? YN.Yes : YN.No;
+		string unlockFlag = unlock ? YN.Yes : YN.No;
 		Dictionary<string, string> data = new Dictionary<string, string> {
 			{ DesignSubCategory.Name, name },
 			{ DesignSubCategory.Rarity, rarity.ToString() },
-			{ DesignSubCategory.Duplicate, value1 },
+			{ DesignSubCategory.Duplicate, duplicateFlag },
 			{ rarity.ToString(), name },
-			{ DesignOutcome.Unlock, value2 },
+			{ DesignOutcome.Unlock, unlockFlag },
 			{ DesignSubCategory.GachaPack, packName },
 		};
-		_swrveService.TrackNamedEvent(DesignSubCategory.GachaResult, dimension77, data);
+		_swrveService.TrackNamedEvent(DesignSubCategory.GachaResult, anyTypeName, data);
 
 		Dictionary<string, string> data1 = new Dictionary<string, string> {
 			{ DesignSubCategory.GachaPack, packName },
 			{ DesignSubCategory.Name, name },
-			{ DesignSubCategory.Duplicate, value1 }
+			{ DesignSubCategory.Duplicate, duplicateFlag }
 		};
 		// The label is the enum value plus one followed by its name, so value 0 gives "1" plus
 		// that name.
-		_swrveService.TrackNamedEvent(DesignSubCategory.GachaResult, type, String.Format("{0}{1}", (int)rarity + 1, rarity.ToString()), dimension77, data1);
+		_swrveService.TrackNamedEvent(DesignSubCategory.GachaResult, type, String.Format("{0}{1}", (int)rarity + 1, rarity.ToString()), anyTypeName, data1);
 
 		Dictionary<string, string> data2 = new Dictionary<string, string> {
 			{ DesignSubCategory.GachaPack, packName },
 			{ DesignSubCategory.Rarity, rarity.ToString() },
-			{ DesignSubCategory.Duplicate, value1 },
+			{ DesignSubCategory.Duplicate, duplicateFlag },
 		};
 		// Gear reports the unlock flag as "Usable" and characters as Unlock. For gear the flag is
 		// always No, since the gear overload passes no unlock value.
 		if (type == LootType.Gear.ToString()) {
-			data2.Add("Usable", value2);
+			data2.Add("Usable", unlockFlag);
 		}
 		else {
-			data2.Add(DesignOutcome.Unlock, value2);
+			data2.Add(DesignOutcome.Unlock, unlockFlag);
 		}
 		_swrveService.TrackNamedEvent(DesignSubCategory.GachaResult, type, name, data2);
 
@@ -1015,20 +1015,20 @@ public class DataTracker
 		if(result == ResultType.Success) {
 			_nbForgeSession++;
 			DataManager.Instance.CurrentPlayer.Tracking.NbWeaponsFusioned++;
-			Dictionary<string, string> data1 = new Dictionary<string, string> {
+			Dictionary<string, string> forgedData = new Dictionary<string, string> {
 				{ DesignSubCategory.Materials, nbMaterials.ToString() },
 				{ DesignSubCategory.WeaponType, gear.WeaponType.Name },
 				{ DesignSubCategory.Rarity, gear.RarityLevel.ToString() },
 				{ DesignSubCategory.Result, result.ToString() }
 			};
-			_swrveService.TrackNamedEvent(DesignCategory.Forge, "ItemForged", data1);
+			_swrveService.TrackNamedEvent(DesignCategory.Forge, "ItemForged", forgedData);
 			if(isUpgrade) {
-				Dictionary<string, string> data2 = new Dictionary<string, string> {
+				Dictionary<string, string> levelUpData = new Dictionary<string, string> {
 					{ DesignSubCategory.WeaponType, gear.WeaponType.Name },
 					{ DesignSubCategory.Rarity, gear.RarityLevel.ToString() },
 					{ gear.RarityLevel.ToString(), gear.WeaponType.Name }
 				};
-				_swrveService.TrackNamedEvent(DesignCategory.Forge, "ItemLevelUp", data2);
+				_swrveService.TrackNamedEvent(DesignCategory.Forge, "ItemLevelUp", levelUpData);
 			}
 
 			_achievementTracker.OnForge(gear);
