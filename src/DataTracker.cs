@@ -995,12 +995,10 @@ public class DataTracker
 		}
 		if(iapItem.Reward != null) {
 			if(iapItem.Reward.Currency.Stones > 0) {
-				// Purchased amounts are truncated to int before being added to the lifetime
-				// totals.
-				player.Tracking.TotalHardCurrencyPurchased += (int)iapItem.Reward.Currency.Stones;
+				player.Tracking.TotalHardCurrencyPurchased += iapItem.Reward.Currency.Stones;
 			}
 			if(iapItem.Reward.Currency.Doubloons > 0) {
-				player.Tracking.TotalSoftCurrencyPurchased += (int)iapItem.Reward.Currency.Doubloons;
+				player.Tracking.TotalSoftCurrencyPurchased += iapItem.Reward.Currency.Doubloons;
 			}
 		}
 		// The player tracking is saved immediately, but only the first time each IAP id is bought.
@@ -1183,24 +1181,24 @@ public class DataTracker
 	/// </summary>
 	public void TrackCurrencyUpdate(Currency oldCurrency, Currency newCurrency, StoreLocation location) {
 		if(newCurrency.Doubloons > oldCurrency.Doubloons) {
-			OnCurrencyEarned(new Currency((int)(newCurrency.Doubloons - oldCurrency.Doubloons), 0, 0), location);
+			OnCurrencyEarned(new Currency(newCurrency.Doubloons - oldCurrency.Doubloons, 0, 0), location);
 		}
 		else if(newCurrency.Doubloons < oldCurrency.Doubloons) {
-			OnCurrencySpent(new Currency((int)(oldCurrency.Doubloons - newCurrency.Doubloons), 0, 0), location);
+			OnCurrencySpent(new Currency(oldCurrency.Doubloons - newCurrency.Doubloons, 0, 0), location);
 		}
 
 		if(newCurrency.Stones > oldCurrency.Stones) {
-			OnCurrencyEarned(new Currency(0, (int)(newCurrency.Stones - oldCurrency.Stones), 0), location);
+			OnCurrencyEarned(new Currency(0, newCurrency.Stones - oldCurrency.Stones, 0), location);
 		}
 		else if(newCurrency.Stones < oldCurrency.Stones) {
-			OnCurrencySpent(new Currency(0, (int)(oldCurrency.Stones - newCurrency.Stones), 0), location);
+			OnCurrencySpent(new Currency(0, oldCurrency.Stones - newCurrency.Stones, 0), location);
 		}
 
 		if(newCurrency.Energy > oldCurrency.Energy) {
-			OnCurrencyEarned(new Currency(0, 0, (int)(newCurrency.Energy - oldCurrency.Energy)), location);
+			OnCurrencyEarned(new Currency(0, 0, newCurrency.Energy - oldCurrency.Energy), location);
 		}
 		else if(newCurrency.Energy < oldCurrency.Energy) {
-			OnCurrencySpent(new Currency(0, 0, (int)(oldCurrency.Energy - newCurrency.Energy)), location);
+			OnCurrencySpent(new Currency(0, 0, oldCurrency.Energy - newCurrency.Energy), location);
 		}
 
 		// Only keys in the new balance are visited. A key missing from the old balance counts as
@@ -1225,7 +1223,7 @@ public class DataTracker
 	public void OnCurrencyEarned(Currency currency, StoreLocation location) {
 		// Only doubloons are added to the lifetime gain. The user update sends current inventory
 		// balances, not the amount earned.
-		DataManager.Instance.CurrentPlayer.Tracking.TotalSoftCurrencyGained += (int)currency.Doubloons;
+		DataManager.Instance.CurrentPlayer.Tracking.TotalSoftCurrencyGained += currency.Doubloons;
 		Dictionary<string, string> data = new Dictionary<string, string> {
 			{ "Monetization.DoubloonsBalance", DataManager.Instance.CurrentPlayer.Inventory.Currency.Doubloons.ToString() },
 			{ "Monetization.StonesBalance", DataManager.Instance.CurrentPlayer.Inventory.Currency.Stones.ToString() }
