@@ -275,7 +275,7 @@ public abstract class BaseCommand : IDisposable
     {
         // Props are scaled uniformly by the character's equipment scale and reset to the parent's
         // origin and rotation.
-        float scale = (float)_character.Character.EquipmentScale;
+        float scale = _character.Character.EquipmentScale;
 
         Transform objectToLoad = PathologicalGames.PoolManager.Pools[Pools.Prop].Spawn(propPrefab);
         objectToLoad.transform.parent = parent;

@@ -134,8 +134,8 @@ public class CharacterComponent : MonoBehaviour, IBoardCellContent
 		_characterRenderer.Initialize(Character);
 		
 		
-		GameObject goHud = (GameObject) ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets,"GUI/Prefabs/Prefab_Character_Health") as GameObject;
-		GameObject healthGO = (GameObject) GameObject.Instantiate(goHud, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject goHud = ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets,"GUI/Prefabs/Prefab_Character_Health") as GameObject;
+		GameObject healthGO = GameObject.Instantiate(goHud, Vector3.zero, Quaternion.identity);
 		// The marker is parented to the fighter first and later moved under its board cell by the
 		// Cell setter.
 		healthGO.transform.parent = transform;

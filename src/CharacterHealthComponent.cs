@@ -82,7 +82,7 @@ public class CharacterHealthComponent : MonoBehaviour, ITooltipable
 	public void Initialize(CharacterComponent character)
 	{
 		_charComp = character;
-		_characterHUDPrefab =  (GameObject)ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets,"Gameplay/Prefabs/Prefab_Character_HUD") as GameObject;
+		_characterHUDPrefab =  ContentProvider.Instance.LoadBundledAsset(BundleDependencies.WorldAssets,"Gameplay/Prefabs/Prefab_Character_HUD") as GameObject;
 		_floatingTextComponent = _charComp.gameObject.AddComponent<FloatingTextComponent>();
 
 
