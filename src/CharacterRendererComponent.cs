@@ -142,10 +142,10 @@ public class CharacterRendererComponent : MonoBehaviour
 	/// </summary>
 	public Transform LoadWeapon(Transform parent, WieldingType side, GearVisual gearVisual, bool isDualWield = false)
 	{
-		Object prefabRefab = ContentProvider.Instance.LoadBundledAsset(BundleDependencies.Weapons, gearVisual.Prefab);
-		if (prefabRefab != null)
+		Object weaponPrefab = ContentProvider.Instance.LoadBundledAsset(BundleDependencies.Weapons, gearVisual.Prefab);
+		if (weaponPrefab != null)
 		{
-			GameObject weaponGO = Object.Instantiate(prefabRefab) as GameObject;
+			GameObject weaponGO = Object.Instantiate(weaponPrefab) as GameObject;
 			if (weaponGO != null)
 			{
 				// Store transform
