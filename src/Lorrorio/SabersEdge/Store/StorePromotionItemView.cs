@@ -180,12 +180,12 @@ namespace Lorrorio.SabersEdge.Store
         /// </summary>
         private void InitGearVisual(string gearVisualId, UISprite sprite)
         {
-            GearVisual earGearVisual = DataManager.Instance.GearVisualDatabase.GetGearVisualById(gearVisualId);
-            WeaponType weaponTypeForEarGearVisual = DataManager.Instance.GearVisualDatabase.GetWeaponTypeForGearVisual(earGearVisual);
+            GearVisual gearVisual = DataManager.Instance.GearVisualDatabase.GetGearVisualById(gearVisualId);
+            WeaponType weaponType = DataManager.Instance.GearVisualDatabase.GetWeaponTypeForGearVisual(gearVisual);
             UIAtlas atlas = Lorrorio.AssetBundles.ContentProvider.Instance.LoadBundledAsset(
-                Lorrorio.AssetBundles.BundleDependencies.UI, weaponTypeForEarGearVisual.IconAtlas, typeof(UIAtlas)) as UIAtlas;
+                Lorrorio.AssetBundles.BundleDependencies.UI, weaponType.IconAtlas, typeof(UIAtlas)) as UIAtlas;
             sprite.atlas = atlas;
-            sprite.spriteName = earGearVisual.Icon;
+            sprite.spriteName = gearVisual.Icon;
         }
 
         /// <summary>
