@@ -60,8 +60,6 @@ namespace Lorrorio.SabersEdge.Serialization
         /// </summary>
         public static byte[] Encode<T>(T tObject, ThriftFormat format) where T : TBase
         {
-            var regurgitated = new byte[0];
-
             using (var stream = new MemoryStream())
             {
                 var transport = new TStreamTransport(stream, stream);
@@ -91,10 +89,8 @@ namespace Lorrorio.SabersEdge.Serialization
                 tObject.Write(output);
 
                 // The stream is copied out before it is disposed.
-                regurgitated = stream.ToArray();
+                return stream.ToArray();
             }
-
-            return regurgitated;
         }
     }
 }
