@@ -50,7 +50,7 @@ public class SwipeGestureRecognizerComponent : MonoBehaviour
 	private void ToggleCameraDrag(bool enabled)
 	{
 		CameraDrag cameraDrag = UnityEngine.Object.FindObjectOfType<CameraDrag>();
-		if ((UnityEngine.Object)cameraDrag != (UnityEngine.Object)null)
+		if (cameraDrag != null)
 		{
 			// Drag stays off while a UI element is touched, and always stays off when the world
 			// map is disabled.

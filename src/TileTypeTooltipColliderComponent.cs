@@ -52,7 +52,7 @@ public class TileTypeTooltipColliderComponent : MonoBehaviour, ITooltipable
 	{
 		// Does nothing until TileType is set and the SkillTooltip registration has been found in
 		// Start.
-		if (!(_tileType == null) && !((UnityEngine.Object)_tooltip == (UnityEngine.Object)null))
+		if (!(_tileType == null) && !(_tooltip == null))
 		{
 			if (tooltipInfo.Pressed)
 			{
@@ -67,7 +67,7 @@ public class TileTypeTooltipColliderComponent : MonoBehaviour, ITooltipable
 
 	void ITooltipable.OnTooltipUpdate(TooltipInfo tooltipInfo)
 	{
-		if ((UnityEngine.Object)_tooltip != (UnityEngine.Object)null)
+		if (_tooltip != null)
 		{
 			TooltipHelper.SetScale(_tooltip.transform, tooltipInfo);
 		}

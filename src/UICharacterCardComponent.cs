@@ -54,7 +54,7 @@ public class UICharacterCardComponent : MonoBehaviour
 	public void Init(Character character, bool showLockTraitsInTooltip = false)
 	{
 		_character = character;
-		if ((UnityEngine.Object)_characterTooltipable != (UnityEngine.Object)null)
+		if (_characterTooltipable != null)
 		{
 			_characterTooltipable.Init(_character, showLockTraitsInTooltip);
 		}
@@ -69,7 +69,7 @@ public class UICharacterCardComponent : MonoBehaviour
 
 	public void SetTooltipable(bool isTooltipable)
 	{
-		if ((UnityEngine.Object)_characterTooltipable != (UnityEngine.Object)null)
+		if (_characterTooltipable != null)
 		{
 			_characterTooltipable.enabled = isTooltipable;
 		}
@@ -82,7 +82,7 @@ public class UICharacterCardComponent : MonoBehaviour
 	{
 		// Unlike the other methods, this does not check _characterTooltipable for null.
 		BoxCollider component = _characterTooltipable.GetComponent<BoxCollider>();
-		if ((UnityEngine.Object)component != (UnityEngine.Object)null)
+		if (component != null)
 		{
 			component.center = new Vector3(component.center.x, component.center.y, depth);
 		}
@@ -93,7 +93,7 @@ public class UICharacterCardComponent : MonoBehaviour
 	/// </summary>
 	private void OnClick()
 	{
-		if ((UnityEngine.Object)_characterTooltipable == (UnityEngine.Object)null || !_characterTooltipable.IsTooltipOpen())
+		if (_characterTooltipable == null || !_characterTooltipable.IsTooltipOpen())
 		{
 			_clickedEvent.Invoke(this);
 		}

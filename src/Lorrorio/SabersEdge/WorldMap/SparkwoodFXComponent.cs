@@ -20,7 +20,7 @@ namespace Lorrorio.SabersEdge.WorldMap
 
 		private void SetAppearEffectVisible(bool visible)
 		{
-			if ((Object)_appearEffect != (Object)null)
+			if (_appearEffect != null)
 			{
 				_appearEffect.SetActive(visible);
 			}
