@@ -118,7 +118,7 @@ public class UIWorldCarouselComponent : MonoBehaviour
 	private void MoveIslands()
 	{
 		float fadeZone = 0.75f;
-		float offset = -1.5f-fadeZone;
+		float offset = -kDistanceX-fadeZone;
 		// With 5 islands the strip runs from offset -2.25 to sectionLength 1.5 * 3 + 0.75 = 5.25.
 		// C# % keeps the dividend's sign, so x = 5.5 wraps to -2.25 + 0.25 = -2.0 and x = -2.5
 		// wraps to 5.25 - 0.25 = 5.0.
@@ -131,7 +131,7 @@ public class UIWorldCarouselComponent : MonoBehaviour
 
 			// Only islands inside (-1.5, 1.5) get new depth and opacity. At x = 0.75, normalized
 			// is 0.5, giving z = -0.5 and half opacity.
-			if (currentRegionPosition.x > -1.5f && currentRegionPosition.x < kDistanceX)
+			if (currentRegionPosition.x > -kDistanceX && currentRegionPosition.x < kDistanceX)
 			{
 				float normalized = Mathf.Clamp(1.0f - (Mathf.Abs(currentRegionPosition.x)/kDistanceX), 0.0f, 1.0f);
 				currentRegionPosition.z = normalized * kSelectedItemZ;

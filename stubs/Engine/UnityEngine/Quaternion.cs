@@ -172,7 +172,7 @@ namespace UnityEngine
             {
                 // Opposite directions: turn half a circle around any axis perpendicular to both.
                 Vector3 axis = Vector3.Cross(Vector3.right, from);
-                if (axis.sqrMagnitude < 0.000001f)
+                if (axis.sqrMagnitude < kEpsilon)
                 {
                     axis = Vector3.Cross(Vector3.up, from);
                 }
