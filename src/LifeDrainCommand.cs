@@ -60,16 +60,16 @@ public class LifeDrainCommand : BaseSpecialActionCommand
 		// The regular weapon comes off before the gloves go on; OnCommandCompleted puts it back.
 		_character.CharacterAnimator.RemoveWeaponOnCharacter();
 		
-		Transform newObj = LoadProp(Props.LifeDrain_prefab, _character.CharacterAnimator.WeaponBone1.transform);
-		Transform newObj2 = LoadProp(Props.LifeDrain_prefab, _character.CharacterAnimator.WeaponBone2.transform);
+		Transform firstGlove = LoadProp(Props.LifeDrain_prefab, _character.CharacterAnimator.WeaponBone1.transform);
+		Transform secondGlove = LoadProp(Props.LifeDrain_prefab, _character.CharacterAnimator.WeaponBone2.transform);
 		
 		// The second glove is turned 180 degrees about Y and mirrored on every axis to make the
 		// opposite hand.
-		newObj2.transform.localRotation = Quaternion.AngleAxis(180, new Vector3(0, 1, 0));
-		newObj2.transform.localScale = new Vector3( -newObj2.transform.localScale.x, -newObj2.transform.localScale.y, -newObj2.transform.localScale.z);
+		secondGlove.transform.localRotation = Quaternion.AngleAxis(180, new Vector3(0, 1, 0));
+		secondGlove.transform.localScale = new Vector3( -secondGlove.transform.localScale.x, -secondGlove.transform.localScale.y, -secondGlove.transform.localScale.z);
 		
-		_props.Add(newObj);
-		_props.Add(newObj2);
+		_props.Add(firstGlove);
+		_props.Add(secondGlove);
 	}
 	
 	protected override void CustomSequenceHandling(SequenceTriggerInfo triggerInfo, object[] paramObject)

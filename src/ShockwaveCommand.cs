@@ -22,10 +22,10 @@ public class ShockwaveCommand : BaseSpecialActionCommand
 		// The placeholders are hidden when the props spawn, and a knife goes on each weapon bone.
 		HidePlaceholdersMesh();
 		
-		Transform newObj = LoadProp(Props.Knife_prefab, _character.CharacterAnimator.WeaponBone1.transform);
-		Transform newObj2 = LoadProp(Props.Knife_prefab, _character.CharacterAnimator.WeaponBone2.transform);
+		Transform firstKnife = LoadProp(Props.Knife_prefab, _character.CharacterAnimator.WeaponBone1.transform);
+		Transform secondKnife = LoadProp(Props.Knife_prefab, _character.CharacterAnimator.WeaponBone2.transform);
 		
-		_props.Add(newObj);
-		_props.Add(newObj2);
+		_props.Add(firstKnife);
+		_props.Add(secondKnife);
 	}
 }
