@@ -155,8 +155,7 @@ public class UICharacterTooltipComponent : MonoBehaviour
 	public void Open(CharacterComponent characterComponent, Vector2 clickPosition)
 	{
 		CleanAttributes();
-		// Setting the component first matters: RefreshCharacter and CleanAttributes branch on
-		// InGame.
+		// Setting the component first matters: RefreshCharacter branches on InGame.
 		_characterComponent = characterComponent;
 		_displayCharacter = characterComponent.Character;
 		_clickPosition = clickPosition;
@@ -262,8 +261,6 @@ public class UICharacterTooltipComponent : MonoBehaviour
 	/// </summary>
 	private void RefreshCharacter()
 	{
-		CleanAttributes();
-
 		_characterNameLabel.key = _displayCharacter.Localization.Name;
 		_characterNameLabel.Localize();
 
