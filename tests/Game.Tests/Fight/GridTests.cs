@@ -3,6 +3,7 @@ namespace Game.Tests.Fight
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
+    using Game.Tests.WorldMap;
     using Lorrorio.AssetBundles;
     using Lorrorio.SabersEdge.Data;
     using Lorrorio.SabersEdge.Fight;
@@ -138,17 +139,11 @@ namespace Game.Tests.Fight
                 var grid = StartTurn(run, out fighter, out enemy, "char_gunner");
                 // The fight's UI: the cameo holder, which shows the partner's cameo as the link carries on, and the
                 // sparkle a link over two faces sends flying.
-                var cameo = new GameObject("Cameo");
-                cameo.SetActive(false);
-                typeof(CameoComponent).GetField("_inComboGO", Private).SetValue(cameo.AddComponent<CameoComponent>(), new GameObject("InCombo"));
-                var holder = new GameObject("CameoHolder");
-                holder.SetActive(false);
-                var cameos = holder.AddComponent<CameoHolderComponent>();
-                foreach (var anchors in new[] { "_leftAnchors", "_rightAnchors" })
-                    typeof(CameoHolderComponent).GetField(anchors, Private).SetValue(cameos, new List<Transform>());
-                typeof(CameoHolderComponent).GetField("_cameoComponentPrefab", Private).SetValue(cameos, cameo.GetComponent<CameoComponent>());
-                holder.AddComponent<RegisterComponent>().Id = "CameoHolder";
-                holder.SetActive(true);
+                var cameo = Scene.Make<CameoComponent>("Cameo").Set("_inComboGO", new GameObject("InCombo"));
+                var holder = Scene.Make<CameoHolderComponent>("CameoHolder").Set("_leftAnchors", new List<Transform>())
+                    .Set("_rightAnchors", new List<Transform>()).Set("_cameoComponentPrefab", cameo);
+                holder.gameObject.AddComponent<RegisterComponent>().Id = "CameoHolder";
+                holder.Activate();
                 var sparkles = PoolManager.Pools[Pools.VFXSpecial];
                 sparkles.Despawn(sparkles.Spawn(new GameObject(Props.Combo_Character_FX_Sparkle).AddComponent<ComboSparkleComponent>().transform));
 
