@@ -116,6 +116,7 @@ public class LoginView : MonoBehaviour
 
         Action<LoginResult> _action = delegate(LoginResult result)
         {
+            HideLoading();
             if (result != LoginResult.Success)
             {
                 OpenConnectionErrorPopup();

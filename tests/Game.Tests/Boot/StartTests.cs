@@ -104,6 +104,32 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void AnAccountResetThatFailsHidesTheLoadingAndOffersARetry()
+        {
+            using (var run = new GameRun())
+            {
+                Assert.True(run.Boot());
+                // The player last connected with Facebook and is no longer logged in to it on the device.
+                PlayerPrefs.SetString(PlayerPrefKeys.CurrentConnectionPlatform, "Facebook");
+                var popup = GameRun.MakePopup();
+                var title = new GameObject("Login");
+                title.SetActive(false);
+                var view = title.AddComponent<LoginView>();
+                view.LoadingRoot = new GameObject("Loading");
+                view.LoadingLabel = new GameObject("LoadingLabel").AddComponent<UILocalize>();
+                view.DebugGO = new GameObject("Debug");
+                title.SetActive(true);
+
+                view.OnFacebookResetClicked();
+                EngineLoop.Run(3);
+
+                Assert.True(popup.gameObject.activeSelf);
+                Assert.Equal(PopupMessage.LoginFailedMessage, popup.MessageLabel.key);
+                Assert.False(view.LoadingRoot.activeSelf);
+            }
+        }
+
+        [Fact]
         public void RequiredUpdateStopsBootAtTheVersionCheck()
         {
             using (var run = new GameRun())
