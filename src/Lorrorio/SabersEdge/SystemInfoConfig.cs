@@ -111,6 +111,7 @@ namespace Lorrorio.SabersEdge
 
         public static bool DeleteKeyChainData()
         {
+            string mSavePath = GetKeyChainPath();
             if (File.Exists(mSavePath))
             {
                 File.Delete(mSavePath);
