@@ -159,6 +159,24 @@ namespace Game.Tests.Tutorial
             }
         }
 
+        [Fact]
+        public void AStepWaitingForADefeatIgnoresAVictoryAndEndsOnTheDefeat()
+        {
+            using (var run = new GameRun())
+            {
+                StartInWorld(run);
+                var step = AddStep(MakeTutorial("tutorial_intro"));
+                Add<SuccessConditionEncounterEnded>(step, "_victory", false);
+
+                Messenger.Default.Send(new OnShowTutorialEvent());
+                Assert.True(step.activeSelf);
+                Messenger.Default.Send(new EncounterEndedEvent(true));
+                Assert.True(step.activeSelf);
+                Messenger.Default.Send(new EncounterEndedEvent(false));
+                Assert.False(step.activeSelf);
+            }
+        }
+
         // Guest login and the game loaded; tutorials live in the scene it ends in, the world map.
         private static Lorrorio.SabersEdge.Player StartInWorld(GameRun run)
         {

@@ -20,11 +20,9 @@ namespace Lorrorio.SabersEdge.Tutorial.SuccessCondition
 
         void OnEncounterEnded(EncounterEndedEvent evt)
         {
-            // Unregisters on the first encounter end whatever its outcome, so a mismatched result
-            // leaves this step waiting with no listener.
-            Messenger.Default.Unregister<EncounterEndedEvent>(this, OnEncounterEnded);
             if (evt.Victory == this._victory)
             {
+                Messenger.Default.Unregister<EncounterEndedEvent>(this, OnEncounterEnded);
                 Finish();
             }
         }
