@@ -148,14 +148,15 @@ public class GameOverComponent : MonoBehaviour
             {
                 Character = character, PreviousLevel = character.Level, PreviousXpForNextLevel = character.XpForNextLevel, IsCrewMember = true
             }).ToList();
+            int previousRank = DataManager.Instance.CurrentPlayer.Progression.Rank;
 
             ServiceLocator.Get<IEncounterService>().EndEncounter(
                 bonusCurrency,
                 result.Rating,
                 delegate(EncounterServiceResult callResult, EncounterEndResult encounterResult)
                 {
-                    // On failure neither callback shows an end screen. Input stays locked and no
-                    // screen offers a way to leave.
+                    // On failure neither callback shows an end screen; the player goes back to the
+                    // world map, as the end screen's button does.
                     if (callResult == EncounterServiceResult.Success)
                     {
                         // Level-ups are found by comparing the level before the fight with the
@@ -168,6 +169,7 @@ public class GameOverComponent : MonoBehaviour
                         PlayerEncounterRewardsInfo.ReputationRewards reputationRewards = new PlayerEncounterRewardsInfo.ReputationRewards();
                         reputationRewards.NewRankRewardItem = encounterResult.NewRankReward;
                         reputationRewards.Reputation = encounterResult.ReputationEarned;
+                        reputationRewards.PreviousRank = previousRank;
                         PlayerEncounterRewardsInfo newRewards = new PlayerEncounterRewardsInfo
                         {
                             ReputationReward = reputationRewards,
@@ -178,8 +180,7 @@ public class GameOverComponent : MonoBehaviour
                         // reply has no bonus currency.
                         newRewards.BonusCurrency = bonusCurrency;
                         result.Rewards = newRewards;
-                        // PreviousRank is not set on this new object, so the comparison uses its
-                        // default value.
+                        // The rank before the fight against the one the server answered.
                         result.PlayerReputationRankUp = (reputationRewards.PreviousRank != DataManager.Instance.CurrentPlayer.Progression.Rank);
 
                         endCombatComponent.ShowVictory();
@@ -199,6 +200,10 @@ public class GameOverComponent : MonoBehaviour
 
                         ServiceLocator.Get<ISaveGameService>().SavePlayerTracking(null);
                     }
+                    else
+                    {
+                        OnBackToWorld();
+                    }
                 });
         }
         else
@@ -213,6 +218,10 @@ public class GameOverComponent : MonoBehaviour
                             endCombatComponent.ShowDefeat();
                             UIEndGameDefeatComponent defeatComponent = endCombatComponent.GetComponentInChildren<UIEndGameDefeatComponent>();
                             defeatComponent.SetDefeatInfos(result.Team);
+                       }
+                       else
+                       {
+                            OnBackToWorld();
                        }
                 });
         }

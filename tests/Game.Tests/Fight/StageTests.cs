@@ -151,7 +151,7 @@ namespace Game.Tests.Fight
             return gameplay;
         }
 
-        private EncounterCompletedResult Fight(GameplayManager gameplay, System.Action onPlayersTurn)
+        private EncounterCompletedResult Fight(GameplayManager gameplay, System.Action onPlayersTurn, bool endScreen = true)
         {
             EStageEvents.StageStateChangedHandler changed = s =>
             {
@@ -178,7 +178,7 @@ namespace Game.Tests.Fight
                 EConnectivityEvents.TileDragUpdated(face.GetSlotAt(2, 0));
                 EConnectivityEvents.DragStopped();
                 var fallen = new HashSet<CharacterComponent>();
-                for (int frame = 0; frame < 3000 && _states.LastOrDefault() != StageState.GameOver; frame++)
+                for (int frame = 0; frame < 3000 && gameplay != null && _states.LastOrDefault() != StageState.GameOver; frame++)
                 {
                     Art(gameplay, fallen);
                     EngineLoop.Step();
@@ -190,6 +190,8 @@ namespace Game.Tests.Fight
                 EStageEvents.StageStateChangedEvent -= changed;
                 EStageEvents.GameOverEvent -= over;
             }
+            if (!endScreen)
+                return _result;
             Assert.Equal(StageState.GameOver, gameplay.StageManager.CurrentStageState);
             Assert.Same(_result, DataManager.Instance.LastGameResult);
             // The game-over message, then the end screen once the server has answered the encounter's end.
@@ -264,6 +266,9 @@ namespace Game.Tests.Fight
                 Assert.Same(captain.Character, Assert.Single(result.Team));
                 Assert.Equal(doubloonsTile ? 1 : 0, result.NbGoldTiles);
                 Assert.Equal(bonus, result.BonusGoldAmount);
+                // A first fight's reputation does not reach the next rank.
+                if (!doubloonsTile)
+                    Assert.False(result.PlayerReputationRankUp);
 
                 // The server's reward and the tile's doubloons are in the inventory, and the victory screen opens on its
                 // reputation step.
@@ -292,6 +297,25 @@ namespace Game.Tests.Fight
                 EHUDEvents.EndGameClickedEvent -= clicked;
                 Assert.Equal(1, ended);
                 Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == global::Scene.WorldGameScene, 600));
+            }
+        }
+
+        /// <summary>An encounter end the server refuses shows no end screen: the player goes back to the world map.</summary>
+        [Fact]
+        public void AnEncounterEndTheServerRefusesTakesThePlayerBackToTheWorldMap()
+        {
+            using (var run = new GameRun())
+            {
+                CharacterComponent captain, enemy;
+                var gameplay = Open(run, out captain, out enemy);
+                Fight(gameplay, () =>
+                {
+                    run.Server.State.CurrentEncounterId = null;
+                    enemy.Character.ChangeHealth(-(enemy.Character.Health - 1));
+                }, endScreen: false);
+
+                // The world map loads in place of the fight.
+                Assert.True(EngineLoop.RunUntil(() => gameplay == null, 600));
             }
         }
 
